@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using AmericasLauncher.Models;
+using AmericasLauncher.Services;
+
+namespace AmericasLauncher;
+
+/// <summary>
+/// The launcher UI.
+/// </summary>
+public partial class MainWindow : Window
+{
+    private static readonly string[] AutoSaveAllLabels = { "Darner", "VIctory", "CNF", "Community CNF-Larp", "Larp-AMD" };
+
+    internal static string CnfFolderOverride = "";
+    private static CnfRunner CnfActive = CnfRunner.Original;
+    internal static string CnfCommunityFolderOverride = "";
+    internal static string CnfAmdFolderOverride = "";
+
+    private static readonly string[] FoxPathKeys = { "game_exe", "streamline_dir" };
+
+    /// <summary>
+    /// Keys compare case-insensitively, so "V1.0.0" finds the same hash as "v1.0.0".
+    /// </summary>
+    private static readonly Dictionary<string, string> LeilaSha256 = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["v1.0.0"] = "c79e0264a17807e407ba15d8a8f05d6329b3418352e32e7afc8fcea902190b08",
+    };
+
+    private static readonly string[] CustomIds = { "custom", "custom2", "custom3" };
+
+    private static readonly (string, string)[] NvidiaBundledVersions =
+    {
+        ("v2026.12.02.03-test", "https://downloads.example/darner/v2026.12.02.03-test/darner.exe"),
+        ("v2026.12.02.02", "https://downloads.example/darner/v2026.12.02.02/darner.exe"),
+        ("v2026.12.02.01", "https://downloads.example/darner/v2026.12.02.01/darner.exe"),
+    };
+
+    private static readonly HttpClient NvidiaHttp = CreateNvidiaHttp();
+
+    private static readonly (string, string)[] NvSeriesSModes =
+    {
+        ("720", "quality"),
+        ("626", "balanced"),
+        ("540", "performance"),
+        ("360", "ultraperformance"),
+    };
+
+    /// <summary>
+    /// Plain string equality, so ids differing only in case count as different runners.
+    /// </summary>
+    private bool IsSelected(RunnerProfile p) => p.Id == _config.SelectedRunnerId;
+
+
+    /// <summary>Initial load. Loads the release notes, refreshes the one-click state and applies localization.</summary>
+    private void InitialSelectedTab_Loaded(object sender, RoutedEventArgs e)
+    {
+        LoadReleaseNotes();
+        UpdateOneClickState();
+        Localizer.ApplyAll();
+    }
+
+    // ------------------------------------------------------------------ Misc.
+
+    private async void CheckUpdate_Click(object sender, RoutedEventArgs e)
+        => await AutoCheckUpdateAsync();
+
+    private async void RefreshHealth_Click(object sender, RoutedEventArgs e)
+        => await CheckAllRunnersHealthAsync();
+
+    private async void RunnerProfileSelection_Changed(object sender, SelectionChangedEventArgs e)
+    {
+        var p = Selected;
+        // With nothing selected, the stored runner id keeps its previous value, but the UI refresh
+        // below still runs.
+        if (p is not null)
+        {
+            // Persist the selected runner to the app config.
+            _config.SelectedRunnerId = p.Id;
+            _configService.Save(_config);
+        }
+        UpdateConsoleState();
+        UpdateGpuState();
+        UpdateRunnerLegendAndButtons(Selected);
+        UpdateLeilaButtons();
+        // Awaited after the synchronous updates, so buttons and legend reflect the new runner
+        // before the version lookup finishes.
+        await RefreshVersionAsync();
+    }
+
+    private async void RefreshVersion_Click(object sender, RoutedEventArgs e)
+        => await RefreshVersionAsync();
+
+    private void MainWindow_Closing(object? sender, CancelEventArgs e)
+    {
+        FlushLaunchOptionsSave(saveEnv: false);
+    }
+
+
+    // When maximized, RootGrid gets a 7 px margin to compensate for Windows padding the
+    // window past the screen edge; the caption icon switches between restore and maximize.
+    private void MainWindow_StateChanged(object? sender, EventArgs e)
+    {
+        var maximized = WindowState == WindowState.Maximized;
+        RootGrid.Margin = maximized ? new Thickness(7) : new Thickness(0);
+        MaxRestoreIcon.Data = Geometry.Parse(maximized ? "M0,2 H7 V9 H0 Z M2,2 V0 H9 V7 H7" : "M0,0 H9 V9 H0 Z");
+    }
+
+    /// <summary>
+    /// An unset variable and one set to an empty string both give null, so callers need only a null
+    /// check.
+    /// </summary>
+    internal static string? EnvValueOrNull(string name)
+    {
+        var value = Environment.GetEnvironmentVariable(name);
+        return string.IsNullOrEmpty(value) ? null : value;
+    }
+
+    public sealed record AutoSaveItem(string Name, string Url, string InstalledOn);
+
+    /// <summary>
+    /// Derives from IOException, so any handler catching IOException also catches this.
+    /// </summary>
+    private sealed class CnfLeftoverException : IOException
+    {
+        public CnfLeftoverException(string message) : base(message)
+        {
+        }
+    }
+
+    private sealed class VersionComparer : IComparer<int[]>
+    {
+        public static readonly VersionComparer Instance = new();
+
+        /// <summary>
+        /// Compares element by element up to the longer array, so a null array counts as empty and
+        /// {1,2} equals {1,2,0}.
+        /// </summary>
+        public int Compare(int[]? x, int[]? y)
+        {
+            x ??= Array.Empty<int>();
+            y ??= Array.Empty<int>();
+            for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+            {
+                // A missing segment counts as zero, so a shorter version only sorts lower when a
+                // later segment of the other is positive.
+                int left = i < x.Length ? x[i] : 0;
+                int right = i < y.Length ? y[i] : 0;
+                if (left != right)
+                    return left.CompareTo(right);
+            }
+            return 0;
+        }
+    }
+
+    public sealed record CnfListItem
+    {
+        public string Name => "CNF (Larp)";
+    }
+
+    private sealed record RunnerStorageItem(RunnerProfile Profile, string Name, string SizeText, bool CanDelete, string Location = "");
+
+    private sealed record RunnerLink(string Name, string Description, string Url);
+}

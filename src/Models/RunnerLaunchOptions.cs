@@ -1,0 +1,25 @@
+namespace AmericasLauncher.Models;
+
+/// <summary>
+/// The environment variables (Env, names compared case-insensitively) and the extra arguments (ExtraArgs) a launch
+/// carries.
+/// </summary>
+public sealed class RunnerLaunchOptions
+{
+    /// <summary>
+    /// Assigning null gives a new empty case-insensitive dictionary. A dictionary assigned directly
+    /// keeps its own comparer, which may be case-sensitive.
+    /// </summary>
+    public Dictionary<string, string> Env { get => _env; set => _env = value ?? new(StringComparer.OrdinalIgnoreCase); }
+
+    private Dictionary<string, string> _env = new(StringComparer.OrdinalIgnoreCase);
+
+    public string ExtraArgs { get => _extraArgs; set => _extraArgs = value ?? ""; }
+
+    private string _extraArgs = "";
+
+    /// <summary>
+    /// ExtraArgs of only whitespace counts as empty.
+    /// </summary>
+    public bool IsEmpty => Env.Count == 0 && string.IsNullOrWhiteSpace(ExtraArgs);
+}

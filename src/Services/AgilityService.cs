@@ -1,0 +1,440 @@
+using System.IO;
+using System.Net.Http;
+
+namespace AmericasLauncher.Services;
+
+/// <summary>
+/// D3D12 Agility SDK support for runners on Windows versions older than
+/// Windows 11: the export symbols for runners the launcher builds, and the
+/// pinned runtime DLLs beside a runner's executable.
+/// </summary>
+public static class AgilityService
+{
+    /// <summary>
+    /// Must equal the D3D12SDKVersion literal in ExportsSource. It is also part of the cached
+    /// object's file name and is compared against a runner's own export in EnsureRuntimeAsync.
+    /// </summary>
+    public const int SdkVersion = 620;
+    private static readonly string PackageUrl =
+        "https://api.nuget.org/v3-flatcontainer/microsoft.direct3d.d3d12/1.620.2/microsoft.direct3d.d3d12.1.620.2.nupkg";
+    /// <summary>SHA-256 of the .nupkg.</summary>
+    private const string PackageSha256 = "70489669c2bbeaf318b62d72b0ac3e753d521387bfc848c9763791c4e920bfcc";
+    private static readonly string[] RuntimeDlls = ["D3D12Core.dll", "d3d12SDKLayers.dll"];
+    /// <summary>
+    /// Must match the version in PackageUrl. The cached package file is named with it, and
+    /// PackageSha256 belongs to that one file.
+    /// </summary>
+    private const string PackageVersion = "1.620.2";
+    /// <summary>
+    /// This timeout covers the whole package download, not just the connection.
+    /// </summary>
+    private static readonly HttpClient Http = new() { Timeout = TimeSpan.FromMinutes(5) };
+    private static string WorkDir => Path.Combine(Paths.Root, "agility");
+
+    /// <summary>
+    /// Whether Agility support is needed: AMERICAS_AGILITY=1 or 0 forces the
+    /// answer, otherwise it is needed on Windows builds older than 22000.
+    /// </summary>
+    public static bool Needed
+    {
+        get
+        {
+            string? flag = Environment.GetEnvironmentVariable("AMERICAS_AGILITY");
+            // Only the exact values "1" and "0" override. Any other value falls through to the OS
+            // check, and non-Windows hosts then get false.
+            if (flag == "1")
+            {
+                return true;
+            }
+            if (flag == "0")
+            {
+                return false;
+            }
+            return OperatingSystem.IsWindows() && Environment.OSVersion.Version.Build < 22000;
+        }
+    }
+
+    /// <summary>
+    /// Environment for building: the launcher's exports object and the linker
+    /// switches, each inside its own "-Clink-arg=". Null when Agility is not
+    /// needed, when the source defines the exports itself, or when the object
+    /// could not be made.
+    /// </summary>
+    public static async Task<IReadOnlyDictionary<string, string>?> BuildEnvironmentAsync(
+        Action<string> log, string? sourceDir = null, CancellationToken ct = default)
+    {
+        if (!Needed)
+        {
+            return null;
+        }
+        // The source scan runs only when a directory is given. Without one, the exports object is
+        // always linked.
+        if (sourceDir is not null && SourceDefinesExports(sourceDir))
+        {
+            log("[ok] Windows 10: this runner exports the D3D12 Agility SDK symbols itself; the launcher adds nothing.");
+            return null;
+        }
+        // An existing object with this name is reused as is. Because the name carries SdkVersion,
+        // a new version builds a fresh object.
+        string obj = Path.Combine(WorkDir, $"agility-exports-{SdkVersion}.obj");
+        if (!File.Exists(obj))
+        {
+            Directory.CreateDirectory(WorkDir);
+            string source = Path.Combine(WorkDir, "agility-exports.rs");
+            await File.WriteAllTextAsync(source, ExportsSource, ct);
+            log("[..] Windows 10: making the D3D12 Agility SDK exports for the runner");
+            // A zero exit that produced no object still counts as failure.
+            if (await ProcessRunner.RunAsync("rustc",
+                    "+stable-x86_64-pc-windows-msvc --edition 2021 --crate-type=lib --emit=obj "
+                    + $"-C codegen-units=1 -C opt-level=1 -C panic=abort \"{source}\" -o \"{obj}\"",
+                    WorkDir, log, ct) != 0
+                || !File.Exists(obj))
+            {
+                log("[!!] Could not make the Agility SDK exports: the runner is built without Windows 10 support.");
+                return null;
+            }
+        }
+        // Cargo splits this variable only on the 0x1F separator, so an object path with spaces
+        // stays one argument. The ",DATA" suffix exports the two statics as data, not as
+        // functions.
+        string encoded = string.Join('\u001F',
+            "-Clink-arg=" + obj,
+            "-Clink-arg=/EXPORT:D3D12SDKVersion,DATA",
+            "-Clink-arg=/EXPORT:D3D12SDKPath,DATA");
+        log("[ok] Windows 10: the runner is built with the D3D12 Agility SDK exports");
+        return new Dictionary<string, string> { ["CARGO_ENCODED_RUSTFLAGS"] = encoded };
+    }
+
+    /// <summary>
+    /// Copies the pinned D3D12 runtime next to a runner. Returns false when
+    /// agility is needed but the package could not be installed; true otherwise.
+    /// </summary>
+    public static async Task<bool> EnsureRuntimeAsync(string exePath, Action<string> log, CancellationToken ct = default)
+    {
+        if (!Needed)
+        {
+            return true;
+        }
+        // A runner that exports a different SDK version gets its own runtime.
+        if (ExportedSdkVersion(exePath) is { } exported && exported != SdkVersion)
+        {
+            return await EnsureRunnerRuntimeAsync(exePath, log, ct);
+        }
+        string target = Path.Combine(Path.GetDirectoryName(exePath)!, "D3D12");
+        // Only the presence of the files is checked. DLLs already there are not hashed or
+        // version-checked.
+        if (RuntimeDlls.All(d => File.Exists(Path.Combine(target, d))))
+        {
+            return true;
+        }
+        try
+        {
+            Directory.CreateDirectory(WorkDir);
+            // Download the package when it is absent or its hash is wrong.
+            string package = Path.Combine(WorkDir, $"microsoft.direct3d.d3d12.{PackageVersion}.nupkg");
+            if (!File.Exists(package) || !HashMatches(package))
+            {
+                log($"[..] Windows 10: downloading the D3D12 Agility SDK {PackageVersion} (nuget.org)");
+                // The download lands in a .part file and is renamed only after its hash matches,
+                // so an interrupted download never sits under the package name. File.Create
+                // truncates any leftover .part.
+                string partial = package + ".part";
+                // Both streams are closed at the end of this block, before HashMatches opens the
+                // file again.
+                await using (var file = File.Create(partial))
+                await using (var body = await Http.GetStreamAsync(PackageUrl, ct))
+                {
+                    await body.CopyToAsync(file, ct);
+                }
+                if (!HashMatches(partial))
+                {
+                    File.Delete(partial);
+                    log("[!!] The Agility SDK package is not the expected one (SHA-256 differs): not installed.");
+                    return false;
+                }
+                // Overwrite covers a cached package whose hash was wrong.
+                File.Move(partial, package, overwrite: true);
+            }
+            Directory.CreateDirectory(target);
+            using var archive = System.IO.Compression.ZipFile.OpenRead(package);
+            foreach (string dll in RuntimeDlls)
+            {
+                (archive.GetEntry($"build/native/bin/x64/{dll}") ?? throw new InvalidDataException($"{dll} is missing from the package"))
+                    .ExtractToFile(Path.Combine(target, dll), overwrite: true);
+            }
+            log($"[ok] Windows 10: D3D12 Agility SDK {PackageVersion} installed in {target}");
+            return true;
+        }
+        catch (OperationCanceledException)
+        {
+            // Cancellation reaches the caller instead of being logged as an install failure.
+            throw;
+        }
+        catch (Exception e)
+        {
+            log($"[!!] Could not install the D3D12 Agility SDK: {e.Message}");
+            return false;
+        }
+    }
+
+    private static bool HashMatches(string path)
+    {
+        using var stream = File.OpenRead(path);
+        // ToHexString returns uppercase, so the comparison ignores case against the lowercase
+        // constant.
+        return string.Equals(Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(stream)), PackageSha256,
+            StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>
+    /// Whether this source tree mentions D3D12SDKVersion in one of its source
+    /// files (.rs, .c, .cc, .cpp, .h, .def up to 4 MB), skipping build output,
+    /// .git, node_modules, docs and tests.
+    /// </summary>
+    public static bool SourceDefinesExports(string sourceDir)
+    {
+        // Any IO error, such as access denied, ends the scan with false, so the launcher's own
+        // exports get linked.
+        try
+        {
+            if (!Directory.Exists(sourceDir)) return false;
+            // Folders are skipped by name at any depth, ignoring case.
+            string[] skip = ["target", ".git", "node_modules", "docs", "tests"];
+            var pending = new Stack<string>();
+            pending.Push(sourceDir);
+            while (pending.Count > 0)
+            {
+                string current = pending.Pop();
+                foreach (string directory in Directory.EnumerateDirectories(current))
+                {
+                    if (!skip.Contains(Path.GetFileName(directory), StringComparer.OrdinalIgnoreCase))
+                        pending.Push(directory);
+                }
+                foreach (string file in Directory.EnumerateFiles(current))
+                {
+                    string extension = Path.GetExtension(file).ToLowerInvariant();
+                    if (extension is not ".rs" and not ".c" and not ".cc" and not ".cpp" and not ".h" and not ".def")
+                        continue;
+                    // Files over 4 MB (4 × 1024 × 1024 bytes) are skipped unread.
+                    if (new FileInfo(file).Length > 4 * 1024 * 1024) continue;
+                    // A plain text match, so a mention in a comment also counts.
+                    if (File.ReadAllText(file).Contains("D3D12SDKVersion", StringComparison.Ordinal))
+                        return true;
+                }
+            }
+        }
+        catch { }
+        return false;
+    }
+
+    /// <summary>
+    /// The value a PE's own D3D12SDKVersion export holds, or null when it
+    /// exports none or cannot be read.
+    /// </summary>
+    public static int? ExportedSdkVersion(string exePath)
+    {
+        try
+        {
+            return ReadExportedUInt32(File.ReadAllBytes(exePath), "D3D12SDKVersion");
+        }
+        catch
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Lets a runner fetch its own D3D12 runtime by running its 'get-d3d12'
+    /// command. True when D3D12Core.dll is there afterwards (or already was).
+    /// </summary>
+    public static async Task<bool> EnsureRunnerRuntimeAsync(string exePath, Action<string> log,
+        CancellationToken ct = default)
+    {
+        string directory = Path.GetDirectoryName(exePath)!;
+        string core = Path.Combine(directory, "D3D12", "D3D12Core.dll");
+        // An existing D3D12Core.dll is accepted without checking its version.
+        if (File.Exists(core)) return true;
+        try
+        {
+            log("[..] Windows 10: the runner asks for its own D3D12 runtime version; running its 'get-d3d12'");
+            // The runner's own directory is the working directory.
+            if (await ProcessRunner.RunAsync(exePath, "get-d3d12", directory, log, ct) == 0 && File.Exists(core))
+                return true;
+            log($"[!!] 'get-d3d12' did not finish. Run it yourself: {exePath} get-d3d12");
+        }
+        catch (OperationCanceledException) { throw; }
+        catch (Exception ex)
+        {
+            log($"[!!] Could not run 'get-d3d12': {ex.Message}");
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Copies one runner's D3D12 runtime folder to another runner. Skipped
+    /// when the source has no D3D12Core.dll or the target already has one.
+    /// </summary>
+    public static void CopyRuntimeFolder(string fromExe, string toExe, Action<string> log)
+    {
+        try
+        {
+            string from = Path.Combine(Path.GetDirectoryName(fromExe)!, "D3D12");
+            string to = Path.Combine(Path.GetDirectoryName(toExe)!, "D3D12");
+            // With overwrite false, a file already present in the target throws. The catch below
+            // logs it, and files copied before that stay.
+            if (!File.Exists(Path.Combine(from, "D3D12Core.dll")) || File.Exists(Path.Combine(to, "D3D12Core.dll")))
+                return;
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.EnumerateFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), overwrite: false);
+            log($"[ok] Windows 10: D3D12 runtime copied to {to}");
+        }
+        catch (Exception ex)
+        {
+            log($"[!!] Could not copy the D3D12 runtime: {ex.Message}");
+        }
+    }
+
+    /// <summary>Whether the exe exports D3D12SDKVersion at all.</summary>
+    public static bool HasExports(string exePath)
+    {
+        try
+        {
+            // A non-PE32+ or unreadable image gives an empty set, hence false.
+            return ExportNames(File.ReadAllBytes(exePath)).Contains("D3D12SDKVersion");
+        }
+        catch
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Reads the uint32 the PE's export <paramref name="symbol"/> names
+    /// (export directory, name, ordinal, address); null when the image has
+    /// no such export or is not PE32+.
+    /// </summary>
+    internal static int? ReadExportedUInt32(byte[] image, string symbol)
+    {
+        // Offsets past the array throw. ExportedSdkVersion catches that and returns null.
+        int I32(int at) => BitConverter.ToInt32(image, at);
+        int U16(int at) => BitConverter.ToUInt16(image, at);
+
+        if (image.Length < 64 || U16(0) != 0x5A4D) return null; // 'MZ'
+        // e_lfanew, the PE header's file offset, sits at byte 60 of the DOS header.
+        int pe = I32(60);
+        if (pe <= 0 || pe + 24 > image.Length || I32(pe) != 0x00004550) return null; // 'PE\0\0'
+        // NumberOfSections is at +6 and SizeOfOptionalHeader at +20. The section table starts
+        // right after the optional header.
+        int sections = U16(pe + 6), optionalSize = U16(pe + 20);
+        int optional = pe + 24;
+        // A PE32 (32-bit) image returns null, because its data directories sit at different
+        // offsets.
+        if (U16(optional) != 0x020B) return null; // PE32+ only
+        // In a PE32+ optional header, data directory 0 (exports) starts at offset 112, and its
+        // first field is the RVA.
+        int exportRva = I32(optional + 112);
+        if (exportRva == 0) return null; // no export directory
+
+        int table = optional + optionalSize;
+        // Maps an RVA to a file offset through the 40-byte section headers: VirtualSize at +8,
+        // VirtualAddress at +12, SizeOfRawData at +16, PointerToRawData at +20. For example, RVA
+        // 0x3010 in a section at 0x3000 with raw data at 0x1200 gives 0x1210. An RVA outside every
+        // section gives -1.
+        int Offset(int rva)
+        {
+            for (int n = 0; n < sections; n++)
+            {
+                int section = table + n * 40;
+                int size = Math.Max(I32(section + 8), I32(section + 16));
+                int start = I32(section + 12);
+                if (rva >= start && rva < start + size) return rva - start + I32(section + 20);
+            }
+            return -1;
+        }
+        int directory = Offset(exportRva);
+        if (directory < 0) return null;
+        // Export directory fields: NumberOfFunctions at +20, NumberOfNames at +24, and the
+        // function, name and ordinal table RVAs at +28, +32 and +36.
+        int functionCount = I32(directory + 20);
+        int names = I32(directory + 24), functions = Offset(I32(directory + 28));
+        int nameTable = Offset(I32(directory + 32)), ordinals = Offset(I32(directory + 36));
+        // The 65536 cap bounds the loop when the header is corrupt.
+        if (functions < 0 || nameTable < 0 || ordinals < 0 || names < 0 || names > 65536) return null;
+        for (int n = 0; n < names; n++)
+        {
+            int nameAt = Offset(I32(nameTable + n * 4));
+            if (nameAt < 0) continue;
+            // IndexOf gives -1 when there is no terminator, and such names are skipped.
+            int end = Array.IndexOf(image, (byte)0, nameAt);
+            if (end <= nameAt || System.Text.Encoding.ASCII.GetString(image, nameAt, end - nameAt) != symbol) continue;
+            // The name ordinal indexes the function table directly. The export Base is not
+            // subtracted.
+            int ordinal = U16(ordinals + n * 2);
+            if (ordinal >= functionCount) return null;
+            int at = Offset(I32(functions + ordinal * 4));
+            // Reads the four bytes stored at the export's address, which is the static's initial
+            // value in the file.
+            return at >= 0 && at + 4 <= image.Length ? I32(at) : null;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Names a PE64 image exports (header plus export table only); empty when
+    /// unreadable or not PE32+.
+    /// </summary>
+    internal static HashSet<string> ExportNames(byte[] image)
+    {
+        var names = new HashSet<string>(StringComparer.Ordinal);
+        int I32(int at) => BitConverter.ToInt32(image, at);
+        int U16(int at) => BitConverter.ToUInt16(image, at);
+
+        if (image.Length < 64 || U16(0) != 0x5A4D) return names; // 'MZ'
+        int pe = I32(60);
+        if (pe <= 0 || pe + 24 > image.Length || I32(pe) != 0x00004550) return names; // 'PE\0\0'
+        int sections = U16(pe + 6), optionalSize = U16(pe + 20);
+        int optional = pe + 24;
+        if (U16(optional) != 0x020B) return names; // PE32+ only
+        int exportRva = I32(optional + 112);
+        if (exportRva == 0) return names; // no export directory
+        int table = optional + optionalSize;
+        int Offset(int rva)
+        {
+            for (int n = 0; n < sections; n++)
+            {
+                int section = table + n * 40;
+                int size = Math.Max(I32(section + 8), I32(section + 16));
+                int start = I32(section + 12);
+                if (rva >= start && rva < start + size) return rva - start + I32(section + 20);
+            }
+            return -1;
+        }
+        int directory = Offset(exportRva);
+        if (directory < 0) return names;
+        // Same layout as in ReadExportedUInt32, but only the names are read. The 65536 cap bounds
+        // the loop.
+        int count = I32(directory + 24), nameTable = Offset(I32(directory + 32));
+        if (nameTable < 0 || count < 0 || count > 65536) return names;
+        for (int n = 0; n < count; n++)
+        {
+            int at = Offset(I32(nameTable + n * 4));
+            if (at < 0) continue;
+            int end = Array.IndexOf(image, (byte)0, at);
+            if (end > at) names.Add(System.Text.Encoding.ASCII.GetString(image, at, end - at));
+        }
+        return names;
+    }
+
+    // Rust source of the object that defines the two Agility exports.
+    private const string ExportsSource =
+        "//! D3D12 Agility SDK exports, linked into a runner's executable by AmericasLauncher.\r\n"
+        + "#![no_std]\r\n"
+        + "#![allow(non_upper_case_globals)]\r\n"
+        + "#[no_mangle]\r\n"
+        + "#[used]\r\n"
+        + "pub static D3D12SDKVersion: u32 = 620;\r\n"
+        + "#[no_mangle]\r\n"
+        + "#[used]\r\n"
+        + "pub static D3D12SDKPath: &[u8; 9] = &[0x2E, 0x5C, 0x44, 0x33, 0x44, 0x31, 0x32, 0x5C, 0x00];";
+}

@@ -1,0 +1,216 @@
+using System.Net.Http;
+using System.Text.Json;
+
+namespace AmericasLauncher.Services;
+
+/// <summary>
+/// Fetches the community port leaderboard from PortWatch-VI as a JSON file.
+/// Every build with enough lab evidence is ranked; each shows the farthest
+/// game state it reached.
+/// </summary>
+public sealed class PortStatusService
+{
+    public const string SiteUrl = "https://portwatch.example/";
+    public const string ReportUrlPrefix = "https://portwatch.example/lab/#report/";
+
+    // Submissions with evidence a build needs before it is ranked.
+    private const int MinEvidence = 10;
+
+    /// <summary>
+    /// Tried in order; the first URL that answers wins, so the second is read only when the first
+    /// fails.
+    /// </summary>
+    private static readonly string[] CommunityUrls =
+    {
+        "https://portwatch.example/data/community.json",
+        "https://raw.githubusercontent.com/sample-maintainer/portwatch-vi/main/data/community.json",
+    };
+
+    /// <summary>
+    /// Matched case-insensitively against a build's "repo"; builds from these repos are never
+    /// ranked.
+    /// </summary>
+    private static readonly HashSet<string> RetiredRepos = new(StringComparer.OrdinalIgnoreCase)
+    {
+        "retired-dev-one/VIctory-NVIDIA",
+        "retired-dev-two/VIctory",
+    };
+
+    // One client for the app's lifetime so the connection pool is reused
+    // instead of a fresh socket per poll.
+    private static readonly HttpClient Http = CreateClient();
+
+    private static HttpClient CreateClient()
+    {
+        // The timeout applies to each request, so if both URLs fail slowly a fetch can take about
+        // 30 seconds.
+        var client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
+        client.DefaultRequestHeaders.UserAgent.ParseAdd("AmericasLauncher/" + LauncherUpdateService.CurrentVersionString);
+        return client;
+    }
+
+    /// <summary>
+    /// Key is the build's property name under "builds" and feeds the report link. Index is its
+    /// position before sorting.
+    /// </summary>
+    private sealed record Ranked(
+        JsonElement Build, string Name, string Repo, double Score, int Testers, int Evidence, string Reached, int Index, string Key);
+
+    public async Task<PortStatusReport> FetchAsync(CancellationToken ct = default)
+    {
+        string? json = null;
+        Exception? lastError = null;
+        foreach (var url in CommunityUrls)
+        {
+            try
+            {
+                json = await Http.GetStringAsync(url, ct);
+                break;
+            }
+            catch (Exception ex) { lastError = ex; }
+        }
+        // Every URL failed, so the last URL's error is rethrown.
+        if (json is null)
+            throw lastError ?? new HttpRequestException("Failed to fetch PortWatch VI data.");
+        // Malformed JSON throws here, and nothing in this method catches it.
+        using var doc = JsonDocument.Parse(json);
+        var root = doc.RootElement;
+        var updated = Str(root, "updated", "");
+
+        // Every build with lab evidence — retired repos and unproven
+        // submissions stay off the table — ranked best-first by score.
+        var ranked = new List<Ranked>();
+        // A missing or non-object "builds" leaves the report empty rather than failing.
+        if (root.TryGetProperty("builds", out var builds) && builds.ValueKind == JsonValueKind.Object)
+        {
+            foreach (var entry in builds.EnumerateObject())
+            {
+                var build = entry.Value;
+                // Only builds in "testing" status with a lab score are eligible.
+                if (!string.Equals(Str(build, "status", ""), "testing", StringComparison.OrdinalIgnoreCase) ||
+                    !build.TryGetProperty("lab", out var lab) || lab.ValueKind != JsonValueKind.Object ||
+                    !lab.TryGetProperty("score", out var s) || !s.TryGetDouble(out var score))
+                    continue;
+                var repo = Str(build, "repo", "");
+                if (repo.Length > 0 && RetiredRepos.Contains(repo)) continue;
+                // A missing, fractional or out-of-range count reads as 0, so such a build is left
+                // out.
+                var evidence = Int(build, "withEvidence");
+                if (evidence < MinEvidence) continue;
+                ranked.Add(new Ranked(
+                    build, Str(build, "name", entry.Name), repo,
+                    score, Int(build, "testers"), evidence,
+                    Str(lab, "reached", "groundwork"), ranked.Count, entry.Name));
+            }
+        }
+
+        // Highest score first, with ties going to more testers. List.Sort is not stable, so builds
+        // equal on both can come out in any order.
+        ranked.Sort((a, b) =>
+        {
+            var byScore = b.Score.CompareTo(a.Score);
+            return byScore != 0 ? byScore : b.Testers.CompareTo(a.Testers);
+        });
+
+        // Display rows are capped at MinEvidence (10) and ranked from 1.
+        var rows = ranked.Take(MinEvidence).Select((r, i) => ToEntry(r, i + 1)).ToList();
+
+        // Mean of the top three scores, or of all of them when fewer are ranked, rounded to one
+        // decimal. 91.24, 88.0 and 80.5 give 86.58, shown as 86.6. It is zero when nothing is
+        // ranked.
+        var testAverage = ranked.Count == 0
+            ? 0
+            : Math.Round(ranked.Take(3).Average(r => r.Score), 1);
+        // Null when no build qualified.
+        var top = rows.FirstOrDefault();
+
+        return new PortStatusReport(updated, top, testAverage, rows);
+    }
+
+    private static RaceEntry ToEntry(Ranked r, int rank)
+    {
+        var build = r.Build;
+        var gta = build.TryGetProperty("gta", out var g) && g.ValueKind == JsonValueKind.Object ? g : default;
+        // Every ranked build has passed the check that "lab" is an object, which TryGetProperty
+        // needs here. A missing "gta" or "tracks" stays default, and Num reads that as 0.
+        var tracks = build.TryGetProperty("lab", out var lab) && lab.TryGetProperty("tracks", out var t) ? t : default;
+
+        var fps = Num(gta, "fps");
+        // Shown only for an array of exactly two. Fps 60 with [41, 72.5] gives "60 FPS (41–72.5)".
+        var fpsRange = build.TryGetProperty("fpsRange", out var fr) && fr.ValueKind == JsonValueKind.Array && fr.GetArrayLength() == 2
+            ? $" ({Num(fr[0]):0.#}–{Num(fr[1]):0.#})" : "";
+        var fpsText = fps > 0 ? $"{fps:0.#} FPS{fpsRange}" : "-";
+        var renderTrack = Num(tracks, "render");
+        // The render track is a fraction: 0.874 shows as "87%". Zero or missing shows "-".
+        var renderText = renderTrack > 0 ? $"{renderTrack * 100:0}%" : "-";
+        var vram = Num(gta, "vramGb");
+        var ram = Num(gta, "ramGb");
+        // VRAM 8 and RAM 16 give "8 GB VRAM · 16 GB RAM". When only one is present, just that part
+        // shows.
+        var specsText = vram > 0 || ram > 0 ? $"{(vram > 0 ? $"{vram:0.#} GB VRAM" : "")}{(vram > 0 && ram > 0 ? " · " : "")}{(ram > 0 ? $"{ram:0} GB RAM" : "")}" : "-";
+        var rt = Str(build, "rt", "");
+        // Matched case-sensitively; anything but exactly "on" or "off" shows "RT -".
+        var rtText = rt switch { "on" => "RT on", "off" => "RT off", _ => "RT -" };
+        var vendors = new List<string>();
+        // Vendors keep their JSON order. Only NVIDIA and AMD are renamed, and they are matched in
+        // any case.
+        if (build.TryGetProperty("byVendor", out var bv) && bv.ValueKind == JsonValueKind.Object)
+            foreach (var v in bv.EnumerateObject())
+                vendors.Add(v.Name.Equals("NVIDIA", StringComparison.OrdinalIgnoreCase) ? "Nvidia"
+                          : v.Name.Equals("AMD", StringComparison.OrdinalIgnoreCase) ? "AMD" : v.Name);
+        var backendText = vendors.Count == 0 ? "-" : string.Join(" / ", vendors);
+
+        var repo = r.Repo;
+        // Any slash counts as a GitHub owner/name path; a repo without one gets no link.
+        var isGitHub = repo.Contains('/');
+        var tester = Int(build, "testers");
+        return new RaceEntry(
+            rank, r.Name, isGitHub, isGitHub ? "https://github.com/" + repo : "",
+            $"{r.Score:0.0}%", r.Score,
+            ReachedLabel(r.Reached), fpsText, renderText, specsText, rtText,
+            $"{tester} testers · {r.Evidence} with evidence", backendText, "",
+            ReportUrlPrefix + Uri.EscapeDataString(r.Key));
+    }
+
+    /// <summary>
+    /// Unknown or missing states fall back to "Groundwork", the same default FetchAsync uses.
+    /// </summary>
+    private static string ReachedLabel(string key) => key switch
+    {
+        "loads" => "Exe runs",
+        "boots" => "First frame",
+        "menu" => "Main menu",
+        "world" => "In the world",
+        "playable" => "Playable",
+        "complete" => "Complete",
+        _ => "Groundwork",
+    };
+
+    /// <summary>
+    /// Zero stands for a missing value, a non-number or a non-object, and callers treat 0 as no
+    /// value.
+    /// </summary>
+    private static double Num(JsonElement obj, string prop) =>
+        obj.ValueKind == JsonValueKind.Object && obj.TryGetProperty(prop, out var el) && el.ValueKind == JsonValueKind.Number && el.TryGetDouble(out var value)
+            ? value
+            : 0;
+
+    private static double Num(JsonElement el) =>
+        el.ValueKind == JsonValueKind.Number && el.TryGetDouble(out var value) ? value : 0;
+
+    /// <summary>
+    /// TryGetInt32 fails on fractions and on values beyond int, so 12.5 reads as 0.
+    /// </summary>
+    private static int Int(JsonElement obj, string prop) =>
+        obj.ValueKind == JsonValueKind.Object && obj.TryGetProperty(prop, out var el) && el.ValueKind == JsonValueKind.Number && el.TryGetInt32(out var value)
+            ? value
+            : 0;
+
+    /// <summary>
+    /// A value that is present but not a string, such as a number, yields the fallback.
+    /// </summary>
+    private static string Str(JsonElement obj, string prop, string fallback) =>
+        obj.ValueKind == JsonValueKind.Object && obj.TryGetProperty(prop, out var el) && el.ValueKind == JsonValueKind.String
+            ? el.GetString() ?? fallback
+            : fallback;
+}
