@@ -16,6 +16,7 @@ public sealed record NvOtherSetting(string Group, string Key, string Label, stri
 
 // The table of the runner's own settings: a switch, a menu of values, or a text. Each row names its key, and its
 // first value is the default.
+/// <summary>Table behind the AmericasRunner NV tier's "Other" group.</summary>
 public static class NvOtherSettings
 {
     /// <summary>

@@ -15,6 +15,9 @@ public enum RunnerHealthState { NotInstalled, UpToDate, UpdateAvailable, Broken 
 /// <summary>
 /// Properties bind to the JSON keys named in the attributes; missing keys leave empty strings, and
 /// only WingetOverride can be null.
+/// One dependency: what to install and how, checked with the command it names.
+/// The JSON names are fixed by the attributes, so renaming a C# property leaves the file format
+/// unchanged.
 /// </summary>
 public sealed class Dependency
 {
@@ -24,7 +27,10 @@ public sealed class Dependency
     [JsonPropertyName("wingetId")]
     public string WingetId { get; set; } = "";
 
-    /// <summary>Optional winget override for this dependency.</summary>
+    /// <summary>Optional winget override for this dependency.
+    /// WingetOverride stays null when the JSON leaves it out, unlike the other fields, which
+    /// default to "".
+    /// </summary>
     [JsonPropertyName("wingetOverride")]
     public string? WingetOverride { get; set; }
 
@@ -54,12 +60,16 @@ public sealed class RecommendedSetting
 /// <summary>
 /// Recommended settings for one GPU: a summary, the env vars with their
 /// values and descriptions, and extra launch arguments.
+/// One preset pairs named env settings with a text of extra arguments.
 /// </summary>
 public sealed class RecommendedPreset
 {
     [JsonPropertyName("summary")]
     public string Summary { get; set; } = "";
 
+    /// <summary>
+    /// When "env" is left out of the JSON, the list is empty rather than null.
+    /// </summary>
     [JsonPropertyName("env")]
     public List<RecommendedSetting> Env { get; set; } = new();
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.IO.Compression;
 using System.Net.Http;
 
 namespace AmericasLauncher.Services;
@@ -19,16 +20,26 @@ public static class AgilityService
         "https://api.nuget.org/v3-flatcontainer/microsoft.direct3d.d3d12/1.620.2/microsoft.direct3d.d3d12.1.620.2.nupkg";
     /// <summary>SHA-256 of the .nupkg.</summary>
     private const string PackageSha256 = "70489669c2bbeaf318b62d72b0ac3e753d521387bfc848c9763791c4e920bfcc";
+    /// <summary>
+    /// Both are taken from build/native/bin/x64 in the package, and both present beside the
+    /// executable counts as already installed.
+    /// </summary>
     private static readonly string[] RuntimeDlls = ["D3D12Core.dll", "d3d12SDKLayers.dll"];
     /// <summary>
     /// Must match the version in PackageUrl. The cached package file is named with it, and
     /// PackageSha256 belongs to that one file.
+    /// PackageVersion, PackageUrl, PackageSha256, SdkVersion and the 620 inside ExportsSource
+    /// describe one release (1.620.2 declares version 620), so a change to one needs all five
+    /// changed together.
     /// </summary>
     private const string PackageVersion = "1.620.2";
     /// <summary>
     /// This timeout covers the whole package download, not just the connection.
     /// </summary>
     private static readonly HttpClient Http = new() { Timeout = TimeSpan.FromMinutes(5) };
+    /// <summary>
+    /// Holds the cached exports object file, its source and the downloaded package.
+    /// </summary>
     private static string WorkDir => Path.Combine(Paths.Root, "agility");
 
     /// <summary>
@@ -76,6 +87,8 @@ public static class AgilityService
         }
         // An existing object with this name is reused as is. Because the name carries SdkVersion,
         // a new version builds a fresh object.
+        // The cache key is only the SDK version, so an object file built from an older
+        // ExportsSource with the same SdkVersion is reused until it is deleted from WorkDir.
         string obj = Path.Combine(WorkDir, $"agility-exports-{SdkVersion}.obj");
         if (!File.Exists(obj))
         {
@@ -83,6 +96,8 @@ public static class AgilityService
             string source = Path.Combine(WorkDir, "agility-exports.rs");
             await File.WriteAllTextAsync(source, ExportsSource, ct);
             log("[..] Windows 10: making the D3D12 Agility SDK exports for the runner");
+            // The toolchain override makes rustc emit an MSVC object for link.exe; no_std with
+            // panic=abort keeps std and unwinding references out of the object.
             // A zero exit that produced no object still counts as failure.
             if (await ProcessRunner.RunAsync("rustc",
                     "+stable-x86_64-pc-windows-msvc --edition 2021 --crate-type=lib --emit=obj "
@@ -102,6 +117,8 @@ public static class AgilityService
             "-Clink-arg=/EXPORT:D3D12SDKVersion,DATA",
             "-Clink-arg=/EXPORT:D3D12SDKPath,DATA");
         log("[ok] Windows 10: the runner is built with the D3D12 Agility SDK exports");
+        // Cargo uses CARGO_ENCODED_RUSTFLAGS in place of RUSTFLAGS, so RUSTFLAGS from the caller's
+        // environment do not apply to this build.
         return new Dictionary<string, string> { ["CARGO_ENCODED_RUSTFLAGS"] = encoded };
     }
 
@@ -116,6 +133,8 @@ public static class AgilityService
             return true;
         }
         // A runner that exports a different SDK version gets its own runtime.
+        // A null version (no export, or an unreadable file) falls through to installing this
+        // launcher's own SDK version.
         if (ExportedSdkVersion(exePath) is { } exported && exported != SdkVersion)
         {
             return await EnsureRunnerRuntimeAsync(exePath, log, ct);
@@ -190,6 +209,7 @@ public static class AgilityService
     /// Whether this source tree mentions D3D12SDKVersion in one of its source
     /// files (.rs, .c, .cc, .cpp, .h, .def up to 4 MB), skipping build output,
     /// .git, node_modules, docs and tests.
+    /// Such a tree needs no exports from the launcher: a second definition would collide.
     /// </summary>
     public static bool SourceDefinesExports(string sourceDir)
     {
@@ -282,6 +302,7 @@ public static class AgilityService
             string to = Path.Combine(Path.GetDirectoryName(toExe)!, "D3D12");
             // With overwrite false, a file already present in the target throws. The catch below
             // logs it, and files copied before that stay.
+            // Subdirectories of the source folder are not copied.
             if (!File.Exists(Path.Combine(from, "D3D12Core.dll")) || File.Exists(Path.Combine(to, "D3D12Core.dll")))
                 return;
             Directory.CreateDirectory(to);
@@ -320,6 +341,8 @@ public static class AgilityService
         int I32(int at) => BitConverter.ToInt32(image, at);
         int U16(int at) => BitConverter.ToUInt16(image, at);
 
+        // IMAGE_DOS_SIGNATURE 'MZ', IMAGE_NT_SIGNATURE 'PE\0\0',
+        // IMAGE_OPTIONAL_HDR64_MAGIC; IMAGE_DIRECTORY_ENTRY_EXPORT is the first directory.
         if (image.Length < 64 || U16(0) != 0x5A4D) return null; // 'MZ'
         // e_lfanew, the PE header's file offset, sits at byte 60 of the DOS header.
         int pe = I32(60);

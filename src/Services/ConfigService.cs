@@ -32,6 +32,8 @@ public sealed class ConfigService
         catch (JsonException)
         {
             // A damaged config file must not stop the launcher from starting.
+            // A missing file or a JSON null gives default settings. Only JsonException is
+            // swallowed; I/O errors reach the caller.
         }
         return new AppConfig();
     }
@@ -50,6 +52,7 @@ public sealed class ConfigService
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Data", "runners.json");
         // Unlike Load, a missing or invalid runners.json throws to the caller.
+        // Throws when Data/runners.json is missing beside the executable.
         return JsonSerializer.Deserialize<List<RunnerProfile>>(File.ReadAllText(file)) ?? [];
     }
 }

@@ -10,13 +10,13 @@ using System.Text.Json;
 namespace AmericasLauncher.Services;
 
 /// <summary>
-/// Checked is false only when no release exists. AssetSize 0 and Sha256 null mean unknown, and the
+/// HasRelease is false only when no release exists. AssetSize 0 and Sha256 null mean unknown, and the
 /// matching download check is then skipped.
 /// </summary>
 public sealed record LauncherUpdateResult(
-    bool Checked,
-    bool UpdateAvailable,
-    string? LatestTag,
+    bool HasRelease,
+    bool IsUpdateAvailable,
+    string? LatestVersion,
     string? ReleaseUrl,
     string? DownloadUrl,
     string? ReleaseNotes,
@@ -43,6 +43,11 @@ public sealed class LauncherUpdateService
     private const string LatestReleasePage = "https://github.com/" + Repo + "/releases/latest";
     private const string ExeName = "AmericasLauncher.exe";
     private const string OldSuffix = ".update-old";
+
+    // The updater relaunches the app with this argument while the
+    // old instance is still running. We wait for that instance to
+    // exit and clean up any *.update-old leftovers from a previous
+    // update.
     public const string WaitPidArg = "--wait-pid";
 
     private static readonly HttpClient Http = CreateClient();
@@ -57,6 +62,7 @@ public sealed class LauncherUpdateService
         return client;
     }
 
+    // The updater's bookkeeping files live in the per-user data folder.
     private static string DataDir => Path.Combine(
         Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AmericasLauncher");
 
@@ -82,6 +88,8 @@ public sealed class LauncherUpdateService
     {
         get
         {
+            // Only an installed build can update itself - a build from
+            // source lives inside the repo and must keep its git history.
             // Walks up to the drive root, where Parent becomes null.
             for (var d = new DirectoryInfo(InstallDir); d is not null; d = d.Parent)
                 if (File.Exists(Path.Combine(d.FullName, "AmericasLauncher.csproj")))
@@ -135,6 +143,8 @@ public sealed class LauncherUpdateService
         var asset = FindZipAsset(root);
         var downloadUrl = asset is { } a ? Str(a, "browser_download_url") : null;
         var size = asset is { } b && b.TryGetProperty("size", out var s) && s.TryGetInt64(out var n) ? n : 0;
+        // GitHub may give a digest for an uploaded asset.
+        // Downloaded zips are checked against it.
         string? digest = asset is { } c ? Str(c, "digest") : null;
         // A digest looks like "sha256:<hex>", and [7..] strips the prefix. The hex is lower-cased
         // to match the hash computed after download. Any other algorithm leaves Sha256 null, so no
@@ -250,6 +260,7 @@ public sealed class LauncherUpdateService
     private static string? Str(JsonElement e, string name)
         => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
 
+    // Compares on major.minor.build only, treating a missing part as 0.
     private static Version Norm(Version v) => new(v.Major, Math.Max(0, v.Minor), Math.Max(0, v.Build));
 
     public static void LogProblem(string text)
@@ -343,6 +354,8 @@ public sealed class LauncherUpdateService
             $"{WaitPidArg} {Environment.ProcessId}")
         { UseShellExecute = false, WorkingDirectory = installDir });
 
+        // Anything left behind here is only the downloaded zip
+        // and extracted copy, which the next update removes.
         try { Directory.Delete(work, true); } catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
     }
 
@@ -404,6 +417,8 @@ public sealed class LauncherUpdateService
 
         try
         {
+            // Record the parked files so the updated build can remove
+            // them once it is the one running (see FinishUpdate).
             Directory.CreateDirectory(DataDir);
             // Appending keeps entries from earlier updates that could not yet be deleted.
             File.AppendAllLines(CleanupListPath,

@@ -21,6 +21,15 @@ namespace AmericasLauncher.Services;
 /// Each language is a table of 'English ||| translation' lines; lines holding {0} or {n0}
 /// placeholders become patterns whose captures are translated in turn. The English an element
 /// showed is remembered, so switching back to English restores it.
+///
+/// Table syntax:
+///   something ||| translation      exact match (case-insensitive); text with surrounding
+///                                  whitespace is matched trimmed and keeps its padding
+///   Hello {0}, you have {n1} items {0}..{9} match any text, {n0}..{n9} only digits; what they
+///                                  matched is translated and dropped into the same slot of
+///                                  the translation
+///   # comment                      blank lines and lines starting with # are ignored
+/// Multi-line text is translated line by line.
 /// </summary>
 public static partial class Localizer
 {
@@ -45,6 +54,7 @@ public static partial class Localizer
 	private static readonly Regex Placeholder = new(@"\{(n?)(\d)\}", RegexOptions.CultureInvariant);
 
 	private static string _loadedFor = "";
+	private static DispatcherTimer? _timer;
 
 	/// <summary>
 	/// What one text property of an element held in English and what was last written to it.
@@ -58,6 +68,7 @@ public static partial class Localizer
 	private sealed class Entry
 	{
 		/// 0 Text, 1 Content, 2 ToolTip, 3 Header, 4 Window.Title
+		/// Handle passes these indexes to Next. Keep both in step.
 		public readonly Slot[] Slots = [new(), new(), new(), new(), new()];
 	}
 
@@ -160,6 +171,7 @@ public static partial class Localizer
 		// the two spaces and the newline.
 		if (core.Length > 0 && core.Length != s.Length)
 		{
+			// The trimmed string is strictly shorter, so this recursion ends.
 			var translated = Translate(core);
 			if (translated != core)
 			{
@@ -231,6 +243,7 @@ public static partial class Localizer
 	/// <summary>Select a language and translate every window that is already open.</summary>
 	public static void SetLanguage(string language)
 	{
+		// Unknown codes fall back to English. Both Chinese codes share one table.
 		Language = language switch
 		{
 			Russian => Russian,
@@ -252,6 +265,9 @@ public static partial class Localizer
 		// While translating, the pass runs again periodically so text built later is caught too.
 		if (Translating)
 		{
+			// Background priority lets input and rendering go first. Application.Current must
+			// exist on the first non-English call.
+			// Removing first keeps exactly one handler across repeated calls.
 			(_timer ??= new DispatcherTimer(DispatcherPriority.Background, Application.Current.Dispatcher) { Interval = TimeSpan.FromMilliseconds(300) }).Tick -= OnTick;
 			(_timer ??= new DispatcherTimer(DispatcherPriority.Background, Application.Current.Dispatcher) { Interval = TimeSpan.FromMilliseconds(300) }).Tick += OnTick;
 			_timer.Start();
@@ -259,7 +275,7 @@ public static partial class Localizer
 		else _timer?.Stop();
 	}
 
-	private static void OnTick(object sender, EventArgs e) => ApplyAll();
+	private static void OnTick(object? sender, EventArgs e) => ApplyAll();
 
 	/// <summary>Translate every window that is already open.</summary>
 	public static void ApplyAll()
@@ -330,6 +346,7 @@ public static partial class Localizer
 
 		// Only ComboBoxItem entries with string content are translated; plain string items are
 		// left as they are.
+		// Items are reached through Items even before their containers exist.
 		if (d is ComboBox combo)
 		{
 			var changed = false;
@@ -352,6 +369,8 @@ public static partial class Localizer
 			if (Next(cc, 1, ct) is { } s) cc.SetCurrentValue(ContentControl.ContentProperty, s);
 		}
 
+		// These are separate checks because one element can carry text, a header, a title and a
+		// tooltip at once.
 		if (d is HeaderedContentControl hc && hc.Header is string hs)
 			if (Next(hc, 3, hs) is { } th) hc.SetCurrentValue(HeaderedContentControl.HeaderProperty, th);
 
@@ -458,4 +477,6 @@ public static partial class Localizer
 		// Both sides are kept: " Jugar\n" gives lead 1, tail 1 and " Play\n".
 		return text[..lead] + back + text[(text.Length - tail)..];
 	}
+
+	private static Dictionary<string, string>? _toEnglish;
 }

@@ -5,6 +5,7 @@ namespace AmericasLauncher.Services;
 /// <summary>
 /// Application paths. Configuration and the launcher's working files live in
 /// the user's local AppData.
+/// Root is per user under LocalApplicationData and holds config.json and the agility cache.
 /// </summary>
 public static class Paths
 {

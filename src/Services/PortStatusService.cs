@@ -3,6 +3,8 @@ using System.Text.Json;
 
 namespace AmericasLauncher.Services;
 
+public sealed record PortStatusReport(string UpdatedAt, RaceEntry? Leader, double Top3Average, IReadOnlyList<RaceEntry> Race);
+
 /// <summary>
 /// Fetches the community port leaderboard from PortWatch-VI as a JSON file.
 /// Every build with enough lab evidence is ranked; each shows the farthest
@@ -14,8 +16,11 @@ public sealed class PortStatusService
     public const string ReportUrlPrefix = "https://portwatch.example/lab/#report/";
 
     // Submissions with evidence a build needs before it is ranked.
+    // One person's report isn't evidence, and a single score is too noisy to lead with.
     private const int MinEvidence = 10;
 
+    // The live endpoint, with a raw GitHub mirror as a fallback in case the
+    // site is unreachable.
     /// <summary>
     /// Tried in order; the first URL that answers wins, so the second is read only when the first
     /// fails.
@@ -112,8 +117,8 @@ public sealed class PortStatusService
             return byScore != 0 ? byScore : b.Testers.CompareTo(a.Testers);
         });
 
-        // Display rows are capped at MinEvidence (10) and ranked from 1.
-        var rows = ranked.Take(MinEvidence).Select((r, i) => ToEntry(r, i + 1)).ToList();
+        // Only the top ten are returned, ranked from 1.
+        var rows = ranked.Take(10).Select((r, i) => ToEntry(r, i + 1)).ToList();
 
         // Mean of the top three scores, or of all of them when fewer are ranked, rounded to one
         // decimal. 91.24, 88.0 and 80.5 give 86.58, shown as 86.6. It is zero when nothing is
