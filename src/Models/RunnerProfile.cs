@@ -12,10 +12,10 @@ namespace AmericasLauncher.Models;
 /// </summary>
 public enum RunnerHealthState { NotInstalled, UpToDate, UpdateAvailable, Broken }
 
+// One dependency: what to install and how, checked with the command it names.
 /// <summary>
 /// Properties bind to the JSON keys named in the attributes; missing keys leave empty strings, and
 /// only WingetOverride can be null.
-/// One dependency: what to install and how, checked with the command it names.
 /// The JSON names are fixed by the attributes, so renaming a C# property leaves the file format
 /// unchanged.
 /// </summary>
@@ -27,10 +27,11 @@ public sealed class Dependency
     [JsonPropertyName("wingetId")]
     public string WingetId { get; set; } = "";
 
-    /// <summary>Optional winget override for this dependency.
+    /// <summary>Optional winget override for this dependency.</summary>
+    /// <remarks>
     /// WingetOverride stays null when the JSON leaves it out, unlike the other fields, which
     /// default to "".
-    /// </summary>
+    /// </remarks>
     [JsonPropertyName("wingetOverride")]
     public string? WingetOverride { get; set; }
 

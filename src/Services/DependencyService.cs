@@ -250,7 +250,7 @@ public sealed class DependencyService
                         { return System.IO.Directory.EnumerateDirectories(dir); })
                     .Where(delegate(string tool)
                         { return System.IO.File.Exists(System.IO.Path.Combine(tool, "lib", "x64", "msvcrt.lib")); })
-                    .OrderBy(delegate(string tool) { return tool; }, System.StringComparer.OrdinalIgnoreCase)
+                    .OrderBy(delegate(string tool) { return System.IO.Path.GetFileName(tool); }, System.StringComparer.OrdinalIgnoreCase)
                     .LastOrDefault();
                 if (latest != null) { vsRoot = latest; break; }
             }

@@ -84,7 +84,7 @@ public static partial class LaunchOptionsService
     {
         var extra = options?.ExtraArgs?.Trim() ?? "";
         if (extra.Length == 0)
-            return launchArgs;
+            return launchArgs ?? "";
         // For example, "-x " plus "-y" becomes "-x -y".
         return string.IsNullOrWhiteSpace(launchArgs)
             ? extra
@@ -151,7 +151,7 @@ public static partial class LaunchOptionsService
         // contents are never expanded again.
         var expanded = raw
             .Replace("{sourceDir}", sourceDir.TrimEnd('\\', '/'))
-            .Replace("{gameFolder}", gameFolder.TrimEnd('\\', '/'))
+            .Replace("{gameFolder}", gameFolder?.TrimEnd('\\', '/') ?? "")
             .Replace("{gameExe}", gameExe ?? "");
 
         var withFiles = FilePlaceholderRegex().Replace(expanded, m =>

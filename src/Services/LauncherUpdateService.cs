@@ -70,6 +70,7 @@ public sealed class LauncherUpdateService
 
     // ---------------------------------------------------------- where we are
 
+    // The directory the running app lives in.
     /// The folder that holds AmericasLauncher.exe. Falls back to the app's base
     /// directory when the process path is missing or does not exist.
     public static string InstallDir
@@ -239,6 +240,8 @@ public sealed class LauncherUpdateService
         return "";
     }
 
+    // Picks the release asset to install: the win-x64 zip if there is one,
+    // otherwise the first zip that has a download link.
     private static JsonElement? FindZipAsset(JsonElement release)
     {
         if (!release.TryGetProperty("assets", out var assets) || assets.ValueKind != JsonValueKind.Array)
@@ -276,6 +279,7 @@ public sealed class LauncherUpdateService
 
     // ---------------------------------------------------------------- apply
 
+    // Downloads the zip, extracts it, swaps it in and restarts the app.
     /// Downloads the release zip, swaps the files and starts the new build.
     /// The caller must then shut down.
     public async Task DownloadAndApplyUpdateAsync(LauncherUpdateResult release, Action<string> onStatus, CancellationToken ct = default)
@@ -346,6 +350,8 @@ public sealed class LauncherUpdateService
         var installDir = InstallDir;
         await Task.Run(() => Apply(newRoot, installDir), ct);
 
+        // Launch the fresh build. Its startup cleanup waits for this
+        // instance to exit before deleting the *.update-old leftovers.
         onStatus("Restarting launcher...");
         // The new build gets this process id so it waits for this process to exit before deleting
         // the replaced files.
@@ -359,6 +365,7 @@ public sealed class LauncherUpdateService
         try { Directory.Delete(work, true); } catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
     }
 
+    // The zip holds the app either at its top level, or inside one folder.
     /// AmericasLauncher.exe may sit at the zip root, or one folder deep when the
     /// release was zipped from a published folder instead of its parent.
     private static string? FindAppRoot(string staging)
@@ -371,6 +378,9 @@ public sealed class LauncherUpdateService
         return dirs.Length == 1 && File.Exists(Path.Combine(dirs[0], ExeName)) ? dirs[0] : null;
     }
 
+    // Swaps the extracted build into place. The old file is renamed out of
+    // the way (renaming a running exe is allowed, deleting it is not);
+    // new — or unmatched — files are copied in fresh.
     /// Copies the new files over the old ones. Each replaced file is renamed aside
     /// and queued for cleanup at next start; on failure the old build is restored.
     private static void Apply(string newRoot, string installDir)
@@ -402,6 +412,8 @@ public sealed class LauncherUpdateService
         catch
         {
             // Put the old build back; the installation must never be half-updated.
+            // Put the old build back so a failed swap can't brick
+            // the launcher.
             for (var i = replaced.Count - 1; i >= 0; i--)
             {
                 var (live, old) = replaced[i];
@@ -429,6 +441,9 @@ public sealed class LauncherUpdateService
 
     // -------------------------------- new build, on its first start after update
 
+    // Called on startup. Waits for the instance that launched this
+    // one (if any) to exit, then deletes every *.update-old leftover
+    // it can. Still-locked files stay on the list for the next run.
     /// Waits for the build that asked for the update to exit, then deletes what
     /// was replaced.
     public static void FinishUpdate(string[] args)
@@ -451,6 +466,8 @@ public sealed class LauncherUpdateService
             return;
 
         // Runs in the background so startup is not held up by deletions.
+        // Deleting *.update-old leftovers doesn't need to block startup,
+        // so do it off the current thread.
         _ = Task.Run(() =>
         {
             try

@@ -21,6 +21,9 @@ namespace AmericasLauncher.Services;
 /// Each language is a table of 'English ||| translation' lines; lines holding {0} or {n0}
 /// placeholders become patterns whose captures are translated in turn. The English an element
 /// showed is remembered, so switching back to English restores it.
+/// UI translation driven by plain "English ||| translation" tables, one line per string.
+/// Source strings stay English; at runtime every control's visible text is replaced with
+/// its translation.
 ///
 /// Table syntax:
 ///   something ||| translation      exact match (case-insensitive); text with surrounding
@@ -56,12 +59,17 @@ public static partial class Localizer
 	private static string _loadedFor = "";
 	private static DispatcherTimer? _timer;
 
+	// Control text is checked again on a timer, so text that is set or changed later follows
+	// the selected language too. What was last applied to a control is remembered, so a change
+	// made from outside can be told apart from our own and becomes the new original.
 	/// <summary>
 	/// What one text property of an element held in English and what was last written to it.
 	/// </summary>
 	private sealed class Slot
 	{
+		/// <summary>The untranslated wording of the control.</summary>
 		public string Original; // the English this slot holds
+		/// <summary>The last wording applied to the control.</summary>
 		public string Shown;    // exactly what was last written
 	}
 
@@ -74,12 +82,16 @@ public static partial class Localizer
 
 	/// <summary>
 	/// Weak keys: tracking an element never keeps a closed window alive.
+	/// Entries are keyed weakly, so they go away with their control and nothing has to be unhooked.
 	/// </summary>
 	private static readonly ConditionalWeakTable<object, Entry> Entries = new();
 
 	/// <summary>Read the selected language's table into exact entries and patterns, once per language.</summary>
 	private static void Load()
 	{
+		// Tables are rebuilt only when the language differs from the last load, so every lookup
+		// after the first is cheap. Clearing the cache here keeps the previous language's results
+		// from being served.
 		if (_loadedFor == Language) return;
 
 		_loadedFor = Language;
@@ -89,6 +101,8 @@ public static partial class Localizer
 
 		// Of the languages SetLanguage selects, only Russian falls to the default arm; T returns
 		// before calling Load in English.
+		// Russian takes the default arm. T only loads while translating, so English never reaches
+		// this switch.
 		var data = Language switch
 		{
 			Spanish => EsData,
@@ -111,6 +125,8 @@ public static partial class Localizer
 			var cut = row.IndexOf(" ||| ", StringComparison.Ordinal);
 			// " ||| " is five characters: "Play ||| Jugar" gives cut 4, English "Play" and the
 			// translation from index 9. Rows without it are skipped.
+			// Skip the five characters of " ||| ". A later line with the same English text
+			// replaces an earlier one.
 			if (cut >= 0) Add(row[..cut], row[(cut + 5)..]);
 		}
 
@@ -135,6 +151,8 @@ public static partial class Localizer
 			pattern.Append(Regex.Escape(english[last..p.Index]));
 			// {n0} captures digits only; {0} captures lazily and, with Singleline, across
 			// newlines. One digit is read, so placeholders run 0 to 9.
+			// {n3} becomes (?<g3>\d+) and {3} becomes the lazy (?<g3>.+?). The pattern is anchored
+			// at both ends, so the whole string must match.
 			pattern.Append(p.Groups[1].Length > 0
 				? "(?<g" + p.Groups[2].Value + ">\\d+)"
 				: "(?<g" + p.Groups[2].Value + ">.+?)");
@@ -156,6 +174,8 @@ public static partial class Localizer
 		Load();
 		// Cleared wholesale past 4000 entries so text that keeps changing can't grow it without
 		// bound.
+		// Clearing everything past 4000 entries bounds memory when text keeps changing, such as
+		// counters or progress lines.
 		if (Cache.Count > 4000) Cache.Clear();
 		return Cache.GetOrAdd(text, Translate);
 	}
@@ -166,6 +186,8 @@ public static partial class Localizer
 		if (Exact.TryGetValue(s, out var hit)) return MatchCase(s, hit);
 
 		// Otherwise the trimmed text, with the surrounding whitespace put back as it was.
+		// Table lines are trimmed, so "  Demo   " must still find "Demo"; the original padding is
+		// put back around the translation and a spacing-only "  " just passes through untouched.
 		var core = s.Trim();
 		// Runs only when there was surrounding whitespace: "  Play\n" translates "Play" and keeps
 		// the two spaces and the newline.
@@ -186,6 +208,8 @@ public static partial class Localizer
 			var m = regex.Match(s);
 			if (!m.Success) continue;
 
+			// Captured text is translated too. A {k} in the translation with no matching group
+			// stays as literal text.
 			return Placeholder.Replace(template, p =>
 			{
 				// The placeholder inside the template carries the capture's number.
@@ -201,6 +225,7 @@ public static partial class Localizer
 		}
 
 		// Otherwise translate each line on its own.
+		// Multi-line strings translate line by line.
 		if (s.Contains('\n'))
 		{
 			var lines = s.Split('\n');
@@ -208,6 +233,7 @@ public static partial class Localizer
 			for (var i = 0; i < lines.Length; i++)
 			{
 				// A CRLF line keeps its '\r' out of the lookup and gets it back afterwards.
+				// A trailing \r is kept per line so CRLF text keeps its line endings.
 				var computer = lines[i].EndsWith('\r');
 				var plain = computer ? lines[i][..^1] : lines[i];
 				if (plain.Length == 0) continue;
@@ -226,6 +252,7 @@ public static partial class Localizer
 	}
 
 	/// An all-capitals source gets an all-capitals translation.
+	/// <summary>An all-caps source gets an all-caps translation.</summary>
 	private static string MatchCase(string source, string translation)
 	{
 		// "PLAY" hits the "Play" entry case-insensitively and comes back upper-cased; any
@@ -237,8 +264,12 @@ public static partial class Localizer
 			if (char.IsUpper(c)) upper = true;
 		}
 
+		// Text with no cased letters, such as digits or CJK, keeps the translation as written.
+		// Example: "SAVE" gets its translation in upper case.
 		return upper ? translation.ToUpperInvariant() : translation;
 	}
+
+	// --- applying it to the live UI ----------------------------------------------------
 
 	/// <summary>Select a language and translate every window that is already open.</summary>
 	public static void SetLanguage(string language)
@@ -302,7 +333,10 @@ public static partial class Localizer
 
 		// A failure ends this pass quietly; while translating, the next tick walks the window
 		// again.
+		// The seen set stops nodes reached through both the logical and the visual tree from
+		// being handled twice.
 		try { Walk(root, new HashSet<DependencyObject>()); }
+		// keep whatever is currently shown
 		catch { }
 	}
 
@@ -324,6 +358,8 @@ public static partial class Localizer
 
 		// VisualTreeHelper accepts only Visual and Visual3D; a Run or other content element is
 		// neither.
+		// VisualTreeHelper accepts only Visual or Visual3D. Runs and other content elements are
+		// reached through the logical tree alone.
 		if (d is Visual or System.Windows.Media.Media3D.Visual3D)
 		{
 			int n = VisualTreeHelper.GetChildrenCount(d);
@@ -347,6 +383,8 @@ public static partial class Localizer
 		// Only ComboBoxItem entries with string content are translated; plain string items are
 		// left as they are.
 		// Items are reached through Items even before their containers exist.
+		// Items are reached through Items even before their containers exist. Slot 1 on the
+		// item matches what the ContentControl case would use.
 		if (d is ComboBox combo)
 		{
 			var changed = false;
@@ -382,12 +420,17 @@ public static partial class Localizer
 	}
 
 	/// ComboBox's non-public UpdateSelectionBoxItem, looked up once.
+	/// Looked up by name on a non-public member. When it is absent, null selects Items.Refresh
+	/// instead.
 	private static readonly MethodInfo UpdateSelectionBoxItem =
 		typeof(ComboBox).GetMethod("UpdateSelectionBoxItem", BindingFlags.Instance | BindingFlags.NonPublic)!;
 
 	/// <summary>
 	/// Falls back to refreshing the items when the non-public method isn't found.
 	/// </summary>
+	/// <summary>ComboBox reads its item templates only when items are added or on Refresh;
+	/// replacing a string item in place does neither, so the closed box would keep showing
+	/// the old wording until something else rebuilds it.</summary>
 	private static void RefreshSelectionBox(ComboBox combo)
 	{
 		try
@@ -395,6 +438,7 @@ public static partial class Localizer
 			if (UpdateSelectionBoxItem != null) UpdateSelectionBoxItem.Invoke(combo, null);
 			else combo.Items.Refresh();
 		}
+		// best effort - the next real interaction repaints it anyway
 		catch { }
 	}
 
@@ -403,6 +447,9 @@ public static partial class Localizer
 	/// translating, the English it held is recorded; in English, the recorded text is restored,
 	/// or the text is looked up in reverse for an element that was never recorded.
 	/// </summary>
+	/// <summary>The text a control should show now, or null when it stays as it is. In English
+	/// the stored original is put back, or a known translation is turned back into English;
+	/// otherwise the original is translated.</summary>
 	private static string Next(object owner, int slot, string current)
 	{
 		// Empty text is never recorded or replaced.
@@ -410,6 +457,7 @@ public static partial class Localizer
 
 		if (!Translating)
 		{
+			// A stored original always wins over reverse lookup.
 			if (Entries.TryGetValue(owner, out var known))
 				if (known.Slots[slot].Original is { } back) return back == current ? null : back;
 
@@ -421,6 +469,8 @@ public static partial class Localizer
 		{
 			// No entry is created then, so the element stays untracked and is checked afresh each
 			// pass.
+			// An entry is created only for text that actually translates, so untranslatable
+			// controls are never tracked.
 			if (T(current) == current) return null; // nothing here in the selected language: leave it alone
 			entry = Entries.GetOrCreateValue(owner);
 		}
@@ -429,6 +479,7 @@ public static partial class Localizer
 		// Text that differs from what was last written was set elsewhere and becomes the new
 		// English. When it equals Shown, Original stays, so going from one language to another
 		// translates from English, not from the previous translation.
+		// A value changed from outside becomes the new original.
 		if (cell.Shown == null || current != cell.Shown) cell.Original = current;
 
 		var now = T(cell.Original);
@@ -442,12 +493,17 @@ public static partial class Localizer
 	/// <summary>
 	/// Reverse lookup over every language's exact entries: a translation back to its English.
 	/// Surrounding whitespace is kept as it was.
+	/// Turns text that is an exact table translation in any language back into its English
+	/// wording, keeping the surrounding whitespace. Text the tables do not know passes through
+	/// untouched.
 	/// </summary>
 	private static string ToEnglish(string text)
 	{
 		// Built once from all tables. On a duplicate translation the first language in the array
 		// wins; pattern rows are left out, so patterned text on an untracked element stays
 		// translated.
+		// Built once from all tables. TryAdd keeps the first English for a repeated translation,
+		// and placeholder lines are left out.
 		if (_toEnglish == null)
 		{
 			var map = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -9,6 +9,9 @@ public sealed record PortStatusReport(string UpdatedAt, RaceEntry? Leader, doubl
 /// Fetches the community port leaderboard from PortWatch-VI as a JSON file.
 /// Every build with enough lab evidence is ranked; each shows the farthest
 /// game state it reached.
+/// Live data for the PC port leaderboard, read from one community.json.
+/// We ask it a simple question: which port is in testing right now, and
+/// how far has it come?
 /// </summary>
 public sealed class PortStatusService
 {
@@ -17,6 +20,8 @@ public sealed class PortStatusService
 
     // Submissions with evidence a build needs before it is ranked.
     // One person's report isn't evidence, and a single score is too noisy to lead with.
+    // Only builds with at least this many player verifications count: one
+    // person's report isn't evidence, and a single score is too noisy to lead with.
     private const int MinEvidence = 10;
 
     // The live endpoint, with a raw GitHub mirror as a fallback in case the
@@ -31,6 +36,7 @@ public sealed class PortStatusService
         "https://raw.githubusercontent.com/sample-maintainer/portwatch-vi/main/data/community.json",
     };
 
+    // Retired ports never show up again, even if the community file still lists them.
     /// <summary>
     /// Matched case-insensitively against a build's "repo"; builds from these repos are never
     /// ranked.
@@ -67,6 +73,8 @@ public sealed class PortStatusService
         Exception? lastError = null;
         foreach (var url in CommunityUrls)
         {
+            // The first URL that answers wins. A failure from one moves on to the next, and if all
+            // fail, the last error is the one thrown.
             try
             {
                 json = await Http.GetStringAsync(url, ct);
@@ -92,6 +100,8 @@ public sealed class PortStatusService
             {
                 var build = entry.Value;
                 // Only builds in "testing" status with a lab score are eligible.
+                // A build needs a lab object with a numeric score. One without it is skipped
+                // rather than ranked at zero.
                 if (!string.Equals(Str(build, "status", ""), "testing", StringComparison.OrdinalIgnoreCase) ||
                     !build.TryGetProperty("lab", out var lab) || lab.ValueKind != JsonValueKind.Object ||
                     !lab.TryGetProperty("score", out var s) || !s.TryGetDouble(out var score))
@@ -101,7 +111,10 @@ public sealed class PortStatusService
                 // A missing, fractional or out-of-range count reads as 0, so such a build is left
                 // out.
                 var evidence = Int(build, "withEvidence");
+                // A missing or non-integer withEvidence reads as 0, so such builds never qualify.
                 if (evidence < MinEvidence) continue;
+                // The display name falls back to the builds key, which is also what the report
+                // link is built from.
                 ranked.Add(new Ranked(
                     build, Str(build, "name", entry.Name), repo,
                     score, Int(build, "testers"), evidence,
@@ -111,6 +124,8 @@ public sealed class PortStatusService
 
         // Highest score first, with ties going to more testers. List.Sort is not stable, so builds
         // equal on both can come out in any order.
+        // Highest score first, ties broken by more testers. List.Sort is not stable, so builds
+        // equal on both can come out in either order.
         ranked.Sort((a, b) =>
         {
             var byScore = b.Score.CompareTo(a.Score);
@@ -123,6 +138,8 @@ public sealed class PortStatusService
         // Mean of the top three scores, or of all of them when fewer are ranked, rounded to one
         // decimal. 91.24, 88.0 and 80.5 give 86.58, shown as 86.6. It is zero when nothing is
         // ranked.
+        // Average of up to the three best scores, rounded to one decimal: 82.0, 75.5 and 70.0 give
+        // 75.8. With no builds it is 0, since Average throws on an empty sequence.
         var testAverage = ranked.Count == 0
             ? 0
             : Math.Round(ranked.Take(3).Average(r => r.Score), 1);
@@ -142,19 +159,25 @@ public sealed class PortStatusService
 
         var fps = Num(gta, "fps");
         // Shown only for an array of exactly two. Fps 60 with [41, 72.5] gives "60 FPS (41–72.5)".
+        // Shown only for an array of exactly two: [48, 62.5] gives " (48–62.5)". A non-numeric
+        // element shows as 0.
         var fpsRange = build.TryGetProperty("fpsRange", out var fr) && fr.ValueKind == JsonValueKind.Array && fr.GetArrayLength() == 2
             ? $" ({Num(fr[0]):0.#}–{Num(fr[1]):0.#})" : "";
         var fpsText = fps > 0 ? $"{fps:0.#} FPS{fpsRange}" : "-";
         var renderTrack = Num(tracks, "render");
         // The render track is a fraction: 0.874 shows as "87%". Zero or missing shows "-".
+        // Render is a fraction: 0.873 shows as "87%".
         var renderText = renderTrack > 0 ? $"{renderTrack * 100:0}%" : "-";
         var vram = Num(gta, "vramGb");
         var ram = Num(gta, "ramGb");
         // VRAM 8 and RAM 16 give "8 GB VRAM · 16 GB RAM". When only one is present, just that part
         // shows.
+        // Either half can stand alone. The separator appears only when both are present, as in "8
+        // GB VRAM · 16 GB RAM".
         var specsText = vram > 0 || ram > 0 ? $"{(vram > 0 ? $"{vram:0.#} GB VRAM" : "")}{(vram > 0 && ram > 0 ? " · " : "")}{(ram > 0 ? $"{ram:0} GB RAM" : "")}" : "-";
         var rt = Str(build, "rt", "");
         // Matched case-sensitively; anything but exactly "on" or "off" shows "RT -".
+        // Matching is exact and case-sensitive, so anything but "on" or "off" shows "RT -".
         var rtText = rt switch { "on" => "RT on", "off" => "RT off", _ => "RT -" };
         var vendors = new List<string>();
         // Vendors keep their JSON order. Only NVIDIA and AMD are renamed, and they are matched in
@@ -167,6 +190,7 @@ public sealed class PortStatusService
 
         var repo = r.Repo;
         // Any slash counts as a GitHub owner/name path; a repo without one gets no link.
+        // Any repo containing a slash is taken as a GitHub owner/name path.
         var isGitHub = repo.Contains('/');
         var tester = Int(build, "testers");
         return new RaceEntry(
@@ -179,6 +203,7 @@ public sealed class PortStatusService
 
     /// <summary>
     /// Unknown or missing states fall back to "Groundwork", the same default FetchAsync uses.
+    /// Unknown values, including the lowercase "groundwork" default, all map to "Groundwork".
     /// </summary>
     private static string ReachedLabel(string key) => key switch
     {
@@ -194,6 +219,8 @@ public sealed class PortStatusService
     /// <summary>
     /// Zero stands for a missing value, a non-number or a non-object, and callers treat 0 as no
     /// value.
+    /// These helpers never throw. A missing property, a wrong JSON type or a number outside Int32
+    /// yields 0 or the fallback, and a default JsonElement counts as missing.
     /// </summary>
     private static double Num(JsonElement obj, string prop) =>
         obj.ValueKind == JsonValueKind.Object && obj.TryGetProperty(prop, out var el) && el.ValueKind == JsonValueKind.Number && el.TryGetDouble(out var value)
