@@ -448,7 +448,7 @@ public partial class MainWindow : Window
         List<(string Tag, string Url)> releases;
         // The busy flag covers only the release list fetch. The return in the catch still runs the
         // finally, which clears it.
-        try { releases = await WorldSmithFetchReleasesAsync(); }
+        try { releases = await FetchWorldSmithReleasesAsync(); }
         catch (Exception ex)
         {
             LocBox.Show("Could not read the World Smith Trainer VI releases: " + ex.Message, "World Smith Trainer VI", MessageBoxButton.OK, MessageBoxImage.Warning);

@@ -399,6 +399,7 @@ public partial class MainWindow : Window
         }
     }
 
+    // VICTORY_HOME in the environment changes which folder is used.
     private static string VictoryHome()
     {
         var env = Environment.GetEnvironmentVariable("VICTORY_HOME");
@@ -407,9 +408,12 @@ public partial class MainWindow : Window
             : env;
     }
 
+    // The folder of the Victory-based runners for this Windows account.
     private static string VictoryBasedHome() =>
         Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "victory");
 
+    // Saves live in data/<title-id>/saves. The newest title with a saves folder is
+    // the one that was used last; folders that hold files come before empty ones.
     private static string? FindSavesFolderIn(string data)
     {
         try
@@ -422,6 +426,8 @@ public partial class MainWindow : Window
                 .Select(d => Path.Combine(d, "saves"))
                 .Where(Directory.Exists)
                 .OrderByDescending(HasFiles)
+                // Saves live in data/<title-id>/saves. The newest title with a saves folder is
+                // the one that was used last.
                 .ThenByDescending(Directory.GetLastWriteTimeUtc)
                 .FirstOrDefault();
         }
@@ -450,6 +456,7 @@ public partial class MainWindow : Window
         return FindSavesFolderIn(data);
     }
 
+    // Entries of a folder: path relative to it, "\" after folders.
     private static string FileListText(string root, out int count, bool filesOnly, bool topLevelOnly = false)
     {
         var names = new List<string>();
@@ -524,6 +531,8 @@ public partial class MainWindow : Window
         }
     }
 
+    // ---- Mods ---------------------------------------------------------------
+    // The mods folder sits in the Victory home folder.
     private void RefreshModsPage()
     {
         if (ModsPathBox is null)
@@ -681,6 +690,7 @@ public partial class MainWindow : Window
         }
     }
 
+    // The same pages for the Victory-based runners, under their own folder.
     private void RefreshVictorySavePage()
     {
         if (SaveVicPathBox is null)

@@ -28,15 +28,19 @@ namespace AmericasLauncher
                 return;
             // Marks the routed click as handled so handlers further up the tree do not also react
             // to it.
+            // Stops the click from reaching handlers on the elements that contain the button.
             e.Handled = true;
 
             // Custom runners are edited in place on their own card: jump to that card and
             // widen the list so its fields are visible.
             if (IsCustomId(runner.Id))
             {
+                // A user-defined runner keeps its launch options in its own recipe.
                 if (SettingsNavButton.IsChecked != true)
                     SettingsNavButton.IsChecked = true;
                 CustomRunnersExpander.IsExpanded = true;
+                // Deferred to Loaded priority so the card has been laid out after the page switch and
+                // expand.
                 Dispatcher.BeginInvoke(DispatcherPriority.Loaded, () => CustomRunnerCard.BringIntoView());
                 return;
             }
@@ -50,10 +54,14 @@ namespace AmericasLauncher
 
             // Saves any pending edits before the target changes, because the save writes to
             // whichever runner is loaded at that moment.
+            // Flushed before the target changes, so pending edits go to the runner they were typed
+            // for.
             FlushLaunchOptionsSave();
             _launchOptionsTarget = runner;
             // Setting IsChecked to true when it already is raises no Checked event, so an open
             // settings view reloads the editor here.
+            // Checking a button that is already checked raises no Checked event, so the editor must be
+            // reloaded here. Otherwise Nav_Checked loads it.
             if (SettingsNavButton.IsChecked == true)
                 LoadLaunchOptionsEditor();
             else
@@ -72,9 +80,11 @@ namespace AmericasLauncher
                 return;
             // Picking the runner already shown neither saves nor reloads, so rows being edited are
             // left alone.
+            // Re-picking the runner already shown is ignored, so its rows are not rebuilt.
             if (runner.Id == _launchOptionsRunner?.Id)
                 return;
             // Pending edits are saved to the old runner before the new one is shown.
+            // _launchOptionsRunner still points at the previous runner here, so the flush saves to it.
             FlushLaunchOptionsSave();
             ShowLaunchOptions(runner);
         }
@@ -95,6 +105,7 @@ namespace AmericasLauncher
         {
             // Handlers are detached so rows that are dropped stop scheduling saves. Callers update
             // the empty text themselves.
+            // Unsubscribing keeps removed rows from scheduling saves later.
             foreach (var row in _envRows)
                 row.PropertyChanged -= EnvRow_PropertyChanged;
             _envRows.Clear();
@@ -145,15 +156,20 @@ namespace AmericasLauncher
                 return;
 
             ClearEnvRows();
+            // ClearEnvRows doesn't refresh the empty-list text, so that is done here.
             UpdateEnvRowsEmptyText();
             ScheduleLaunchOptionsSave();
         }
 
+        /// <summary>Pastes a NAME=value list from the clipboard into the rows.
+        /// Names already in the list take the new value; new names get new rows. Blank rows
+        /// are removed first.</summary>
         private void PasteEnvList_Click(object sender, RoutedEventArgs e)
         {
             string text;
             // Reading the clipboard can throw when another program holds it open. That is treated
             // as an empty clipboard and reported as nothing to paste.
+            // A clipboard read that fails counts as empty and leads to "Nothing to paste".
             try { text = Clipboard.GetText(); }
             catch { text = ""; }
 
@@ -175,12 +191,16 @@ namespace AmericasLauncher
                 // Matching ignores case, the same as the save. If a name appears twice in the
                 // paste, the second copy updates the row the first one added, so the last value
                 // wins.
+                // Names match after trimming, ignoring case, which is the same rule the save uses for
+                // duplicates.
                 var existing = _envRows.FirstOrDefault(r => string.Equals(r.Name.Trim(), name, StringComparison.OrdinalIgnoreCase));
                 if (existing != null) existing.Value = value; else AddEnvRow(name, value);
             }
 
             UpdateEnvRowsEmptyText();
             // Saves at once rather than waiting out the timer that the row edits just started.
+            // Setting a value above starts the save timer. The forced flush stops it and writes now.
+            // It also sets the status that the skipped-lines note is appended to.
             FlushLaunchOptionsSave(force: true);
             // Appends to the status the save just set, so this has to come after the flush.
             if (skipped.Count > 0)
@@ -191,6 +211,8 @@ namespace AmericasLauncher
         {
             // Rows without a name are left out. Names are trimmed and values kept as typed, the
             // same as the save. Extra arguments go on a "#" line.
+            // Rows with a blank name are left out. Rows with other problems are still copied. Names
+            // are trimmed, values are not.
             var rows = _envRows.Where(r => r.Name.Trim() != "").ToList();
             var extra = LaunchOptionsArgsBox.Text.Trim();
             if (rows.Count == 0 && extra == "")
@@ -204,6 +226,8 @@ namespace AmericasLauncher
                 sb.Append("# ").Append(_launchOptionsRunner.Name).AppendLine(" launch options");
             if (extra != "")
                 sb.Append("# Extra arguments: ").AppendLine(extra);
+            // Output looks like "# Name launch options", "# Extra arguments: ...", then one
+            // NAME=value per line.
             foreach (var row in rows)
                 sb.Append(row.Name.Trim()).Append('=').AppendLine(row.Value);
             try
@@ -217,12 +241,16 @@ namespace AmericasLauncher
             }
         }
 
+        /// <summary>Saves what was typed, after a short pause so a keystroke doesn't hit the
+        /// disk right away.</summary>
         private void ScheduleLaunchOptionsSave()
         {
             // Skipped while the editor is being filled, so loading a runner's values does not save
             // them straight back, and when no runner is shown.
             if (_loadingLaunchOptions || _launchOptionsRunner == null)
                 return;
+            // One timer per window, created on first use. Its tick saves through the flush, which
+            // stops it, so it fires once per pause.
             if (_launchOptionsSaveTimer == null)
             {
                 _launchOptionsSaveTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(400) };
@@ -232,10 +260,13 @@ namespace AmericasLauncher
             }
             // Stopping and restarting resets the 400 ms wait, so the save runs 400 ms after the
             // last keystroke, not the first.
+            // Restarting on every edit pushes the save back. Five keystrokes 100 ms apart give one
+            // write, 400 ms after the last.
             _launchOptionsSaveTimer.Stop();
             _launchOptionsSaveTimer.Start();
         }
 
+        /// <summary>Writes the pending edit now. Without <paramref name="force"/>, only when one is waiting.</summary>
         /// <summary>
         /// Reads IsEnabled before Stop clears it, so "pending" means an edit is still waiting to be
         /// saved. Stop also ends the repeating timer, so each burst of edits saves once. With
@@ -243,12 +274,15 @@ namespace AmericasLauncher
         /// </summary>
         private void FlushLaunchOptionsSave(bool force = false)
         {
+            // A running timer means an edit is waiting to be saved.
             var pending = _launchOptionsSaveTimer?.IsEnabled == true;
             _launchOptionsSaveTimer?.Stop();
             if (pending || force)
                 SaveLaunchOptions();
         }
 
+        /// <summary>Validates the rows and saves them for the shown runner. Rows with
+        /// problems are reported but kept out of the saved options.</summary>
         private void SaveLaunchOptions()
         {
             if (_launchOptionsRunner is not { } runner)
@@ -269,6 +303,7 @@ namespace AmericasLauncher
 
                 // A row with neither name nor value is ignored without an error, so an empty new
                 // row never counts as skipped.
+                // Fully blank rows are neither saved nor reported.
                 if (name == "" && value.Trim() == "")
                 {
                     row.Error = null;
@@ -287,6 +322,8 @@ namespace AmericasLauncher
 
                 // Valid rows are saved even when other rows have problems. Invalid rows keep their
                 // text on screen but stay out of the store.
+                // Rows with problems stay in the list but are left out of the saved options, so the stored
+                // set can hold fewer variables than are shown.
                 if (problem == null)
                 {
                     env[name] = value;
@@ -298,6 +335,7 @@ namespace AmericasLauncher
                 skipped++;
                 // Only the first problem is reported, with a 1-based row number: index 2 shows as
                 // "Row 3".
+                // Row numbers are 1-based and count blank rows too, so they match the list on screen.
                 firstProblem ??= $"Row {i + 1}: {problem}";
             }
 
@@ -317,6 +355,7 @@ namespace AmericasLauncher
             {
                 var summary = "Saved. " + DescribeLaunchOptions(options);
                 var notice = _launchStore.TakeNotice();
+                // A store notice takes the place of the skipped-rows message.
                 if (notice != null)
                     SetLaunchOptionsStatus(summary + " " + notice, Brushes.Orange);
                 else if (skipped > 0)
@@ -326,11 +365,12 @@ namespace AmericasLauncher
             }
         }
 
-        private static string DescribeLaunchOptions(RunnerLaunchOptions options)
+        private static string DescribeLaunchOptions(RunnerLaunchOptions? options)
         {
             if (options == null || options.IsEmpty)
                 return "No launch options. It starts normally.";
             // For example, two variables and "-dx12" give "2 variable(s), arguments: -dx12."
+            // Example: "3 variable(s), arguments: -windowed."
             var summary = $"{options.Env.Count} variable(s)";
             if (!string.IsNullOrWhiteSpace(options.ExtraArgs))
                 summary += ", arguments: " + options.ExtraArgs.Trim();
@@ -367,6 +407,7 @@ namespace AmericasLauncher
             CnfAmdCacheLoadingText.Visibility = Visibility.Visible;
             RunnerStorageLoadingText.Visibility = Visibility.Visible;
 
+            // Directory sizes are computed off the UI thread. Only the labels are set back on it.
             var (cacheBytes, items) = await Task.Run(() =>
             {
                 var cacheBytes = RunnerService.GetDirectorySize(cacheDir);
@@ -382,6 +423,7 @@ namespace AmericasLauncher
             });
 
             // A missing folder shows "0 B" and disables Delete, whatever size the walk returned.
+            // A missing cache folder shows "0 B" and disables deletion.
             PipelineCacheSizeText.Text = Directory.Exists(cacheDir) ? RunnerService.FormatBytes(cacheBytes) : "0 B";
             DeletePipelineCacheButton.IsEnabled = Directory.Exists(cacheDir);
             PipelineCacheLoadingText.Visibility = Visibility.Collapsed;
@@ -406,6 +448,7 @@ namespace AmericasLauncher
         {
             var dir = RunnerService.SourceDir(profile);
             var installed = Directory.Exists(dir);
+            // A missing source folder is shown as "Not installed" rather than a size.
             return new RunnerStorageItem(profile, profile.Name,
                 installed ? RunnerService.FormatBytes(RunnerService.GetDirectorySize(dir)) : "Not installed", installed, "");
         }
@@ -499,16 +542,20 @@ namespace AmericasLauncher
                 await DeleteCnfFolderAsync(item);
                 return;
             }
+            // The button's Tag carries the profile to delete.
             var profile = item.Profile;
 
             try
             {
                 // The config entry is removed only after the folder is gone. If the delete throws,
                 // the runner is still recorded as installed.
+                // The files are deleted before the recorded version is removed. If deletion
+                // throws, the config still holds the version.
                 await Task.Run(() => RunnerService.DeleteDirectorySafe(RunnerService.SourceDir(profile)));
+                // The config is saved before the refreshes, so they read the new state.
                 _config.InstalledVersions.Remove(profile.Id);
                 _configService.Save(_config);
-                SyncCardInstallState(profile, installed: false, updateAvailable: false, outdated: false);
+                SyncCardInstallState(profile, installed: false, updateAvailable: false, checkedUpstream: false);
                 // Reload the launch options editor as well.
                 LoadLaunchOptionsEditor();
                 await RefreshStorageAsync();
@@ -592,6 +639,7 @@ namespace AmericasLauncher
                     ? "Updated"
                     : "Updated: " + status.UpdatedAt;
                 // With no leader, placeholders are shown and the bar drops to 0.
+                // With no leader, the fields fall back to placeholders and the bar to 0.
                 PortLeaderNameText.Text = leader?.Name ?? "-";
                 PortOverallScoreText.Text = leader == null ? "--%" : leader.ScoreText;
                 PortOverallProgressBar.Value = leader?.Score ?? 0;
@@ -651,11 +699,15 @@ namespace AmericasLauncher
                         ? Brushes.LimeGreen
                         : new SolidColorBrush(Color.FromRgb(154, 169, 188));
                 _latestReleaseUrl = result.ReleaseUrl;
-                // The result is kept only when an update is available.
+                // The result is kept only when an update exists. OpenRelease_Click then installs
+                // it, or otherwise falls back to the release page.
                 _latestUpdate = result.IsUpdateAvailable ? result : null;
+                // Installing needs an available update, a download URL and self-update support.
+                // Otherwise the button only opens the release page.
                 OpenReleaseButton.Content = CanInstall(result) ? "Update Now" : "Open Release";
                 // Shown only when an update exists and there is a download or release link to act
                 // on.
+                // The button appears only when there is something to install or open.
                 OpenReleaseButton.Visibility = result.IsUpdateAvailable &&
                     (!string.IsNullOrWhiteSpace(result.DownloadUrl) || !string.IsNullOrWhiteSpace(result.ReleaseUrl))
                     ? Visibility.Visible

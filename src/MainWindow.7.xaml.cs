@@ -26,35 +26,6 @@ public partial class MainWindow : Window
     internal static string CnfCommunityFolderOverride = "";
     internal static string CnfAmdFolderOverride = "";
 
-    private static readonly string[] FoxPathKeys = { "game_exe", "streamline_dir" };
-
-    /// <summary>
-    /// Keys compare case-insensitively, so "V1.0.0" finds the same hash as "v1.0.0".
-    /// </summary>
-    private static readonly Dictionary<string, string> LeilaSha256 = new(StringComparer.OrdinalIgnoreCase)
-    {
-        ["v1.0.0"] = "c79e0264a17807e407ba15d8a8f05d6329b3418352e32e7afc8fcea902190b08",
-    };
-
-    private static readonly string[] CustomIds = { "custom", "custom2", "custom3" };
-
-    private static readonly (string, string)[] NvidiaBundledVersions =
-    {
-        ("v2026.12.02.03-test", "https://downloads.example/darner/v2026.12.02.03-test/darner.exe"),
-        ("v2026.12.02.02", "https://downloads.example/darner/v2026.12.02.02/darner.exe"),
-        ("v2026.12.02.01", "https://downloads.example/darner/v2026.12.02.01/darner.exe"),
-    };
-
-    private static readonly HttpClient NvidiaHttp = CreateNvidiaHttp();
-
-    private static readonly (string, string)[] NvSeriesSModes =
-    {
-        ("720", "quality"),
-        ("626", "balanced"),
-        ("540", "performance"),
-        ("360", "ultraperformance"),
-    };
-
     /// <summary>
     /// Plain string equality, so ids differing only in case count as different runners.
     /// </summary>
@@ -102,7 +73,7 @@ public partial class MainWindow : Window
 
     private void MainWindow_Closing(object? sender, CancelEventArgs e)
     {
-        FlushLaunchOptionsSave(saveEnv: false);
+        FlushLaunchOptionsSave(force: false);
     }
 
 

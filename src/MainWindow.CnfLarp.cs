@@ -102,7 +102,7 @@ public partial class MainWindow
             return;
         }
         // Only the bare CNF repo keeps a fixed name, the builds and anything copied to another folder keep their own name.
-        if (CnfActive == CnfRunner.Cnf && !string.Equals(Path.GetFileName(selected.TrimEnd('\\')), "CNF-Larp", StringComparison.OrdinalIgnoreCase))
+        if (CnfActive == CnfRunner.Original && !string.Equals(Path.GetFileName(selected.TrimEnd('\\')), "CNF-Larp", StringComparison.OrdinalIgnoreCase))
         {
             var parent = Path.GetDirectoryName(selected.TrimEnd('\\'));
             var renamed = Path.Combine(parent, "CNF-Larp");
@@ -500,7 +500,7 @@ public partial class MainWindow
         {
             var code = await ProcessRunner.RunInteractiveAsync("powershell.exe", args, CnfFolderPath,
                 line => { CnfLog(line); SetCnfPrompt(""); }, send => _cnfSend = send, cts.Token,
-                isPrompt: text => { var shown = TerminalText.StripControlSequences(text).Trim(); if (shown == lastShown) return; lastShown = shown; SetCnfPrompt(shown); });
+                partial: text => { var shown = TerminalText.StripControlSequences(text).Trim(); if (shown == lastShown) return; lastShown = shown; SetCnfPrompt(shown); });
             CnfLog($"configure finished with code {code}.");
         }
         catch (OperationCanceledException) { CnfLog("configure stopped."); }

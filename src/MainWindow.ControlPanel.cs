@@ -84,8 +84,8 @@ public partial class MainWindow
             {
                 case CheckBox cb:
                     // A switch def needs an entry whose Text is "On", or First throws. The box is
-                    // checked only when the value equals that entry's Value.
-                    cb.IsChecked = value == def.Values.First(x => x.Text == "On").Value;
+                    // checked only when the value equals that entry's Id.
+                    cb.IsChecked = value == def.Values.First(x => x.Text == "On").Id;
                     break;
                 case TextBox tb:
                     tb.Text = value;
@@ -97,6 +97,7 @@ public partial class MainWindow
         }
     }
 
+    // The controls' current values as (key, value, default).
     private IEnumerable<(string Key, string Value, string Desired)> NvOtherWanted()
     {
         foreach (var def in NvOtherSettings.All)
@@ -105,7 +106,7 @@ public partial class MainWindow
                 continue;
             var value = control switch
             {
-                CheckBox cb => def.Values.First(x => (x.Text == "On") == (cb.IsChecked == true)).Value,
+                CheckBox cb => def.Values.First(x => (x.Text == "On") == (cb.IsChecked == true)).Id,
                 TextBox tb => tb.Text.Replace("\r", "").Replace("\n", "").Trim(),
                 ComboBox box => NvSelectedTag(box),
                 _ => def.Default,
@@ -196,8 +197,13 @@ public partial class MainWindow
         NvUpdatePictureRows();
     }
 
+    // ---------------------------------------------------------------
+    // NVIDIA app: darner.exe settings (DLSS 4 / MFG 4x unlock) — F1 menu behavior.
+    // ---------------------------------------------------------------
     private void NvSaveSettings_Click(object sender, RoutedEventArgs e)
     {
+        // Each key is merged into the existing file, so lines this menu doesn't own are kept as
+        // they are.
         try
         {
             var dlss = NvSelectedTag(NvDlssBox);
@@ -221,11 +227,15 @@ public partial class MainWindow
             };
             // Only the current console's picture keys are written. Keys of the other console stay
             // in the file as they were.
+            // Only one of the two resolution keys is written per save. The other key's existing
+            // line, if any, is left untouched.
             if (console == "series-s")
             {
                 // Desired equals the value here, so DARNER_MENU_S_RES is never appended. It is
                 // only rewritten when the file already has it. The size comes from the DLSS mode,
                 // not from NvSResBox.
+                // The default here follows the DLSS mode, so "leave it out of the file" depends on
+                // the mode chosen.
                 wanted.Add(("DARNER_MENU_S_RES", NvSizeForMode(dlss), NvSizeForMode(dlss)));
                 wanted.Add(("DARNER_MENU_S_OUT", NvSelectedTag(NvSOutBox), ""));
             }
@@ -247,6 +257,9 @@ public partial class MainWindow
                     var eq = lines[i].IndexOf('=');
                     // eq > 0 skips lines with no '=' or a leading '=', so "#" comments and blank
                     // lines are kept unchanged.
+                    // Only a line with a key before its first '=' can match. A line with no '=',
+                    // or one starting with '=', is never treated as a setting. Every matching line
+                    // is rewritten, so duplicates of a key all get the new value.
                     if (eq > 0 && lines[i][..eq].Trim() == key)
                     {
                         lines[i] = key + "=" + value;
@@ -256,14 +269,22 @@ public partial class MainWindow
                 // A key already in the file is always rewritten, even to its default value. A
                 // missing key is appended only when its value differs from Desired, so a fresh
                 // file holds only non-default choices.
+                // A key not yet in the file is added only when it differs from its default, which
+                // keeps untouched settings out. A key already present is always rewritten, even
+                // with its default value.
                 if (!replaced && value != desired)
                     lines.Add(key + "=" + value);
             }
             // The header is added only when the result has no non-blank line, for example when
             // every value equals its default and the file was new.
+            // This check runs after the merge, so the header goes only into a file that would
+            // otherwise be blank. That happens when every wanted value equals its default and no
+            // earlier lines existed.
             if (lines.Count == 0 || !lines.Any(l => l.Trim().Length > 0))
                 lines.Insert(0, "# Saved by the F1 menu; applied over the play settings at every start (an empty value: unset).");
             // CRLF line ends and UTF-8 without a byte order mark.
+            // Lines are rejoined with CRLF plus a trailing newline and written as UTF-8 without a
+            // byte-order mark, whatever line endings the file had before.
             File.WriteAllText(path, string.Join("\r\n", lines) + "\r\n", new UTF8Encoding(false));
             _nvDirty = false;
             NvSettingsStatus.Text = "Saved. Applies at the next start of darner.exe.";
@@ -275,18 +296,31 @@ public partial class MainWindow
         }
     }
 
+    /// <summary>Shows the release notes shipped with the launcher (relnotes/*.md),
+    /// one heading and text per version, newest first. Read once per window — the files are
+    /// baked into the assembly and don't change while it's running.</summary>
+    private bool _releaseNotesLoaded;
+
     // Read-only view of the release notes shipped inside the launcher (the
     // relnotes/*.md embedded resources), newest first.
     private void LoadReleaseNotes()
     {
         // The flag is set before the try, so a failed read is not retried and the panel keeps
         // whatever was added.
+        // The flag is set before loading, so a failure part-way is not retried and the panel keeps
+        // whatever was added before it.
         if (_releaseNotesLoaded)
             return;
         _releaseNotesLoaded = true;
         try
         {
             var asm = typeof(MainWindow).Assembly;
+            // Newest first (parsed numerically, not alphabetically).
+            // "relnotes/v1.10.0.md" gives "v1.10.0". This sorts above "v1.9.0", which a
+            // plain string order would not do.
+            // System.Version needs at least major.minor, so a name like "v5" fails to
+            // parse. It sorts as 0.0, below every parsed version. Ties keep their
+            // resource-name order because OrderByDescending is stable.
             var resources = asm.GetManifestResourceNames()
                 .Where(n => n.StartsWith("relnotes/", StringComparison.Ordinal)
                     && n.EndsWith(".md", StringComparison.OrdinalIgnoreCase))
@@ -301,6 +335,8 @@ public partial class MainWindow
                     continue;
                 using var reader = new StreamReader(stream);
                 // Drop the install/disclaimer preamble, flatten '- ' bullets.
+                // Markdown-ish into readable lines: Installation/Disclaimer/What's new
+                // lines out, "**" and "`" out, "- " bullets become "•".
                 var sb = new List<string>();
                 foreach (var raw in reader.ReadToEnd().Split('\n'))
                 {
@@ -314,10 +350,15 @@ public partial class MainWindow
                     line = line.Replace("**", "").Replace("`", "");
                     var trimmed = line.TrimStart();
                     // Leading indentation is kept. Example: "  - fix" becomes "  •  fix".
+                    // Only a dash followed by a space counts as a bullet.
+                    // "  - item" becomes "  •  item". Only a dash followed by a space counts as a
+                    // bullet.
                     if (trimmed.StartsWith("- "))
+                        // Keeps the indent, swaps "- " for a bullet.
                         line = new string(' ', line.Length - trimmed.Length) + "•  " + trimmed[2..];
                     sb.Add(line);
                 }
+                // Trim drops blank lines at the start and end left by the removed header lines.
                 var body = string.Join(Environment.NewLine, sb).Trim();
                 ReleaseNotesPanel.Children.Add(new TextBlock
                 {
@@ -339,6 +380,7 @@ public partial class MainWindow
         catch
         {
             // No resource or unreadable — leave the panel empty.
+            // ignore (decorative)
         }
     }
 
@@ -349,6 +391,8 @@ public partial class MainWindow
     private async void Nav_Checked(object sender, RoutedEventArgs e)
     {
         // Views don't exist yet while the window is still being built.
+        // Checked can fire while the XAML is still loading, before every view field is assigned.
+        // Until then this handler does nothing.
         if (LaunchView == null
             || ReleaseNotesView == null
             || PortStatusView == null
@@ -363,6 +407,7 @@ public partial class MainWindow
             return;
 
         // Persist launch options on any navigation hop.
+        // Leaving Settings stops the save-on-type delay and writes at once.
         FlushLaunchOptionsSave(false);
 
         HomeView.Visibility = HomeNavButton.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
@@ -423,10 +468,13 @@ public partial class MainWindow
         PortStatusView.Visibility = PortStatusNavButton.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
         SettingsView.Visibility = SettingsNavButton.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
 
+        // Re-apply the language after each navigation.
         if (Localizer.Translating)
             Localizer.ApplyAll();
         // The flag is set before the await, so navigation during the load does not start a second
         // one. Port status loads only once per window.
+        // The flag is set before the await, so a second visit during the first load doesn't start
+        // another one. Port status is loaded only once per window.
         if (PortStatusNavButton.IsChecked == true && !_portLoadedOnce)
         {
             _portLoadedOnce = true;
@@ -436,23 +484,32 @@ public partial class MainWindow
         // settings refresh on entering
         if (SettingsNavButton.IsChecked == true)
         {
+            // The editor is reloaded on every visit to Settings, not only the first.
             LoadLaunchOptionsEditor();
             await RefreshStorageAsync();
         }
     }
 
+    /// <summary>Fills the runner dropdown with the installed runners and shows the
+    /// requested one's environment variables and arguments.</summary>
     private void LoadLaunchOptionsEditor()
     {
+        // Saves any pending edit to the runner still shown, before the rows are replaced.
         FlushLaunchOptionsSave(false);
 
+        // The list persists while the page is away; this restores it on return.
         LaunchEnvRows.ItemsSource = _envRows;
         var installed = _launchProfiles.Where(RunnerInstalled).ToList();
 
         // The requested runner is used once and then cleared, so later visits fall back to the
         // last edited runner.
         var requested = _launchOptionsTarget;
+        // The request is used once. Later visits fall back to the current runner, then the
+        // selected one, then the first installed.
         _launchOptionsTarget = null;
         // A requested runner is added even without its files, but only if it is a known profile.
+        // A runner the page was asked about is shown even before it counts as
+        // installed, as long as it is in the profile list.
         if (requested != null && installed.All(p => p.Id != requested.Id)
             && _launchProfiles.Any(p => p.Id == requested.Id))
         {
@@ -467,6 +524,8 @@ public partial class MainWindow
                        ?? installed.FirstOrDefault();
         // The loading flag spans only the programmatic selection, so selection events raised here
         // can be told apart from the user's choice.
+        // Setting ItemsSource and SelectedItem raises SelectionChanged. The flag keeps that
+        // handler quiet, so the options are shown once, at the end.
         _loadingLaunchOptions = true;
         LaunchOptionsRunnerBox.ItemsSource = installed;
         LaunchOptionsRunnerBox.SelectedItem = selected;
@@ -495,9 +554,12 @@ public partial class MainWindow
     private void ShowLaunchOptions(RunnerProfile profile)
     {
         _launchOptionsRunner = profile;
+        // Set before the rows are filled. Edits made after loading are saved to this runner.
         var opts = _launchStore.Get(profile.Id);
         // The flag is held while rows and arguments are filled from the store, so the refill
         // itself is not treated as an edit.
+        // Adding rows and setting the arguments text raise change events. The flag stops them from
+        // scheduling a save of what was just loaded.
         _loadingLaunchOptions = true;
         ClearEnvRows();
         if (opts != null)
@@ -507,6 +569,7 @@ public partial class MainWindow
         _loadingLaunchOptions = false;
         UpdateEnvRowsEmptyText();
         // A store load problem takes precedence over the options summary.
+        // A store load problem replaces the usual summary, so it stays visible.
         if (_launchStore.LoadProblem is { } loadProblem)
             SetLaunchOptionsStatus(loadProblem, Brushes.Orange);
         else

@@ -31,6 +31,8 @@ namespace AmericasLauncher
                 {
                     // Progress may arrive off the UI thread, so each message goes through the
                     // dispatcher.
+                    // Dispatcher.Invoke lets the progress callback update the status text from any
+                    // thread.
                     await _launcherUpdates.DownloadAndApplyUpdateAsync(update, msg =>
                         Dispatcher.Invoke(() => LauncherUpdateStatusText.Text = msg));
                     System.Windows.Application.Current.Shutdown();
@@ -46,6 +48,8 @@ namespace AmericasLauncher
                 }
                 // Returns so that neither a finished nor a failed install also opens the release
                 // page.
+                // Returning here keeps the release page from also opening after an install
+                // attempt.
                 return;
             }
 
@@ -68,6 +72,8 @@ namespace AmericasLauncher
         // downloads, swaps files, and restarts.
         private async Task AutoCheckUpdateAsync()
         {
+            // The startup check is tried twice, with 3 seconds between attempts. A failed download
+            // is rethrown into the catch below, so it is retried as a whole check.
             for (int attempt = 1; attempt <= 2; attempt++)
             {
                 try
@@ -84,6 +90,8 @@ namespace AmericasLauncher
                     if (_config.AutoUpdate && res.IsUpdateAvailable
                         && LauncherUpdateService.CanSelfUpdate)
                     {
+                        // A release without a download is not retried. The loop ends here and the
+                        // state is logged.
                         if (string.IsNullOrWhiteSpace(res.DownloadUrl))
                         {
                             LauncherUpdateStatusText.Text =
@@ -113,6 +121,7 @@ namespace AmericasLauncher
                                 throw;
                             }
                             // Reached only when the download and swap returned without throwing.
+                            // Shutdown does not leave this method, so the break below still runs.
                             System.Windows.Application.Current.Shutdown();
                         }
                     }
@@ -147,10 +156,14 @@ namespace AmericasLauncher
             }
         }
 
+        // ---------- language ----------
+
         private void Language_Changed(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             // Ignores selection changes raised while the language box is being filled, and any
             // that arrive before the window has loaded.
+            // This ignores selection changes made while the box is being initialised or before the
+            // window is loaded, so the saved language is not overwritten.
             if (_languageInit || !IsLoaded) return;
             if (!(LanguageBox.SelectedItem is System.Windows.Controls.ComboBoxItem item)) return;
             if (!(item.Tag is string lang)) return;
@@ -195,11 +208,13 @@ namespace AmericasLauncher
         {
             bool on = ReviewBeforeBuildToggle.IsChecked == true;
             // An unchanged value saves nothing and starts no refresh.
+            // Setting the toggle to its current value does nothing, so no save or refresh is done.
             if (_config.ReviewBeforeBuild == on) return;
             _config.ReviewBeforeBuild = on;
             _configService.Save(_config);
             ApplyReviewBeforeBuild();
             // Not awaited. The ticket in RefreshVersionAsync drops it if a newer refresh starts.
+            // The refresh is started without waiting for it, so the handler returns at once.
             _ = RefreshVersionAsync();
         }
 
@@ -280,6 +295,8 @@ namespace AmericasLauncher
 
             // Turn the stored git-clone URL back into a browsable repo page: strip ".git"
             // so e.g. https://github.com/user/repo.git opens at https://github.com/user/repo.
+            // A clone URL ending in ".git" is trimmed so the browser opens the repository page.
+            // For example, "owner/repo.git" becomes "owner/repo".
             if (url.EndsWith(".git", StringComparison.OrdinalIgnoreCase))
                 url = url[..^4];
 
@@ -295,24 +312,28 @@ namespace AmericasLauncher
         }
 
         /// <summary>
-        /// Rules: a card that is not installed becomes NotInstalled unless it is Unknown or Broken.
-        /// An installed Unknown card takes its state from updateAvailable. A yellow card turns
+        /// Rules: a card that is not installed becomes NotInstalled unless it is Broken.
+        /// An installed NotInstalled card takes its state from updateAvailable. A yellow card turns
         /// green only after a real upstream check found nothing. An installed green card is not
         /// turned yellow here.
         /// </summary>
         private void SyncCardInstallState(RunnerProfile profile, bool installed,
             bool updateAvailable = false, bool checkedUpstream = false)
         {
+            // Broken is never downgraded to NotInstalled. UpdateAvailable only turns green when
+            // upstream was actually checked and reported nothing new.
             var health = profile.HealthState;
-            if (!installed && health != RunnerHealthState.Unknown && health != RunnerHealthState.Broken)
+            if (!installed && health != RunnerHealthState.NotInstalled && health != RunnerHealthState.Broken)
                 profile.HealthState = RunnerHealthState.NotInstalled;
-            else if (installed && health == RunnerHealthState.Unknown)
+            else if (installed && health == RunnerHealthState.NotInstalled)
                 profile.HealthState = updateAvailable ? RunnerHealthState.UpdateAvailable : RunnerHealthState.UpToDate;
             else if (installed && checkedUpstream
                 && health == RunnerHealthState.UpdateAvailable && !updateAvailable)
                 profile.HealthState = RunnerHealthState.UpToDate;
 
             // Buttons are redrawn only when the state moved and the card is the selected one.
+            // The legend and buttons are redrawn only when the state changed and the card is the
+            // selected runner.
             if (profile.HealthState != health && Selected?.Id == profile.Id)
                 UpdateRunnerLegendAndButtons(profile);
         }
@@ -321,6 +342,8 @@ namespace AmericasLauncher
         {
             // Concurrent callers share one in-flight git probe. Once it has finished, the next
             // call probes again, so availability is re-read rather than kept for the session.
+            // Callers that arrive while a probe is in flight share the same task. Once it has
+            // completed, the next call probes again, so Git installed later is picked up.
             if (_gitAvailability == null || _gitAvailability.IsCompleted)
                 _gitAvailability = DependencyService.IsCommandAvailableAsync("git.exe");
             bool available = await _gitAvailability;
@@ -328,6 +351,8 @@ namespace AmericasLauncher
                 Log("[!] Git is unavailable. Install Git or add it to PATH, then reopen AmericasLauncher to check for runner updates.");
             // The missing-git warning is logged once per stretch of unavailability. The flag
             // clears when git is found, so a later loss logs again.
+            // The missing-Git message is logged once per outage. The flag is cleared as soon as a
+            // probe succeeds, so a later outage is reported again.
             _reportedMissingGit = !available;
             return available;
         }
@@ -336,6 +361,9 @@ namespace AmericasLauncher
             // Each refresh takes a ticket. After every await the method quits if a newer refresh
             // has started, so a slow check for one runner never overwrites the text for a runner
             // selected since.
+            // Each refresh takes a new ticket. After every await, a refresh whose ticket is no
+            // longer current returns without touching the UI, so a slow check for a previously
+            // selected runner cannot overwrite the status of the one now selected.
             int ticket = ++_refreshCounter;
             var profile = Selected;
             // With no runner selected, the status line is cleared.
@@ -355,6 +383,7 @@ namespace AmericasLauncher
                 if (!RunnerInstalled(profile))
                 {
                     // An empty string means no source has been downloaded.
+                    // An empty source version is treated as no downloaded source.
                     var srcNone = await _runners.GetSourceVersionAsync(profile);
                     if (ticket != _refreshCounter) return;
                     if (srcNone != "") { VersionText.Text = $"Source: {srcNone} · not built yet"; SetStatus("Downloaded, not built", Brushes.Orange); }
@@ -370,6 +399,9 @@ namespace AmericasLauncher
                 // A build is needed only when a build was recorded, the source reports a version,
                 // and the two differ ignoring case. Built "v1.2" with source "v1.3" shows "Source:
                 // v1.3 · built: v1.2", while "V1.2" against "v1.2" counts as built.
+                // A rebuild is needed only when both the recorded build and the source version are
+                // known and differ, ignoring case. For example, build "v1.2" with source "V1.2"
+                // needs nothing, while build "abc" with source "def" needs a build.
                 bool needsBuild = built != null && ver != ""
                     && !string.Equals(built, ver, StringComparison.OrdinalIgnoreCase);
                 VersionText.Text = needsBuild
@@ -380,6 +412,8 @@ namespace AmericasLauncher
                 if (ticket != _refreshCounter) return;
                 // needsBuild counts as an update. checkedUpstream is false when the check returned
                 // Unknown, so a failed check never clears a yellow card.
+                // A pending build also counts as an update, so the card stays yellow. An Unknown
+                // result does not count as checked, so a failed check cannot clear a yellow card.
                 SyncCardInstallState(profile, installed: true,
                     updateAvailable: status == UpdateStatus.UpdateAvailable || needsBuild,
                     checkedUpstream: status != UpdateStatus.Unknown);
@@ -406,11 +440,15 @@ namespace AmericasLauncher
         /// A blank recorded version counts as no build record.
         /// </summary>
         private string? BuiltVersion(RunnerProfile profile)
+            // A blank recorded version counts as no build.
             => _config.InstalledVersions.TryGetValue(profile.Id, out var v) && !string.IsNullOrWhiteSpace(v) ? v : null;
         private bool IsMissingCustomUrl(RunnerProfile? profile) =>
             profile != null && IsCustomId(profile.Id) && string.IsNullOrWhiteSpace(CustomUrl(profile.Id));
+        /// <summary>Enable/disable controls based on whether a background task is running.</summary>
         private void SetBusy(bool busy)
         {
+            // A broken runner blocks Build and Update but still allows Launch. A missing custom
+            // URL blocks all three.
             bool broken = Selected?.HealthState == RunnerHealthState.Broken;
             // A custom runner with no URL yet is locked entirely until the URL is filled in.
             bool noUrl = IsMissingCustomUrl(Selected);
@@ -423,6 +461,7 @@ namespace AmericasLauncher
             Progress.IsIndeterminate = busy;
             UpdateLeilaButtons();
         }
+        /// <summary>The game is running: Launch becomes Stop, and all other actions are locked.</summary>
         private void SetLaunchUi(bool active)
         {
             bool broken = Selected?.HealthState == RunnerHealthState.Broken;
@@ -430,6 +469,7 @@ namespace AmericasLauncher
             LaunchButton.Content = active ? "■  Stop Game" : "▶  Launch Game";
             // While a game runs this is the Stop button, so it stays enabled even for a custom
             // runner without a URL.
+            // Stop must stay clickable while running, even when the custom URL is missing.
             LaunchButton.IsEnabled = active || !noUrl;
             UpdateSourceButton.IsEnabled = !active && !broken && !noUrl;
             InstallButton.IsEnabled = !active && !broken && !noUrl;
@@ -442,6 +482,8 @@ namespace AmericasLauncher
             // Only the launch that owns the current token source may tear down. A repeated call
             // with the same source, or one from an earlier launch, returns here, so nothing is
             // disposed twice and a newer launch's state is kept.
+            // Only the launch that owns the current token may clear the shared launch state and
+            // dispose the token.
             if (!ReferenceEquals(_launchCts, cts)) return;
             _launchCts = null;
             _launchProfile = null;
@@ -461,6 +503,7 @@ namespace AmericasLauncher
         private void StopGame()
         {
             // Fields are copied first because EndLaunch clears them at the end.
+            // The token and profile are captured first, because EndLaunch clears the fields.
             var cts = _launchCts;
             var profile = _launchProfile;
             if (cts == null) return;
@@ -468,12 +511,15 @@ namespace AmericasLauncher
             LaunchButton.IsEnabled = false;
             // The source may already be disposed by an earlier teardown. Cancelling it then
             // throws, and that is ignored.
+            // The token may already have been disposed by EndLaunch.
             try { cts.Cancel(); } catch (ObjectDisposedException) { }
             // Kills the whole tree. Failures are ignored so the rest of the cleanup still runs.
+            // Kill(true) also ends the child processes of the launched process.
             try { _runningProcess?.Kill(entireProcessTree: true); } catch { }
             if (profile != null)
             {
                 // Catches runner processes left outside the launched tree.
+                // This catches runner processes that are outside the launched process tree.
                 int killed = RunnerService.KillRunnerProcesses(profile);
                 if (killed > 0) Log($"Closed {killed} background {profile.Name} process(es).");
             }
@@ -484,9 +530,13 @@ namespace AmericasLauncher
         {
             // Without git the probes cannot run, so back out quietly.
             if (!await CanCheckRunnerUpdatesAsync()) return;
+            // All launch profiles are checked concurrently. One failing check faults the whole
+            // WhenAll.
             await Task.WhenAll(_launchProfiles.Select(async p =>
             {
                 var state = await _runners.CheckHealthAsync(p);
+                // Upstream may be current while the local build lags the downloaded source, so the
+                // recorded build is compared with the source version as well.
                 if (state == RunnerHealthState.UpToDate)
                 {
                     // A fetched-but-unbuilt source makes the build stale, so compare source
@@ -503,6 +553,8 @@ namespace AmericasLauncher
                 }
                 // Probes run concurrently, and each result is written on the UI thread. If one
                 // probe throws, the others still finish, but the returned task faults.
+                // Dispatcher.Invoke keeps the state change and the legend update on the UI thread,
+                // wherever the continuation resumes.
                 Dispatcher.Invoke(() =>
                 {
                     p.HealthState = state;
@@ -534,6 +586,8 @@ namespace AmericasLauncher
             };
 
             bool missingUrl = IsMissingCustomUrl(profile);
+            // Progress.IsIndeterminate doubles as the busy flag, because SetBusy and SetLaunchUi
+            // both set it.
             // Clickable unless the runner is broken, the download is still running, or a
             // custom runner has no GitHub URL yet.
             bool downloadable = profile.HealthState != RunnerHealthState.Broken
@@ -574,6 +628,7 @@ namespace AmericasLauncher
                 UpdateOneClickState();
                 // The folder is filled from the exe only when none is set yet. An existing folder
                 // is kept.
+                // The game folder is derived from the exe only when no folder is set yet.
                 if (string.IsNullOrWhiteSpace(_config.GameFolder))
                     GameFolderBox.Text = _config.GameFolder = System.IO.Path.GetDirectoryName(dlg.FileName) ?? "";
                 _configService.Save(_config);
@@ -588,6 +643,8 @@ namespace AmericasLauncher
             try
             {
                 bool ok = await _runners.UpdateSourceAsync(profile, Log, true);
+                // The runner is remembered as selected even when the source update did not
+                // succeed.
                 _config.SelectedRunnerId = profile.Id;
                 _configService.Save(_config);
                 if (!ok) Log("Source update did not finish. Check the messages above.");
@@ -604,7 +661,7 @@ namespace AmericasLauncher
             // Leila has its own installer and skips the busy state and the saved selection below.
             if (IsLeila(profile))
             {
-                await LeilaInstallAsync();
+                await LeilaInstallAsync(null, null);
                 return;
             }
             SetBusy(true);
@@ -619,6 +676,7 @@ namespace AmericasLauncher
                     ok = await _runners.InstallOrUpdateAsync(profile, _config, Log);
                 
                 // The runner is remembered as selected even when setup failed.
+                // The selection is saved even when setup fails.
                 _config.SelectedRunnerId = profile.Id;
                 _configService.Save(_config);
                 if (ok)

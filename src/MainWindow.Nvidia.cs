@@ -33,7 +33,7 @@ public partial class MainWindow
 
     private static readonly HttpClient NvidiaHttp = CreateNvidiaHttp();
 
-    private static readonly (string tag, string url)[] NvSeriesSModes =
+    private static readonly (string Size, string Mode)[] NvSeriesSModes =
     {
         ("1080", "dlaa"),
         ("720", "quality"),
@@ -88,9 +88,7 @@ public partial class MainWindow
     private static string ValueOrDefault(string key, string def, Dictionary<string, string> m) =>
         m.TryGetValue(key, out var v) ? v : def;
 
-    private sealed record RunnerStorageItem(RunnerProfile Profile, string Name, string SizeText, bool CanDelete);
-
-    private async Task<List<(string Tag, string DownloadUrl, bool Prerelease)>> FetchNvidiaReleasesAsync()
+    private async Task<List<(string Tag, string DownloadUrl, bool Prerelease)>> FoxHoundReleasesAsync()
     {
         var list = new List<(string Tag, string DownloadUrl, bool Prerelease)>();
         // Only the first 30 releases are requested, so older releases never appear. A non-success

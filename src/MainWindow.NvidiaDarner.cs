@@ -79,6 +79,7 @@ public partial class MainWindow
     private void NvidiaInstall_Click(object sender, RoutedEventArgs e) => NvidiaInstallMenu.IsOpen = true;
     private void NvidiaGear_Click(object sender, RoutedEventArgs e) => NvidiaGearMenu.IsOpen = true;
 
+    // Removes darner.exe from the current game folder (with its partial-download file).
     private void NvidiaDeleteExe_Click(object sender, RoutedEventArgs e)
     {
         NvidiaGearMenu.IsOpen = false;
@@ -187,6 +188,7 @@ public partial class MainWindow
             if (releaseTag == null)
                 (tag, url) = await GetLatestNvidiaAsync();
             else
+                // A specific (older) release: no API lookup, the asset has a fixed name.
                 url = downloadUrl ?? $"https://git.example/{NvidiaRepo}/releases/download/{tag}/darner.exe";
             using var resp = await NvidiaHttp.GetAsync(url, HttpCompletionOption.ResponseHeadersRead);
             resp.EnsureSuccessStatusCode();
@@ -386,6 +388,9 @@ public partial class MainWindow
             NvidiaLog("(darner.exe is not running, so nothing received this.)");
     }
 
+    // ------------------------------------------------------------------ darner.exe settings
+
+    // The settings file darner.exe wrote when it last ran.
     /// <summary>darner.exe's settings file (DARNER_MENU_FILE is a path override).</summary>
     private static string NvSettingsPath()
     {
@@ -456,6 +461,7 @@ public partial class MainWindow
     private static string NvSizeForMode(string mode)
         => NvSeriesSModes.FirstOrDefault(m => m.Mode == mode).Size ?? "720";
 
+    // Values come from the settings file when there is one; unsaved changes are left alone.
     /// <summary>Fills the Darner tab from darner.exe's saved settings and enables it only when the settings file exists.</summary>
     private void LoadNvidiaSettings()
     {
@@ -482,6 +488,7 @@ public partial class MainWindow
             NvSelectTag(NvXInputBox, quality, "quality");
             NvSelectTag(NvXInputBox, quality, "quality");
             var gen = Get("DARNER_MENU_FRAMEGEN", "0");
+            // 1 in the file = on
             NvSelectTag(NvFramegenBox, gen == "1" ? "2" : gen, "0");
             NvSelectTag(NvFgTypeBox, Get("DARNER_MENU_FG_TYPE", "auto"), "auto");
             NvSelectTag(NvFpsBox, Get("DARNER_MENU_FPS", "1000"), "1000");
@@ -512,7 +519,10 @@ public partial class MainWindow
 
     /// <summary>Opens the darner.exe hotkeys window for the folder of darner-settings.txt.</summary>
     private void NvKeybinds_Click(object sender, RoutedEventArgs e)
+        // The keybinds editor works in the folder of the settings file.
         => new KeybindsWindow(Path.GetDirectoryName(NvSettingsPath()) ?? "") { Owner = this }.ShowDialog();
+
+    // ------------------------------------------------------------------ All other settings editor
 
     /// <summary>Builds every darner.exe setting that has no dedicated control, grouped like darner's own menu.</summary>
     private void BuildNvOtherSettings()
@@ -537,8 +547,9 @@ public partial class MainWindow
 
     /// <summary>True for a value list that reads as a two-state Off or On toggle.</summary>
     private static bool NvIsSwitch(AmericasLauncher.Models.NvOtherSetting def)
+        // Settings with just an On and an Off choice are switches, not dropdowns.
         => !def.IsText && def.Values.Length == 2
-           && def.Values.Any(v => v.Label == "On")
-           && def.Values.Any(v => v.Label == "Off");
+           && def.Values.Any(v => v.Text == "On")
+           && def.Values.Any(v => v.Text == "Off");
 
 }

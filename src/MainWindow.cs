@@ -45,7 +45,9 @@ namespace AmericasLauncher;
 public partial class MainWindow
 {
     // ===================== FoxHound settings =====================
+    // ---- FoxHound settings ----------------------------------------------------
     // FoxHound.ini: FoxHound reads it when it starts.
+    // The page edits FoxHound's ini; keys the page does not show are kept.
 
     /// <summary>Sets key=value in the FoxHound.ini lines: replaces an existing key anywhere in the
     /// file (exact key, keeping its place), appends it otherwise.</summary>
@@ -199,6 +201,10 @@ public partial class MainWindow
     }
 
     // ===================== Leila =====================
+    // ---- Leila --------------------------------------------------------------------
+    // Pick the folder that holds leila.exe by downloading a build into it; after that
+    // Leila launches from there. Clicking Play starts leila.exe without arguments and
+    // the game is picked there.
 
     /// <summary>True for the Leila runner; its page shows Install latest / Install older only.</summary>
     private static bool IsLeila(RunnerProfile p) =>
@@ -210,6 +216,7 @@ public partial class MainWindow
 
     private bool LeilaInstalled => LeilaExe != "" && File.Exists(LeilaExe);
 
+    // Leila counts as installed once its folder holds leila.exe.
     private bool RunnerInstalled(RunnerProfile p) =>
         IsLeila(p) ? LeilaInstalled : _runners.IsInstalled(p);
 
@@ -228,6 +235,8 @@ public partial class MainWindow
         LeilaInstallOldButton.IsEnabled = idle;
     }
 
+    // Download a leila.exe and install it: pick a release (the newest one by default), save it into a
+    // folder you choose and remember that folder. Leila is then launched from there.
     private async void LeilaInstallLast_Click(object sender, RoutedEventArgs e)
     {
         await LeilaInstallAsync(null, null);
@@ -239,10 +248,10 @@ public partial class MainWindow
             return;
         _leilaBusy = true;
         UpdateLeilaButtons();
-        List<(string Tag, string Label, string Url)> releases;
+        List<(string Tag, string Name, string DownloadUrl)> releases;
         try
         {
-            releases = await LeilaReleasesAsync();
+            releases = await FetchLeilaReleasesAsync();
         }
         catch (Exception ex)
         {
@@ -328,7 +337,7 @@ public partial class MainWindow
             if (url == null)
             {
                 // "Install the latest": the first entry of the release list.
-                var releases = await LeilaReleasesAsync();
+                var releases = await FetchLeilaReleasesAsync();
                 var (latestTag, _, latestUrl) = releases.FirstOrDefault();
                 if (latestUrl == null)
                     throw new InvalidOperationException("no release with a leila.exe was found");
@@ -380,6 +389,7 @@ public partial class MainWindow
         }
     }
 
+    // Start Leila in its folder. The game itself is then picked inside Leila.
     /// <summary>Launch: just leila.exe in its own folder.</summary>
     private void LaunchLeila(RunnerProfile profile)
     {
