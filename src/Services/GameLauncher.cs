@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Text.RegularExpressions;
 using AmericasLauncher.Models;
 
 namespace AmericasLauncher.Services;
@@ -12,8 +11,8 @@ namespace AmericasLauncher.Services;
 /// </summary>
 public sealed class GameLauncher
 {
-    /// <summary>The variable that opens the console of the runners that read it (UsesConsoleEnv).</summary>
-    public const string ConsoleEnvName = "XCL_CONSOLE";
+    /// <summary>The variable that the VIctory runner (UsesConsoleEnv) reads the console mode from.</summary>
+    public const string ConsoleEnvName = "VICTORY_CONSOLE";
 
     /// <summary>
     /// Input and output are redirected: output lines go to log, and the returned process takes
@@ -21,7 +20,7 @@ public sealed class GameLauncher
     /// </summary>
     public Task<Process> Launch(RunnerProfile profile, string gameFolder, string gameExe, Action<string> log,
         Action onProcessEnsured, CancellationToken cancellationToken, RunnerLaunchOptions? options,
-        bool consoleMode, string gpu, bool useRecommended)
+        string consoleMode, string gpu, bool useRecommended)
     {
         cancellationToken.ThrowIfCancellationRequested();
         string sourceDir = RunnerService.SourceDir(profile);
@@ -33,13 +32,13 @@ public sealed class GameLauncher
                 env[setting.Name] = setting.Value;
             args = (args + " " + preset.Args).Trim();
         }
-        // Console mode opens the runner's own console, which reads the lines sent to its input.
-        // The "xcl" runner opens it when the variable is set. A runner given --execute runs the
-        // game at once, so the flag is left out and the runner waits at its console instead.
-        if (consoleMode && profile.UsesConsoleEnv)
-            env[ConsoleEnvName] = "1";
-        else if (consoleMode && profile.SupportsConsole)
-            args = Regex.Replace(args, @"(^|\s)--execute(?=\s|$)", "").Trim();
+        // The console mode is the Xbox model the game runs as, "series-s" or "series-x". The "xcl"
+        // runner reads it from the variable, a runner given --execute from --console; others
+        // have no choice of model.
+        if (profile.UsesConsoleEnv)
+            env[ConsoleEnvName] = consoleMode;
+        else if (profile.SupportsConsole)
+            args = (args + " --console " + consoleMode).Trim();
 
         args = LaunchOptionsService.ExpandValue(LaunchOptionsService.ComposeArgs(args, options) ?? "",
             sourceDir, gameFolder, gameExe, out string? problem) ?? "";

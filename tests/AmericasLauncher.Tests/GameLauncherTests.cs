@@ -20,8 +20,8 @@ public class GameLauncherTests
     [Fact]
     public async Task RunsTheRunnerWithComposedArgsAndEnvAndReportsTheEnd()
     {
-        var profile = Runner("launch-test", "\"{gameExe}\"",
-            "echo \"args:$*\"\necho \"env:$PRESET $SAVED $HOME\"\nread line\necho \"in:$line\"\n");
+        var profile = Runner("xcl", "\"{gameExe}\"",
+            "echo \"args:$*\"\necho \"env:$PRESET $SAVED $HOME $VICTORY_CONSOLE\"\nread line\necho \"in:$line\"\n");
         profile.Recommended["amd"] = new RecommendedPreset
         {
             Args = "-fast",
@@ -33,16 +33,16 @@ public class GameLauncherTests
         var ended = new TaskCompletionSource();
 
         var process = await new GameLauncher().Launch(profile, game, "/g/game.exe", s => { lock (lines) lines.Add(s); },
-            () => ended.TrySetResult(), CancellationToken.None, options, false, "amd", true);
+            () => ended.TrySetResult(), CancellationToken.None, options, "series-s", "amd", true);
         process.StandardInput.WriteLine("hi");
         await ended.Task.WaitAsync(TimeSpan.FromSeconds(10));
         process.WaitForExit();
 
-        Assert.Equal(["args:/g/game.exe -fast -x", $"env:p {game} ", "in:hi"], lines);
+        Assert.Equal(["args:/g/game.exe -fast -x", $"env:p {game}  series-s", "in:hi"], lines);
     }
 
     [Fact]
-    public async Task ConsoleModeDropsExecuteAndCancellingKills()
+    public async Task ConsoleModeGoesAsArgumentAndCancellingKills()
     {
         var profile = Runner("console-test", "--execute \"{gameExe}\"", "echo \"args:$*\"\nsleep 30\n");
         var line = new TaskCompletionSource<string>();
@@ -50,8 +50,8 @@ public class GameLauncherTests
         using var cts = new CancellationTokenSource();
 
         var process = await new GameLauncher().Launch(profile, Path.GetTempPath(), "/g/game.exe", s => line.TrySetResult(s),
-            () => ended.TrySetResult(), cts.Token, null, true, "nvidia", false);
-        Assert.Equal("args:/g/game.exe", await line.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+            () => ended.TrySetResult(), cts.Token, null, "series-x", "nvidia", false);
+        Assert.Equal("args:--execute /g/game.exe --console series-x", await line.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         cts.Cancel();
         await ended.Task.WaitAsync(TimeSpan.FromSeconds(10));
 
