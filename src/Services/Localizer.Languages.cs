@@ -299,6 +299,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Некоторые файлы не удалось удалить:
 		Could not move CNF-Larp: {0} ||| Не удалось перенести CNF-Larp: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp перенесён в: {0}
+		# Layout captions
+		Update available ||| Доступно обновление
+		Minimize ||| Свернуть
+		Maximize ||| Развернуть
+		Status colors ||| Цвета статуса
+		GPU: AMD ||| Видеокарта: AMD
+		Console: OFF ||| Консоль: ВЫКЛ
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Папка игры и exe игры не выбраны. Выберите их в Настройках.
+		Set up a runner to play it from here. ||| Настройте раннер, чтобы запускать его отсюда.
+		One-Click Play ||| Игра в один клик
+		New Setup ||| Новая настройка
+		Delete Setup ||| Удалить настройку
+		▶  Play ||| ▶  Играть
+		Play Series S ||| Играть на Series S
+		Play Series X ||| Играть на Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Пока ничего не настроено. Нажмите «Настроить», чтобы выбрать, что запускает эта кнопка.
+		Setup ||| Настроить
+		☕  Support the Launcher ||| ☕  Поддержать лаунчер
+		Change folder ||| Сменить папку
+		Check a manually added darner.exe ||| Проверить darner.exe, добавленный вручную
+		Delete darner.exe ||| Удалить darner.exe
+		Delete everything ||| Удалить всё
+		Frame generation type ||| Тип генерации кадров
+		Frame generation ||| Генерация кадров
+		Console ||| Консоль
+		Input (Series X) ||| Вход (Series X)
+		Render size (Series S) ||| Размер рендера (Series S)
+		Output (Series X) ||| Выход (Series X)
+		Aspect ratio ||| Соотношение сторон
+		Output (Series S) ||| Выход (Series S)
+		DLSS mode ||| Режим DLSS
+		DLSS model ||| Модель DLSS
+		Texture quality ||| Качество текстур
+		FPS limit ||| Ограничение FPS
+		MFG unlocker (a mod) ||| Разблокировщик MFG (мод)
+		Stats panel ||| Панель статистики
+		Fullscreen ||| Полный экран
+		Other Settings ||| Другие настройки
+		Frame-rate line ||| Строка частоты кадров
+		Capture the mouse ||| Захватывать мышь
+		Save Settings ||| Сохранить настройки
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt ещё не существует. Запустите Darner один раз: игра создаст его.
+		Get DLSS ||| Скачать DLSS
+		Get FSR ||| Скачать FSR
+		Open darner-settings.txt ||| Открыть darner-settings.txt
+		Darner Settings ||| Настройки Darner
+		Preload Shaders ||| Предзагрузить шейдеры
+		Report ||| Отчёт
+		Leader ||| Лидер
+		Check a manually added victory.exe ||| Проверить victory.exe, добавленный вручную
+		Delete victory.exe ||| Удалить victory.exe
+		Original CNF ||| Оригинальный CNF
+		larp.zip from the CNF release page. ||| larp.zip со страницы выпусков CNF.
+		Larpcity (Community) ||| Larpcity (сообщество)
+		The nvidia-FULL or amd-FULL community build. ||| Сборка сообщества nvidia-FULL или amd-FULL.
+		The zip release of the AMD build. ||| Выпуск сборки AMD в zip-архиве.
+		Choose the CNF folder ||| Выбрать папку CNF
+		Move the CNF folder ||| Перенести папку CNF
+		Use the default folder ||| Использовать папку по умолчанию
+		The original CNF keeps its folder name: CNF-Larp. ||| Оригинальный CNF сохраняет имя своей папки: CNF-Larp.
+		Picture Settings ||| Настройки изображения
+		Other Settings (untested) ||| Другие настройки (не проверены)
+		Choose a CNF build. ||| Выберите сборку CNF.
+		Open FoxHound ||| Открыть FoxHound
+		FoxHound Settings ||| Настройки FoxHound
+		Resolution ||| Разрешение
+		Display ||| Режим отображения
+		Textures ||| Текстуры
+		Priority ||| Приоритет
+		Profile ||| Профиль
+		Ambient light ||| Окружающее освещение
+		Water ||| Вода
+		Log level ||| Уровень журнала
+		Auto-Save ||| Автосохранение
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| «Установить» сначала копирует ваши сохранения в saves.old. «Восстановить сохранения» возвращает сохранения, какими они были до установки.
+		VIctory Based Runners ||| Раннеры на основе VIctory
+		Custom Runner 1: GitHub URL ||| Свой раннер 1: URL GitHub
+		Custom Runner 2: GitHub URL ||| Свой раннер 2: URL GitHub
+		Custom Runner 3: GitHub URL ||| Свой раннер 3: URL GitHub
+		Name ||| Имя
+		Value ||| Значение
+		Launcher ||| Лаунчер
+		Game Setup ||| Настройка игры
+		Launch Options ||| Параметры запуска
+		Runner ||| Раннер
+		Extra arguments ||| Дополнительные аргументы
+		Environment variables ||| Переменные окружения
+		No environment variables yet. ||| Переменных окружения пока нет.
+		+ Add Variable ||| + Добавить переменную
+		Paste ||| Вставить
+		Copy ||| Копировать
+		Remove All ||| Убрать все
+		Cool Start ||| Холодный запуск
+		Runners folder ||| Папка раннеров
+		Cache folder ||| Папка кэша
+		Caches ||| Кэши
+		Pipeline cache ||| Кэш конвейеров
+		Darner cache ||| Кэш Darner
+		Original CNF cache ||| Кэш оригинального CNF
+		Larpcity (Community) cache ||| Кэш Larpcity (сообщество)
+		Larp-AMD cache ||| Кэш Larp-AMD
+		Options ||| Параметры
+		Use Recommended Settings ||| Использовать рекомендуемые настройки
+		Rename ||| Переименовать
+		Remove ||| Убрать
 		""";
 	internal const string EsData = """
 		# Navigation and captions
@@ -577,6 +682,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Algunos archivos no se pudieron eliminar:
 		Could not move CNF-Larp: {0} ||| No se pudo mover CNF-Larp: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp se movió a: {0}
+		# Layout captions
+		Update available ||| Actualización disponible
+		Minimize ||| Minimizar
+		Maximize ||| Maximizar
+		Status colors ||| Colores de estado
+		GPU: AMD ||| GPU: AMD
+		Console: OFF ||| Consola: NO
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| No se han seleccionado la carpeta del juego ni el exe del juego. Selecciónalos en Ajustes.
+		Set up a runner to play it from here. ||| Configura un runner para jugar con él desde aquí.
+		One-Click Play ||| Jugar con un clic
+		New Setup ||| Nueva configuración
+		Delete Setup ||| Eliminar configuración
+		▶  Play ||| ▶  Jugar
+		Play Series S ||| Jugar en Series S
+		Play Series X ||| Jugar en Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Aún no hay nada configurado. Pulsa Configurar para elegir qué inicia este botón.
+		Setup ||| Configurar
+		☕  Support the Launcher ||| ☕  Apoya el launcher
+		Change folder ||| Cambiar carpeta
+		Check a manually added darner.exe ||| Comprobar un darner.exe añadido a mano
+		Delete darner.exe ||| Eliminar darner.exe
+		Delete everything ||| Eliminar todo
+		Frame generation type ||| Tipo de generación de fotogramas
+		Frame generation ||| Generación de fotogramas
+		Console ||| Consola
+		Input (Series X) ||| Entrada (Series X)
+		Render size (Series S) ||| Tamaño de renderizado (Series S)
+		Output (Series X) ||| Salida (Series X)
+		Aspect ratio ||| Relación de aspecto
+		Output (Series S) ||| Salida (Series S)
+		DLSS mode ||| Modo DLSS
+		DLSS model ||| Modelo DLSS
+		Texture quality ||| Calidad de texturas
+		FPS limit ||| Límite de FPS
+		MFG unlocker (a mod) ||| Desbloqueador de MFG (un mod)
+		Stats panel ||| Panel de estadísticas
+		Fullscreen ||| Pantalla completa
+		Other Settings ||| Otros ajustes
+		Frame-rate line ||| Línea de tasa de fotogramas
+		Capture the mouse ||| Capturar el ratón
+		Save Settings ||| Guardar ajustes
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt aún no existe. Inicia Darner una vez: el juego lo crea.
+		Get DLSS ||| Obtener DLSS
+		Get FSR ||| Obtener FSR
+		Open darner-settings.txt ||| Abrir darner-settings.txt
+		Darner Settings ||| Ajustes de Darner
+		Preload Shaders ||| Precargar shaders
+		Report ||| Informe
+		Leader ||| Líder
+		Check a manually added victory.exe ||| Comprobar un victory.exe añadido a mano
+		Delete victory.exe ||| Eliminar victory.exe
+		Original CNF ||| CNF original
+		larp.zip from the CNF release page. ||| larp.zip de la página de versiones de CNF.
+		Larpcity (Community) ||| Larpcity (comunidad)
+		The nvidia-FULL or amd-FULL community build. ||| La compilación de la comunidad nvidia-FULL o amd-FULL.
+		The zip release of the AMD build. ||| La versión zip de la compilación de AMD.
+		Choose the CNF folder ||| Elegir la carpeta de CNF
+		Move the CNF folder ||| Mover la carpeta de CNF
+		Use the default folder ||| Usar la carpeta predeterminada
+		The original CNF keeps its folder name: CNF-Larp. ||| El CNF original mantiene el nombre de su carpeta: CNF-Larp.
+		Picture Settings ||| Ajustes de imagen
+		Other Settings (untested) ||| Otros ajustes (sin probar)
+		Choose a CNF build. ||| Elige una compilación de CNF.
+		Open FoxHound ||| Abrir FoxHound
+		FoxHound Settings ||| Ajustes de FoxHound
+		Resolution ||| Resolución
+		Display ||| Modo de pantalla
+		Textures ||| Texturas
+		Priority ||| Prioridad
+		Profile ||| Perfil
+		Ambient light ||| Luz ambiental
+		Water ||| Agua
+		Log level ||| Nivel de registro
+		Auto-Save ||| Autoguardado
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| Instalar primero hace una copia de tus partidas en saves.old. Restaurar partidas recupera las partidas de antes de Instalar.
+		VIctory Based Runners ||| Runners basados en VIctory
+		Custom Runner 1: GitHub URL ||| Runner personalizado 1: URL de GitHub
+		Custom Runner 2: GitHub URL ||| Runner personalizado 2: URL de GitHub
+		Custom Runner 3: GitHub URL ||| Runner personalizado 3: URL de GitHub
+		Name ||| Nombre
+		Value ||| Valor
+		Launcher ||| Launcher
+		Game Setup ||| Configuración del juego
+		Launch Options ||| Opciones de inicio
+		Runner ||| Runner
+		Extra arguments ||| Argumentos adicionales
+		Environment variables ||| Variables de entorno
+		No environment variables yet. ||| Aún no hay variables de entorno.
+		+ Add Variable ||| + Añadir variable
+		Paste ||| Pegar
+		Copy ||| Copiar
+		Remove All ||| Quitar todas
+		Cool Start ||| Arranque en frío
+		Runners folder ||| Carpeta de runners
+		Cache folder ||| Carpeta de caché
+		Caches ||| Cachés
+		Pipeline cache ||| Caché de pipelines
+		Darner cache ||| Caché de Darner
+		Original CNF cache ||| Caché del CNF original
+		Larpcity (Community) cache ||| Caché de Larpcity (comunidad)
+		Larp-AMD cache ||| Caché de Larp-AMD
+		Options ||| Opciones
+		Use Recommended Settings ||| Usar ajustes recomendados
+		Rename ||| Renombrar
+		Remove ||| Quitar
 		""";
 	internal const string ThData = """
 		# Navigation and captions
@@ -855,6 +1065,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| ลบบางไฟล์ไม่ได้:
 		Could not move CNF-Larp: {0} ||| ย้าย CNF-Larp ไม่ได้: {0}
 		CNF-Larp was moved to: {0} ||| ย้าย CNF-Larp ไปที่: {0} แล้ว
+		# Layout captions
+		Update available ||| มีอัปเดต
+		Minimize ||| ย่อหน้าต่าง
+		Maximize ||| ขยายเต็มจอ
+		Status colors ||| สีสถานะ
+		GPU: AMD ||| การ์ดจอ: AMD
+		Console: OFF ||| คอนโซล: ปิด
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| ยังไม่ได้เลือกโฟลเดอร์เกมและไฟล์ exe ของเกม โปรดเลือกในการตั้งค่า
+		Set up a runner to play it from here. ||| ตั้งค่ารันเนอร์เพื่อเล่นจากที่นี่
+		One-Click Play ||| เล่นในคลิกเดียว
+		New Setup ||| สร้างชุดตั้งค่าใหม่
+		Delete Setup ||| ลบชุดตั้งค่า
+		▶  Play ||| ▶  เล่น
+		Play Series S ||| เล่นแบบ Series S
+		Play Series X ||| เล่นแบบ Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| ยังไม่ได้ตั้งค่าอะไรเลย กด ตั้งค่า เพื่อเลือกว่าปุ่มนี้จะเล่นอะไร
+		Setup ||| ตั้งค่า
+		☕  Support the Launcher ||| ☕  สนับสนุนลันเชอร์
+		Change folder ||| เปลี่ยนโฟลเดอร์
+		Check a manually added darner.exe ||| ตรวจสอบ darner.exe ที่เพิ่มเอง
+		Delete darner.exe ||| ลบ darner.exe
+		Delete everything ||| ลบทั้งหมด
+		Frame generation type ||| ประเภทการสร้างเฟรม
+		Frame generation ||| การสร้างเฟรม
+		Console ||| คอนโซล
+		Input (Series X) ||| อินพุต (Series X)
+		Render size (Series S) ||| ขนาดการเรนเดอร์ (Series S)
+		Output (Series X) ||| เอาต์พุต (Series X)
+		Aspect ratio ||| อัตราส่วนภาพ
+		Output (Series S) ||| เอาต์พุต (Series S)
+		DLSS mode ||| โหมด DLSS
+		DLSS model ||| โมเดล DLSS
+		Texture quality ||| คุณภาพเท็กซ์เจอร์
+		FPS limit ||| จำกัด FPS
+		MFG unlocker (a mod) ||| ตัวปลดล็อก MFG (ม็อด)
+		Stats panel ||| แผงสถิติ
+		Fullscreen ||| เต็มจอ
+		Other Settings ||| การตั้งค่าอื่น ๆ
+		Frame-rate line ||| บรรทัดอัตราเฟรม
+		Capture the mouse ||| ล็อกเมาส์ไว้ในเกม
+		Save Settings ||| บันทึกการตั้งค่า
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| ยังไม่มี darner-settings.txt เปิด Darner หนึ่งครั้ง แล้วเกมจะสร้างไฟล์นี้ขึ้นมา
+		Get DLSS ||| ดาวน์โหลด DLSS
+		Get FSR ||| ดาวน์โหลด FSR
+		Open darner-settings.txt ||| เปิด darner-settings.txt
+		Darner Settings ||| การตั้งค่า Darner
+		Preload Shaders ||| โหลดเชดเดอร์ล่วงหน้า
+		Report ||| รายงาน
+		Leader ||| ผู้นำ
+		Check a manually added victory.exe ||| ตรวจสอบ victory.exe ที่เพิ่มเอง
+		Delete victory.exe ||| ลบ victory.exe
+		Original CNF ||| CNF ต้นฉบับ
+		larp.zip from the CNF release page. ||| larp.zip จากหน้ารุ่นของ CNF
+		Larpcity (Community) ||| Larpcity (ชุมชน)
+		The nvidia-FULL or amd-FULL community build. ||| บิลด์ชุมชน nvidia-FULL หรือ amd-FULL
+		The zip release of the AMD build. ||| รุ่น zip ของบิลด์ AMD
+		Choose the CNF folder ||| เลือกโฟลเดอร์ CNF
+		Move the CNF folder ||| ย้ายตำแหน่งโฟลเดอร์ CNF
+		Use the default folder ||| ใช้โฟลเดอร์เริ่มต้น
+		The original CNF keeps its folder name: CNF-Larp. ||| CNF ต้นฉบับใช้ชื่อโฟลเดอร์เดิม: CNF-Larp
+		Picture Settings ||| การตั้งค่าภาพ
+		Other Settings (untested) ||| การตั้งค่าอื่น ๆ (ยังไม่ได้ทดสอบ)
+		Choose a CNF build. ||| เลือกบิลด์ CNF
+		Open FoxHound ||| เปิด FoxHound
+		FoxHound Settings ||| การตั้งค่า FoxHound
+		Resolution ||| ความละเอียด
+		Display ||| โหมดการแสดงผล
+		Textures ||| เท็กซ์เจอร์
+		Priority ||| ลำดับความสำคัญ
+		Profile ||| โปรไฟล์
+		Ambient light ||| แสงแวดล้อม
+		Water ||| น้ำ
+		Log level ||| ระดับล็อก
+		Auto-Save ||| เซฟอัตโนมัติ
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| ติดตั้ง จะสำรองเซฟของคุณไว้ที่ saves.old ก่อน กู้เซฟ จะนำเซฟจากก่อนการติดตั้งกลับมา
+		VIctory Based Runners ||| รันเนอร์ที่ใช้ VIctory
+		Custom Runner 1: GitHub URL ||| รันเนอร์กำหนดเอง 1: URL ของ GitHub
+		Custom Runner 2: GitHub URL ||| รันเนอร์กำหนดเอง 2: URL ของ GitHub
+		Custom Runner 3: GitHub URL ||| รันเนอร์กำหนดเอง 3: URL ของ GitHub
+		Name ||| ชื่อ
+		Value ||| ค่า
+		Launcher ||| ลันเชอร์
+		Game Setup ||| ตั้งค่าเกม
+		Launch Options ||| ตัวเลือกการเปิดเกม
+		Runner ||| รันเนอร์
+		Extra arguments ||| อาร์กิวเมนต์เพิ่มเติม
+		Environment variables ||| ตัวแปรสภาพแวดล้อม
+		No environment variables yet. ||| ยังไม่มีตัวแปรสภาพแวดล้อม
+		+ Add Variable ||| + เพิ่มตัวแปร
+		Paste ||| วาง
+		Copy ||| คัดลอก
+		Remove All ||| ลบออกทั้งหมด
+		Cool Start ||| เริ่มแบบล้างแคช
+		Runners folder ||| โฟลเดอร์รันเนอร์
+		Cache folder ||| โฟลเดอร์แคช
+		Caches ||| แคช
+		Pipeline cache ||| แคชไปป์ไลน์
+		Darner cache ||| แคช Darner
+		Original CNF cache ||| แคช CNF ต้นฉบับ
+		Larpcity (Community) cache ||| แคช Larpcity (ชุมชน)
+		Larp-AMD cache ||| แคช Larp-AMD
+		Options ||| ตัวเลือก
+		Use Recommended Settings ||| ใช้การตั้งค่าที่แนะนำ
+		Rename ||| เปลี่ยนชื่อ
+		Remove ||| เอาออก
 		""";
 	internal const string ItData = """
 		# Navigation and captions
@@ -1133,6 +1448,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Alcuni file non sono stati eliminati:
 		Could not move CNF-Larp: {0} ||| Impossibile spostare CNF-Larp: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp è stato spostato in: {0}
+		# Layout captions
+		Update available ||| Aggiornamento disponibile
+		Minimize ||| Riduci a icona
+		Maximize ||| Ingrandisci
+		Status colors ||| Colori di stato
+		GPU: AMD ||| GPU: AMD
+		Console: OFF ||| Console: OFF
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| La cartella del gioco e l'exe del gioco non sono selezionati. Selezionali in Impostazioni.
+		Set up a runner to play it from here. ||| Configura un runner per giocarci da qui.
+		One-Click Play ||| Gioca con un clic
+		New Setup ||| Nuova configurazione
+		Delete Setup ||| Elimina configurazione
+		▶  Play ||| ▶  Gioca
+		Play Series S ||| Gioca su Series S
+		Play Series X ||| Gioca su Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Non c'è ancora nulla di configurato. Fai clic su Configura per scegliere cosa avvia questo pulsante.
+		Setup ||| Configura
+		☕  Support the Launcher ||| ☕  Sostieni il launcher
+		Change folder ||| Cambia cartella
+		Check a manually added darner.exe ||| Controlla un darner.exe aggiunto a mano
+		Delete darner.exe ||| Elimina darner.exe
+		Delete everything ||| Elimina tutto
+		Frame generation type ||| Tipo di generazione dei fotogrammi
+		Frame generation ||| Generazione dei fotogrammi
+		Console ||| Console
+		Input (Series X) ||| Ingresso (Series X)
+		Render size (Series S) ||| Dimensione di rendering (Series S)
+		Output (Series X) ||| Uscita (Series X)
+		Aspect ratio ||| Proporzioni
+		Output (Series S) ||| Uscita (Series S)
+		DLSS mode ||| Modalità DLSS
+		DLSS model ||| Modello DLSS
+		Texture quality ||| Qualità delle texture
+		FPS limit ||| Limite FPS
+		MFG unlocker (a mod) ||| Sblocco MFG (una mod)
+		Stats panel ||| Pannello statistiche
+		Fullscreen ||| Schermo intero
+		Other Settings ||| Altre impostazioni
+		Frame-rate line ||| Riga del frame rate
+		Capture the mouse ||| Cattura il mouse
+		Save Settings ||| Salva impostazioni
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt non esiste ancora. Avvia Darner una volta: il gioco lo crea.
+		Get DLSS ||| Ottieni DLSS
+		Get FSR ||| Ottieni FSR
+		Open darner-settings.txt ||| Apri darner-settings.txt
+		Darner Settings ||| Impostazioni di Darner
+		Preload Shaders ||| Precarica shader
+		Report ||| Rapporto
+		Leader ||| In testa
+		Check a manually added victory.exe ||| Controlla un victory.exe aggiunto a mano
+		Delete victory.exe ||| Elimina victory.exe
+		Original CNF ||| CNF originale
+		larp.zip from the CNF release page. ||| larp.zip dalla pagina delle release di CNF.
+		Larpcity (Community) ||| Larpcity (comunità)
+		The nvidia-FULL or amd-FULL community build. ||| La build della comunità nvidia-FULL o amd-FULL.
+		The zip release of the AMD build. ||| La release zip della build AMD.
+		Choose the CNF folder ||| Scegli la cartella CNF
+		Move the CNF folder ||| Sposta la cartella CNF
+		Use the default folder ||| Usa la cartella predefinita
+		The original CNF keeps its folder name: CNF-Larp. ||| Il CNF originale mantiene il nome della sua cartella: CNF-Larp.
+		Picture Settings ||| Impostazioni immagine
+		Other Settings (untested) ||| Altre impostazioni (non testate)
+		Choose a CNF build. ||| Scegli una build di CNF.
+		Open FoxHound ||| Apri FoxHound
+		FoxHound Settings ||| Impostazioni di FoxHound
+		Resolution ||| Risoluzione
+		Display ||| Modalità schermo
+		Textures ||| Texture
+		Priority ||| Priorità
+		Profile ||| Profilo
+		Ambient light ||| Luce ambientale
+		Water ||| Acqua
+		Log level ||| Livello di log
+		Auto-Save ||| Salvataggio automatico
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| Installa salva prima una copia dei tuoi salvataggi in saves.old. Ripristina salvataggi riporta i salvataggi di prima di Installa.
+		VIctory Based Runners ||| Runner basati su VIctory
+		Custom Runner 1: GitHub URL ||| Runner personalizzato 1: URL GitHub
+		Custom Runner 2: GitHub URL ||| Runner personalizzato 2: URL GitHub
+		Custom Runner 3: GitHub URL ||| Runner personalizzato 3: URL GitHub
+		Name ||| Nome
+		Value ||| Valore
+		Launcher ||| Launcher
+		Game Setup ||| Configurazione del gioco
+		Launch Options ||| Opzioni di avvio
+		Runner ||| Runner
+		Extra arguments ||| Argomenti aggiuntivi
+		Environment variables ||| Variabili d'ambiente
+		No environment variables yet. ||| Ancora nessuna variabile d'ambiente.
+		+ Add Variable ||| + Aggiungi variabile
+		Paste ||| Incolla
+		Copy ||| Copia
+		Remove All ||| Rimuovi tutte
+		Cool Start ||| Avvio a freddo
+		Runners folder ||| Cartella dei runner
+		Cache folder ||| Cartella della cache
+		Caches ||| Memorie cache
+		Pipeline cache ||| Cache delle pipeline
+		Darner cache ||| Cache di Darner
+		Original CNF cache ||| Cache del CNF originale
+		Larpcity (Community) cache ||| Cache di Larpcity (comunità)
+		Larp-AMD cache ||| Cache di Larp-AMD
+		Options ||| Opzioni
+		Use Recommended Settings ||| Usa impostazioni consigliate
+		Rename ||| Rinomina
+		Remove ||| Rimuovi
 		""";
 	internal const string FrData = """
 		# Navigation and captions
@@ -1411,6 +1831,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Certains fichiers n'ont pas pu être supprimés :
 		Could not move CNF-Larp: {0} ||| Impossible de déplacer CNF-Larp : {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp a été déplacé vers : {0}
+		# Layout captions
+		Update available ||| Mise à jour disponible
+		Minimize ||| Réduire
+		Maximize ||| Agrandir
+		Status colors ||| Couleurs d'état
+		GPU: AMD ||| GPU : AMD
+		Console: OFF ||| Console : OFF
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Le dossier du jeu et l'exe du jeu ne sont pas sélectionnés. Sélectionnez-les dans Paramètres.
+		Set up a runner to play it from here. ||| Configurez un runner pour jouer depuis ici.
+		One-Click Play ||| Jouer en un clic
+		New Setup ||| Nouvelle configuration
+		Delete Setup ||| Supprimer la configuration
+		▶  Play ||| ▶  Jouer
+		Play Series S ||| Jouer en Series S
+		Play Series X ||| Jouer en Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Rien n'est encore configuré. Cliquez sur Configurer pour choisir ce que lance ce bouton.
+		Setup ||| Configurer
+		☕  Support the Launcher ||| ☕  Soutenir le launcher
+		Change folder ||| Changer de dossier
+		Check a manually added darner.exe ||| Vérifier un darner.exe ajouté manuellement
+		Delete darner.exe ||| Supprimer darner.exe
+		Delete everything ||| Tout supprimer
+		Frame generation type ||| Type de génération d'images
+		Frame generation ||| Génération d'images
+		Console ||| Console
+		Input (Series X) ||| Entrée (Series X)
+		Render size (Series S) ||| Taille de rendu (Series S)
+		Output (Series X) ||| Sortie (Series X)
+		Aspect ratio ||| Format d'image
+		Output (Series S) ||| Sortie (Series S)
+		DLSS mode ||| Mode DLSS
+		DLSS model ||| Modèle DLSS
+		Texture quality ||| Qualité des textures
+		FPS limit ||| Limite de FPS
+		MFG unlocker (a mod) ||| Déverrouillage MFG (un mod)
+		Stats panel ||| Panneau de statistiques
+		Fullscreen ||| Plein écran
+		Other Settings ||| Autres paramètres
+		Frame-rate line ||| Ligne de fréquence d'images
+		Capture the mouse ||| Capturer la souris
+		Save Settings ||| Enregistrer les paramètres
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt n'existe pas encore. Lancez Darner une fois : le jeu le crée.
+		Get DLSS ||| Obtenir DLSS
+		Get FSR ||| Obtenir FSR
+		Open darner-settings.txt ||| Ouvrir darner-settings.txt
+		Darner Settings ||| Paramètres de Darner
+		Preload Shaders ||| Précharger les shaders
+		Report ||| Rapport
+		Leader ||| En tête
+		Check a manually added victory.exe ||| Vérifier un victory.exe ajouté manuellement
+		Delete victory.exe ||| Supprimer victory.exe
+		Original CNF ||| CNF d'origine
+		larp.zip from the CNF release page. ||| larp.zip depuis la page des versions de CNF.
+		Larpcity (Community) ||| Larpcity (communauté)
+		The nvidia-FULL or amd-FULL community build. ||| La compilation communautaire nvidia-FULL ou amd-FULL.
+		The zip release of the AMD build. ||| La version zip de la compilation AMD.
+		Choose the CNF folder ||| Choisir le dossier CNF
+		Move the CNF folder ||| Déplacer le dossier de CNF
+		Use the default folder ||| Utiliser le dossier par défaut
+		The original CNF keeps its folder name: CNF-Larp. ||| Le CNF d'origine garde son nom de dossier : CNF-Larp.
+		Picture Settings ||| Paramètres d'image
+		Other Settings (untested) ||| Autres paramètres (non testés)
+		Choose a CNF build. ||| Choisissez une compilation de CNF.
+		Open FoxHound ||| Ouvrir FoxHound
+		FoxHound Settings ||| Paramètres de FoxHound
+		Resolution ||| Résolution
+		Display ||| Mode d'affichage
+		Textures ||| Textures
+		Priority ||| Priorité
+		Profile ||| Profil
+		Ambient light ||| Lumière ambiante
+		Water ||| Eau
+		Log level ||| Niveau de journalisation
+		Auto-Save ||| Sauvegarde auto
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| Installer copie d'abord vos sauvegardes dans saves.old. Restaurer les sauvegardes ramène celles d'avant l'installation.
+		VIctory Based Runners ||| Runners basés sur VIctory
+		Custom Runner 1: GitHub URL ||| Runner personnalisé 1 : URL GitHub
+		Custom Runner 2: GitHub URL ||| Runner personnalisé 2 : URL GitHub
+		Custom Runner 3: GitHub URL ||| Runner personnalisé 3 : URL GitHub
+		Name ||| Nom
+		Value ||| Valeur
+		Launcher ||| Launcher
+		Game Setup ||| Configuration du jeu
+		Launch Options ||| Options de lancement
+		Runner ||| Runner
+		Extra arguments ||| Arguments supplémentaires
+		Environment variables ||| Variables d'environnement
+		No environment variables yet. ||| Pas encore de variables d'environnement.
+		+ Add Variable ||| + Ajouter une variable
+		Paste ||| Coller
+		Copy ||| Copier
+		Remove All ||| Tout retirer
+		Cool Start ||| Démarrage à froid
+		Runners folder ||| Dossier des runners
+		Cache folder ||| Dossier du cache
+		Caches ||| Caches
+		Pipeline cache ||| Cache des pipelines
+		Darner cache ||| Cache de Darner
+		Original CNF cache ||| Cache du CNF d'origine
+		Larpcity (Community) cache ||| Cache de Larpcity (communauté)
+		Larp-AMD cache ||| Cache de Larp-AMD
+		Options ||| Options
+		Use Recommended Settings ||| Utiliser les paramètres recommandés
+		Rename ||| Renommer
+		Remove ||| Retirer
 		""";
 	internal const string TrData = """
 		# Navigation and captions
@@ -1689,6 +2214,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Bazı dosyalar silinemedi:
 		Could not move CNF-Larp: {0} ||| CNF-Larp taşınamadı: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp şuraya taşındı: {0}
+		# Layout captions
+		Update available ||| Güncelleme mevcut
+		Minimize ||| Simge durumuna küçült
+		Maximize ||| Ekranı kapla
+		Status colors ||| Durum renkleri
+		GPU: AMD ||| GPU: AMD
+		Console: OFF ||| Konsol: KAPALI
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Oyun Klasörü ve Oyun Exe'si seçilmedi. Lütfen bunları Ayarlar'dan seçin.
+		Set up a runner to play it from here. ||| Buradan oynamak için bir runner ayarlayın.
+		One-Click Play ||| Tek Tıkla Oyna
+		New Setup ||| Yeni Kurulum
+		Delete Setup ||| Kurulumu Sil
+		▶  Play ||| ▶  Oyna
+		Play Series S ||| Series S ile oyna
+		Play Series X ||| Series X ile oyna
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Henüz hiçbir şey ayarlanmadı. Bu düğmenin neyi oynatacağını seçmek için Kurulum'a tıklayın.
+		Setup ||| Kurulum
+		☕  Support the Launcher ||| ☕  Başlatıcıyı Destekle
+		Change folder ||| Klasörü değiştir
+		Check a manually added darner.exe ||| Elle eklenen darner.exe'yi denetle
+		Delete darner.exe ||| darner.exe'yi sil
+		Delete everything ||| Her şeyi sil
+		Frame generation type ||| Kare oluşturma türü
+		Frame generation ||| Kare oluşturma
+		Console ||| Konsol
+		Input (Series X) ||| Giriş (Series X)
+		Render size (Series S) ||| İşleme boyutu (Series S)
+		Output (Series X) ||| Çıkış (Series X)
+		Aspect ratio ||| En boy oranı
+		Output (Series S) ||| Çıkış (Series S)
+		DLSS mode ||| DLSS modu
+		DLSS model ||| DLSS modeli
+		Texture quality ||| Doku kalitesi
+		FPS limit ||| FPS sınırı
+		MFG unlocker (a mod) ||| MFG kilit açıcı (bir mod)
+		Stats panel ||| İstatistik paneli
+		Fullscreen ||| Tam ekran
+		Other Settings ||| Diğer Ayarlar
+		Frame-rate line ||| Kare hızı satırı
+		Capture the mouse ||| Fareyi yakala
+		Save Settings ||| Ayarları Kaydet
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt henüz yok. Darner'ı bir kez başlatın: oyun dosyayı oluşturur.
+		Get DLSS ||| DLSS'i indir
+		Get FSR ||| FSR'yi indir
+		Open darner-settings.txt ||| darner-settings.txt dosyasını aç
+		Darner Settings ||| Darner Ayarları
+		Preload Shaders ||| Gölgelendiricileri önceden yükle
+		Report ||| Rapor
+		Leader ||| Lider
+		Check a manually added victory.exe ||| Elle eklenen victory.exe'yi denetle
+		Delete victory.exe ||| victory.exe'yi sil
+		Original CNF ||| Orijinal CNF
+		larp.zip from the CNF release page. ||| CNF sürüm sayfasındaki larp.zip.
+		Larpcity (Community) ||| Larpcity (Topluluk)
+		The nvidia-FULL or amd-FULL community build. ||| nvidia-FULL ya da amd-FULL topluluk derlemesi.
+		The zip release of the AMD build. ||| AMD derlemesinin zip sürümü.
+		Choose the CNF folder ||| CNF klasörünü seç
+		Move the CNF folder ||| CNF klasörünü başka yere taşı
+		Use the default folder ||| Varsayılan klasörü kullan
+		The original CNF keeps its folder name: CNF-Larp. ||| Orijinal CNF klasör adını korur: CNF-Larp.
+		Picture Settings ||| Görüntü Ayarları
+		Other Settings (untested) ||| Diğer Ayarlar (test edilmedi)
+		Choose a CNF build. ||| Bir CNF derlemesi seçin.
+		Open FoxHound ||| FoxHound'u Aç
+		FoxHound Settings ||| FoxHound Ayarları
+		Resolution ||| Çözünürlük
+		Display ||| Görüntü modu
+		Textures ||| Dokular
+		Priority ||| Öncelik
+		Profile ||| Profil
+		Ambient light ||| Ortam ışığı
+		Water ||| Su
+		Log level ||| Günlük düzeyi
+		Auto-Save ||| Otomatik Kayıt
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| Kur önce kayıtlarınızı saves.old klasörüne yedekler. Kayıtları Geri Yükle, Kur'dan önceki kayıtları geri getirir.
+		VIctory Based Runners ||| VIctory tabanlı Runner'lar
+		Custom Runner 1: GitHub URL ||| Özel Runner 1: GitHub URL'si
+		Custom Runner 2: GitHub URL ||| Özel Runner 2: GitHub URL'si
+		Custom Runner 3: GitHub URL ||| Özel Runner 3: GitHub URL'si
+		Name ||| Ad
+		Value ||| Değer
+		Launcher ||| Başlatıcı
+		Game Setup ||| Oyun Kurulumu
+		Launch Options ||| Başlatma Seçenekleri
+		Runner ||| Runner
+		Extra arguments ||| Ek argümanlar
+		Environment variables ||| Ortam değişkenleri
+		No environment variables yet. ||| Henüz ortam değişkeni yok.
+		+ Add Variable ||| + Değişken Ekle
+		Paste ||| Yapıştır
+		Copy ||| Kopyala
+		Remove All ||| Tümünü Kaldır
+		Cool Start ||| Soğuk Başlatma
+		Runners folder ||| Runner klasörü
+		Cache folder ||| Önbellek klasörü
+		Caches ||| Önbellekler
+		Pipeline cache ||| Pipeline önbelleği
+		Darner cache ||| Darner önbelleği
+		Original CNF cache ||| Orijinal CNF önbelleği
+		Larpcity (Community) cache ||| Larpcity (Topluluk) önbelleği
+		Larp-AMD cache ||| Larp-AMD önbelleği
+		Options ||| Seçenekler
+		Use Recommended Settings ||| Önerilen Ayarları Kullan
+		Rename ||| Yeniden adlandır
+		Remove ||| Kaldır
 		""";
 	internal const string PlData = """
 		# Navigation and captions
@@ -1967,6 +2597,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Nie udało się usunąć niektórych plików:
 		Could not move CNF-Larp: {0} ||| Nie udało się przenieść CNF-Larp: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp przeniesiono do: {0}
+		# Layout captions
+		Update available ||| Dostępna aktualizacja
+		Minimize ||| Minimalizuj
+		Maximize ||| Maksymalizuj
+		Status colors ||| Kolory stanu
+		GPU: AMD ||| GPU: AMD
+		Console: OFF ||| Konsola: WYŁ.
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Nie wybrano folderu gry ani pliku exe gry. Wybierz je w Ustawieniach.
+		Set up a runner to play it from here. ||| Skonfiguruj runnera, aby grać stąd.
+		One-Click Play ||| Graj jednym kliknięciem
+		New Setup ||| Nowa konfiguracja
+		Delete Setup ||| Usuń konfigurację
+		▶  Play ||| ▶  Graj
+		Play Series S ||| Graj jako Series S
+		Play Series X ||| Graj jako Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Nic jeszcze nie skonfigurowano. Kliknij Konfiguruj, aby wybrać, co uruchamia ten przycisk.
+		Setup ||| Konfiguruj
+		☕  Support the Launcher ||| ☕  Wesprzyj launcher
+		Change folder ||| Zmień folder
+		Check a manually added darner.exe ||| Sprawdź ręcznie dodany darner.exe
+		Delete darner.exe ||| Usuń darner.exe
+		Delete everything ||| Usuń wszystko
+		Frame generation type ||| Typ generowania klatek
+		Frame generation ||| Generowanie klatek
+		Console ||| Konsola
+		Input (Series X) ||| Wejście (Series X)
+		Render size (Series S) ||| Rozmiar renderowania (Series S)
+		Output (Series X) ||| Wyjście (Series X)
+		Aspect ratio ||| Proporcje obrazu
+		Output (Series S) ||| Wyjście (Series S)
+		DLSS mode ||| Tryb DLSS
+		DLSS model ||| Model DLSS
+		Texture quality ||| Jakość tekstur
+		FPS limit ||| Limit FPS
+		MFG unlocker (a mod) ||| Odblokowanie MFG (mod)
+		Stats panel ||| Panel statystyk
+		Fullscreen ||| Pełny ekran
+		Other Settings ||| Inne ustawienia
+		Frame-rate line ||| Linia liczby klatek
+		Capture the mouse ||| Przechwytuj mysz
+		Save Settings ||| Zapisz ustawienia
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| Plik darner-settings.txt jeszcze nie istnieje. Uruchom raz Darnera: gra go utworzy.
+		Get DLSS ||| Pobierz DLSS
+		Get FSR ||| Pobierz FSR
+		Open darner-settings.txt ||| Otwórz darner-settings.txt
+		Darner Settings ||| Ustawienia Darnera
+		Preload Shaders ||| Wstępnie wczytaj shadery
+		Report ||| Raport
+		Leader ||| Lider
+		Check a manually added victory.exe ||| Sprawdź ręcznie dodany victory.exe
+		Delete victory.exe ||| Usuń victory.exe
+		Original CNF ||| Oryginalny CNF
+		larp.zip from the CNF release page. ||| larp.zip ze strony wydań CNF.
+		Larpcity (Community) ||| Larpcity (społeczność)
+		The nvidia-FULL or amd-FULL community build. ||| Build społeczności nvidia-FULL lub amd-FULL.
+		The zip release of the AMD build. ||| Wydanie zip buildu AMD.
+		Choose the CNF folder ||| Wybierz folder CNF
+		Move the CNF folder ||| Przenieś folder CNF w inne miejsce
+		Use the default folder ||| Użyj domyślnego folderu
+		The original CNF keeps its folder name: CNF-Larp. ||| Oryginalny CNF zachowuje nazwę swojego folderu: CNF-Larp.
+		Picture Settings ||| Ustawienia obrazu
+		Other Settings (untested) ||| Inne ustawienia (nieprzetestowane)
+		Choose a CNF build. ||| Wybierz build CNF.
+		Open FoxHound ||| Otwórz FoxHound
+		FoxHound Settings ||| Ustawienia FoxHound
+		Resolution ||| Rozdzielczość
+		Display ||| Tryb wyświetlania
+		Textures ||| Tekstury
+		Priority ||| Priorytet
+		Profile ||| Profil
+		Ambient light ||| Światło otoczenia
+		Water ||| Woda
+		Log level ||| Poziom logowania
+		Auto-Save ||| Autozapis
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| Zainstaluj najpierw kopiuje twoje zapisy do saves.old. Przywróć zapisy przywraca zapisy sprzed instalacji.
+		VIctory Based Runners ||| Runnery oparte na VIctory
+		Custom Runner 1: GitHub URL ||| Własny runner 1: adres URL GitHub
+		Custom Runner 2: GitHub URL ||| Własny runner 2: adres URL GitHub
+		Custom Runner 3: GitHub URL ||| Własny runner 3: adres URL GitHub
+		Name ||| Nazwa
+		Value ||| Wartość
+		Launcher ||| Launcher
+		Game Setup ||| Konfiguracja gry
+		Launch Options ||| Opcje uruchamiania
+		Runner ||| Runner
+		Extra arguments ||| Dodatkowe argumenty
+		Environment variables ||| Zmienne środowiskowe
+		No environment variables yet. ||| Nie ma jeszcze zmiennych środowiskowych.
+		+ Add Variable ||| + Dodaj zmienną
+		Paste ||| Wklej
+		Copy ||| Kopiuj
+		Remove All ||| Usuń wszystkie
+		Cool Start ||| Zimny start
+		Runners folder ||| Folder runnerów
+		Cache folder ||| Folder pamięci podręcznej
+		Caches ||| Pamięci podręczne
+		Pipeline cache ||| Pamięć podręczna potoków
+		Darner cache ||| Pamięć podręczna Darnera
+		Original CNF cache ||| Pamięć podręczna oryginalnego CNF
+		Larpcity (Community) cache ||| Pamięć podręczna Larpcity (społeczność)
+		Larp-AMD cache ||| Pamięć podręczna Larp-AMD
+		Options ||| Opcje
+		Use Recommended Settings ||| Użyj zalecanych ustawień
+		Rename ||| Zmień nazwę
+		Remove ||| Usuń zmienną
 		""";
 	internal const string PtData = """
 		# Navigation and captions
@@ -2245,6 +2980,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| Alguns arquivos não puderam ser excluídos:
 		Could not move CNF-Larp: {0} ||| Não foi possível mover CNF-Larp: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp foi movido para: {0}
+		# Layout captions
+		Update available ||| Atualização disponível
+		Minimize ||| Minimizar
+		Maximize ||| Maximizar
+		Status colors ||| Cores de status
+		GPU: AMD ||| GPU: AMD
+		Console: OFF ||| Console: DESLIGADO
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| A pasta do jogo e o exe do jogo não foram selecionados. Selecione-os em Configurações.
+		Set up a runner to play it from here. ||| Configure um runner para jogar por aqui.
+		One-Click Play ||| Jogar com um clique
+		New Setup ||| Nova configuração
+		Delete Setup ||| Excluir configuração
+		▶  Play ||| ▶  Jogar
+		Play Series S ||| Jogar no Series S
+		Play Series X ||| Jogar no Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| Nada configurado ainda. Clique em Configurar para escolher o que este botão inicia.
+		Setup ||| Configurar
+		☕  Support the Launcher ||| ☕  Apoie o launcher
+		Change folder ||| Alterar pasta
+		Check a manually added darner.exe ||| Verificar um darner.exe adicionado manualmente
+		Delete darner.exe ||| Excluir darner.exe
+		Delete everything ||| Excluir tudo
+		Frame generation type ||| Tipo de geração de quadros
+		Frame generation ||| Geração de quadros
+		Console ||| Console
+		Input (Series X) ||| Entrada (Series X)
+		Render size (Series S) ||| Tamanho de renderização (Series S)
+		Output (Series X) ||| Saída (Series X)
+		Aspect ratio ||| Proporção de tela
+		Output (Series S) ||| Saída (Series S)
+		DLSS mode ||| Modo DLSS
+		DLSS model ||| Modelo DLSS
+		Texture quality ||| Qualidade das texturas
+		FPS limit ||| Limite de FPS
+		MFG unlocker (a mod) ||| Desbloqueador de MFG (um mod)
+		Stats panel ||| Painel de estatísticas
+		Fullscreen ||| Tela cheia
+		Other Settings ||| Outras configurações
+		Frame-rate line ||| Linha de taxa de quadros
+		Capture the mouse ||| Capturar o mouse
+		Save Settings ||| Salvar configurações
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| O darner-settings.txt ainda não existe. Inicie o Darner uma vez: o jogo o cria.
+		Get DLSS ||| Obter DLSS
+		Get FSR ||| Obter FSR
+		Open darner-settings.txt ||| Abrir darner-settings.txt
+		Darner Settings ||| Configurações do Darner
+		Preload Shaders ||| Pré-carregar shaders
+		Report ||| Relatório
+		Leader ||| Líder
+		Check a manually added victory.exe ||| Verificar um victory.exe adicionado manualmente
+		Delete victory.exe ||| Excluir victory.exe
+		Original CNF ||| CNF original
+		larp.zip from the CNF release page. ||| larp.zip da página de versões do CNF.
+		Larpcity (Community) ||| Larpcity (comunidade)
+		The nvidia-FULL or amd-FULL community build. ||| A compilação da comunidade nvidia-FULL ou amd-FULL.
+		The zip release of the AMD build. ||| A versão zip da compilação AMD.
+		Choose the CNF folder ||| Escolher a pasta do CNF
+		Move the CNF folder ||| Mover a pasta do CNF
+		Use the default folder ||| Usar a pasta padrão
+		The original CNF keeps its folder name: CNF-Larp. ||| O CNF original mantém o nome da pasta: CNF-Larp.
+		Picture Settings ||| Configurações de imagem
+		Other Settings (untested) ||| Outras configurações (não testadas)
+		Choose a CNF build. ||| Escolha uma compilação do CNF.
+		Open FoxHound ||| Abrir FoxHound
+		FoxHound Settings ||| Configurações do FoxHound
+		Resolution ||| Resolução
+		Display ||| Modo de tela
+		Textures ||| Texturas
+		Priority ||| Prioridade
+		Profile ||| Perfil
+		Ambient light ||| Luz ambiente
+		Water ||| Água
+		Log level ||| Nível de log
+		Auto-Save ||| Salvamento automático
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| Instalar primeiro faz backup dos seus saves em saves.old. Restaurar saves traz de volta os saves de antes de Instalar.
+		VIctory Based Runners ||| Runners baseados no VIctory
+		Custom Runner 1: GitHub URL ||| Runner personalizado 1: URL do GitHub
+		Custom Runner 2: GitHub URL ||| Runner personalizado 2: URL do GitHub
+		Custom Runner 3: GitHub URL ||| Runner personalizado 3: URL do GitHub
+		Name ||| Nome
+		Value ||| Valor
+		Launcher ||| Launcher
+		Game Setup ||| Configuração do jogo
+		Launch Options ||| Opções de inicialização
+		Runner ||| Runner
+		Extra arguments ||| Argumentos extras
+		Environment variables ||| Variáveis de ambiente
+		No environment variables yet. ||| Ainda não há variáveis de ambiente.
+		+ Add Variable ||| + Adicionar variável
+		Paste ||| Colar
+		Copy ||| Copiar
+		Remove All ||| Remover todas
+		Cool Start ||| Inicialização a frio
+		Runners folder ||| Pasta de runners
+		Cache folder ||| Pasta de cache
+		Caches ||| Caches
+		Pipeline cache ||| Cache de pipelines
+		Darner cache ||| Cache do Darner
+		Original CNF cache ||| Cache do CNF original
+		Larpcity (Community) cache ||| Cache do Larpcity (comunidade)
+		Larp-AMD cache ||| Cache do Larp-AMD
+		Options ||| Opções
+		Use Recommended Settings ||| Usar configurações recomendadas
+		Rename ||| Renomear
+		Remove ||| Remover
 		""";
 	internal const string FaData = """
 		# Navigation and captions
@@ -2523,6 +3363,111 @@ public static partial class Localizer
 		Some files could not be deleted: ||| برخی فایل‌ها حذف نشدند:
 		Could not move CNF-Larp: {0} ||| انتقال CNF-Larp ممکن نشد: {0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp منتقل شد به: {0}
+		# Layout captions
+		Update available ||| به‌روزرسانی موجود است
+		Minimize ||| کوچک کردن
+		Maximize ||| بزرگ کردن
+		Status colors ||| رنگ‌های وضعیت
+		GPU: AMD ||| کارت گرافیک: AMD
+		Console: OFF ||| کنسول: خاموش
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| پوشهٔ بازی و فایل exe بازی انتخاب نشده‌اند. لطفاً آن‌ها را در تنظیمات انتخاب کنید.
+		Set up a runner to play it from here. ||| یک رانر را تنظیم کنید تا از همین‌جا بازی کنید.
+		One-Click Play ||| بازی با یک کلیک
+		New Setup ||| پیکربندی جدید
+		Delete Setup ||| حذف پیکربندی
+		▶  Play ||| ▶  بازی
+		Play Series S ||| بازی با Series S
+		Play Series X ||| بازی با Series X
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| هنوز چیزی تنظیم نشده است. برای انتخاب اینکه این دکمه چه چیزی را اجرا کند، روی پیکربندی کلیک کنید.
+		Setup ||| پیکربندی
+		☕  Support the Launcher ||| ☕  حمایت از لانچر
+		Change folder ||| تغییر پوشه
+		Check a manually added darner.exe ||| بررسی darner.exe که دستی اضافه شده
+		Delete darner.exe ||| حذف darner.exe
+		Delete everything ||| حذف همه‌چیز
+		Frame generation type ||| نوع تولید فریم
+		Frame generation ||| تولید فریم
+		Console ||| کنسول
+		Input (Series X) ||| ورودی (Series X)
+		Render size (Series S) ||| اندازهٔ رندر (Series S)
+		Output (Series X) ||| خروجی (Series X)
+		Aspect ratio ||| نسبت تصویر
+		Output (Series S) ||| خروجی (Series S)
+		DLSS mode ||| حالت DLSS
+		DLSS model ||| مدل DLSS
+		Texture quality ||| کیفیت بافت‌ها
+		FPS limit ||| محدودیت FPS
+		MFG unlocker (a mod) ||| بازکنندهٔ قفل MFG (یک ماد)
+		Stats panel ||| پنل آمار
+		Fullscreen ||| تمام‌صفحه
+		Other Settings ||| تنظیمات دیگر
+		Frame-rate line ||| خط نرخ فریم
+		Capture the mouse ||| قفل کردن ماوس در بازی
+		Save Settings ||| ذخیرهٔ تنظیمات
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt هنوز وجود ندارد. Darner را یک بار اجرا کنید: بازی آن را می‌سازد.
+		Get DLSS ||| دریافت DLSS
+		Get FSR ||| دریافت FSR
+		Open darner-settings.txt ||| باز کردن darner-settings.txt
+		Darner Settings ||| تنظیمات Darner
+		Preload Shaders ||| پیش‌بارگذاری شیدرها
+		Report ||| گزارش
+		Leader ||| پیشتاز
+		Check a manually added victory.exe ||| بررسی victory.exe که دستی اضافه شده
+		Delete victory.exe ||| حذف victory.exe
+		Original CNF ||| CNF اصلی
+		larp.zip from the CNF release page. ||| larp.zip از صفحهٔ انتشار CNF.
+		Larpcity (Community) ||| Larpcity (جامعه)
+		The nvidia-FULL or amd-FULL community build. ||| نسخهٔ جامعه‌ای nvidia-FULL یا amd-FULL.
+		The zip release of the AMD build. ||| انتشار zip نسخهٔ AMD.
+		Choose the CNF folder ||| انتخاب پوشهٔ CNF
+		Move the CNF folder ||| جابه‌جا کردن پوشهٔ CNF
+		Use the default folder ||| استفاده از پوشهٔ پیش‌فرض
+		The original CNF keeps its folder name: CNF-Larp. ||| CNF اصلی نام پوشهٔ خود را نگه می‌دارد: CNF-Larp.
+		Picture Settings ||| تنظیمات تصویر
+		Other Settings (untested) ||| تنظیمات دیگر (آزموده‌نشده)
+		Choose a CNF build. ||| یک نسخهٔ CNF انتخاب کنید.
+		Open FoxHound ||| باز کردن FoxHound
+		FoxHound Settings ||| تنظیمات FoxHound
+		Resolution ||| وضوح تصویر
+		Display ||| حالت نمایش
+		Textures ||| بافت‌ها
+		Priority ||| اولویت
+		Profile ||| پروفایل
+		Ambient light ||| نور محیط
+		Water ||| آب
+		Log level ||| سطح لاگ
+		Auto-Save ||| ذخیرهٔ خودکار
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| نصب ابتدا از ذخیره‌های شما در saves.old نسخهٔ پشتیبان می‌گیرد. بازگردانی ذخیره‌ها، ذخیره‌های پیش از نصب را برمی‌گرداند.
+		VIctory Based Runners ||| رانرهای مبتنی بر VIctory
+		Custom Runner 1: GitHub URL ||| رانر سفارشی 1: نشانی GitHub
+		Custom Runner 2: GitHub URL ||| رانر سفارشی 2: نشانی GitHub
+		Custom Runner 3: GitHub URL ||| رانر سفارشی 3: نشانی GitHub
+		Name ||| نام
+		Value ||| مقدار
+		Launcher ||| لانچر
+		Game Setup ||| پیکربندی بازی
+		Launch Options ||| گزینه‌های اجرا
+		Runner ||| رانر
+		Extra arguments ||| آرگومان‌های اضافی
+		Environment variables ||| متغیرهای محیطی
+		No environment variables yet. ||| هنوز متغیر محیطی‌ای وجود ندارد.
+		+ Add Variable ||| + افزودن متغیر
+		Paste ||| جای‌گذاری
+		Copy ||| کپی
+		Remove All ||| حذف همه
+		Cool Start ||| شروع سرد
+		Runners folder ||| پوشهٔ رانرها
+		Cache folder ||| پوشهٔ کش
+		Caches ||| کش‌ها
+		Pipeline cache ||| کش پایپ‌لاین
+		Darner cache ||| کش Darner
+		Original CNF cache ||| کش CNF اصلی
+		Larpcity (Community) cache ||| کش Larpcity (جامعه)
+		Larp-AMD cache ||| کش Larp-AMD
+		Options ||| گزینه‌ها
+		Use Recommended Settings ||| استفاده از تنظیمات پیشنهادی
+		Rename ||| تغییر نام
+		Remove ||| برداشتن
 		""";
 	internal const string ZhData = """
 		# Navigation and captions
@@ -2801,5 +3746,110 @@ public static partial class Localizer
 		Some files could not be deleted: ||| 部分文件无法删除：
 		Could not move CNF-Larp: {0} ||| 无法移动 CNF-Larp：{0}
 		CNF-Larp was moved to: {0} ||| CNF-Larp 已移动到：{0}
+		# Layout captions
+		Update available ||| 有可用更新
+		Minimize ||| 最小化
+		Maximize ||| 最大化
+		Status colors ||| 状态颜色
+		GPU: AMD ||| 显卡：AMD
+		Console: OFF ||| 主机：关
+		Game Folder and Game Exe are not selected. Please select them in Settings. ||| 尚未选择游戏文件夹和游戏 exe。请在设置中选择。
+		Set up a runner to play it from here. ||| 设置一个运行器，即可从这里开始游戏。
+		One-Click Play ||| 一键游戏
+		New Setup ||| 新建配置
+		Delete Setup ||| 删除配置
+		▶  Play ||| ▶  开始游戏
+		Play Series S ||| 以 Series S 模式游玩
+		Play Series X ||| 以 Series X 模式游玩
+		Nothing is set up yet. Click Setup to choose what this button plays. ||| 尚未进行任何配置。点击“配置”选择此按钮要启动的内容。
+		Setup ||| 配置
+		☕  Support the Launcher ||| ☕  支持启动器
+		Change folder ||| 更改文件夹
+		Check a manually added darner.exe ||| 检查手动添加的 darner.exe
+		Delete darner.exe ||| 删除 darner.exe
+		Delete everything ||| 全部删除
+		Frame generation type ||| 帧生成类型
+		Frame generation ||| 帧生成
+		Console ||| 主机
+		Input (Series X) ||| 输入（Series X）
+		Render size (Series S) ||| 渲染尺寸（Series S）
+		Output (Series X) ||| 输出（Series X）
+		Aspect ratio ||| 宽高比
+		Output (Series S) ||| 输出（Series S）
+		DLSS mode ||| DLSS 模式
+		DLSS model ||| DLSS 模型
+		Texture quality ||| 纹理质量
+		FPS limit ||| 帧率上限
+		MFG unlocker (a mod) ||| MFG 解锁器（模组）
+		Stats panel ||| 统计面板
+		Fullscreen ||| 全屏
+		Other Settings ||| 其他设置
+		Frame-rate line ||| 帧率信息行
+		Capture the mouse ||| 捕获鼠标
+		Save Settings ||| 保存设置
+		darner-settings.txt does not exist yet. Start Darner once: the game creates it. ||| darner-settings.txt 尚不存在。请先启动一次 Darner：游戏会创建它。
+		Get DLSS ||| 获取 DLSS
+		Get FSR ||| 获取 FSR
+		Open darner-settings.txt ||| 打开 darner-settings.txt
+		Darner Settings ||| Darner 设置
+		Preload Shaders ||| 预加载着色器
+		Report ||| 报告
+		Leader ||| 领先者
+		Check a manually added victory.exe ||| 检查手动添加的 victory.exe
+		Delete victory.exe ||| 删除 victory.exe
+		Original CNF ||| 原版 CNF
+		larp.zip from the CNF release page. ||| 来自 CNF 发布页的 larp.zip。
+		Larpcity (Community) ||| Larpcity（社区版）
+		The nvidia-FULL or amd-FULL community build. ||| nvidia-FULL 或 amd-FULL 社区构建版。
+		The zip release of the AMD build. ||| AMD 构建版的 zip 发布包。
+		Choose the CNF folder ||| 选择 CNF 文件夹
+		Move the CNF folder ||| 移动 CNF 文件夹位置
+		Use the default folder ||| 使用默认文件夹
+		The original CNF keeps its folder name: CNF-Larp. ||| 原版 CNF 保留其文件夹名称：CNF-Larp。
+		Picture Settings ||| 画面设置
+		Other Settings (untested) ||| 其他设置（未测试）
+		Choose a CNF build. ||| 请选择一个 CNF 构建版。
+		Open FoxHound ||| 打开 FoxHound
+		FoxHound Settings ||| FoxHound 设置
+		Resolution ||| 分辨率
+		Display ||| 显示模式
+		Textures ||| 纹理
+		Priority ||| 优先级
+		Profile ||| 配置文件
+		Ambient light ||| 环境光
+		Water ||| 水面
+		Log level ||| 日志级别
+		Auto-Save ||| 自动存档
+		Install backs up your saves to saves.old first. Re-Save brings back the saves from before Install. ||| “安装”会先把你的存档备份到 saves.old。“恢复存档”可找回安装前的存档。
+		VIctory Based Runners ||| 基于 VIctory 的运行器
+		Custom Runner 1: GitHub URL ||| 自定义运行器 1：GitHub 地址
+		Custom Runner 2: GitHub URL ||| 自定义运行器 2：GitHub 地址
+		Custom Runner 3: GitHub URL ||| 自定义运行器 3：GitHub 地址
+		Name ||| 名称
+		Value ||| 值
+		Launcher ||| 启动器
+		Game Setup ||| 游戏配置
+		Launch Options ||| 启动选项
+		Runner ||| 运行器
+		Extra arguments ||| 额外参数
+		Environment variables ||| 环境变量
+		No environment variables yet. ||| 还没有环境变量。
+		+ Add Variable ||| + 添加变量
+		Paste ||| 粘贴
+		Copy ||| 复制
+		Remove All ||| 全部移除
+		Cool Start ||| 冷启动
+		Runners folder ||| 运行器文件夹
+		Cache folder ||| 缓存文件夹
+		Caches ||| 缓存
+		Pipeline cache ||| 管线缓存
+		Darner cache ||| Darner 缓存
+		Original CNF cache ||| 原版 CNF 缓存
+		Larpcity (Community) cache ||| Larpcity（社区版）缓存
+		Larp-AMD cache ||| Larp-AMD 缓存
+		Options ||| 选项
+		Use Recommended Settings ||| 使用推荐设置
+		Rename ||| 重命名
+		Remove ||| 移除
 		""";
 }
