@@ -16,8 +16,101 @@ public partial class MainWindow : Window
     {
         InitializeComponent();
         BuildLayout();
+        // The saved state goes in before ConnectLayout, so restoring it runs no handler that saves.
+        LoadStartState();
         ConnectLayout();
-        // start-up state and wiring: see issue 7 items 3-4
+        StartWindow();
+    }
+
+    /// <summary>
+    /// The saved config and the runner profiles; the combo items the code selects by Tag; the saved
+    /// values in their controls; the CNF and NVIDIA setting rows.
+    /// </summary>
+    private void LoadStartState()
+    {
+        _config = _configService.Load();
+        _profiles = ConfigService.LoadProfiles();
+        // runners.json has no URL for the custom slots: it is saved in the config.
+        foreach (var p in _profiles.Where(p => p.IsCustom)) p.GitUrl = CustomUrl(p.Id) ?? p.GitUrl;
+        ApplyCustomRunnerNames();
+        // Darner is installed and played on its own page; it has no build step.
+        _launchProfiles = _profiles.Where(p => !IsNvidiaProfile(p)).ToList();
+        RunnerBox.ItemsSource = _launchProfiles;
+        RunnerBox.SelectedItem = _launchProfiles.FirstOrDefault(IsSelected);
+
+        // Each language in its own name.
+        FillFoxCombo(LanguageBox, (Localizer.English, "English"), (Localizer.Russian, "Русский"), (Localizer.Spanish, "Español"),
+            (Localizer.Thai, "ไทย"), (Localizer.Italian, "Italiano"), (Localizer.French, "Français"), (Localizer.Turkish, "Türkçe"),
+            (Localizer.Polish, "Polski"), (Localizer.Portuguese, "Português"), (Localizer.Persian, "فارسی"),
+            (Localizer.SimplifiedChinese, "简体中文"));
+        // The NVIDIA boxes hold the tags that LoadNvidiaSettings, NvSaveSettings_Click and the
+        // upscale preview read and write; the DLSS modes are those of NvSeriesSModes.
+        (string Tag, string Text)[] dlss = [("off", "Off"), .. NvSeriesSModes.Select(m => (m.Mode, DlssLabel(m.Mode)))];
+        FillFoxCombo(NvFgTypeBox, ("auto", "Auto"), ("fsr4", "FSR 4"));
+        FillFoxCombo(NvFramegenBox, ("0", "Off"), ("2", "2x"));
+        FillFoxCombo(NvConsoleBox, ("series-x", "Series X"), ("series-s", "Series S"));
+        FillFoxCombo(NvXInputBox, dlss);
+        FillFoxCombo(NvSResBox, NvSeriesSModes.Select(m => (m.Mode, m.Size + "p (" + DlssLabel(m.Mode) + ")")).ToArray());
+        FillFoxCombo(NvXResBox, ("1080to1440", "1080p shown at 1440p"), ("1440", "1440p"), ("4k", "4K"));
+        FillFoxCombo(NvAspectBox, ("", "Default"));
+        FillFoxCombo(NvSOutBox, ("", "1080p"), ("1440", "1440p"), ("4k", "4K"));
+        FillFoxCombo(NvDlssBox, dlss);
+        FillFoxCombo(NvModelBox, ("", "Default"));
+        FillFoxCombo(NvTexQualityBox, ("full", "Full"));
+        FillFoxCombo(NvFpsBox, ("1000", "1000"));
+        FillFoxCombo(NvReflexBox, ("", "Default"));
+
+        GameFolderBox.Text = _config.GameFolder;
+        GameExeBox.Text = _config.GameExe;
+        UpdateMissingPathsBanner();
+        AutoUpdateToggle.IsChecked = _config.AutoUpdate;
+        AutoUpdateToggle.Content = _config.AutoUpdate ? "Auto Update: ON" : "Auto Update: OFF";
+        ReviewBeforeBuildToggle.IsChecked = _config.ReviewBeforeBuild;
+        ApplyReviewBeforeBuild();
+        ShowPreLaunchTipsToggle.IsChecked = _config.ShowPreLaunchTips;
+        ApplyShowPreLaunchTips();
+        UseRecommendedToggle.IsChecked = _config.UseRecommended;
+        // The selected runner's buttons, as RunnerProfileSelection_Changed leaves them.
+        UpdateConsoleState();
+        UpdateGpuState();
+        UpdateLeilaButtons();
+
+        CnfFolderOverride = _config.CnfFolder;
+        CnfCommunityFolderOverride = _config.CnfCommunityFolder;
+        CnfAmdFolderOverride = _config.CnfAmdFolder;
+        CustomRunnersDirBox.Text = RunnerService.CustomRunnersRoot = _config.CustomRunnersDir;
+        CustomCacheDirBox.Text = RunnerService.CustomCacheRoot = _config.CustomCacheDir;
+        CustomRunnerUrlBox.Text = CustomUrl(CustomIds[0]) ?? "";
+        CustomRunner2UrlBox.Text = CustomUrl(CustomIds[1]) ?? "";
+        CustomRunner3UrlBox.Text = CustomUrl(CustomIds[2]) ?? "";
+        BuildCnfSettings();
+        BuildNvOtherSettings();
+        UpdateRecommendedText();
+
+        _languageInit = true;
+        Localizer.SetLanguage(_config.Language);
+        // Localizer.Language is the code SetLanguage settled on ("zh-CN" gives "zh").
+        NvSelectTag(LanguageBox, Localizer.Language, Localizer.English);
+        _languageInit = false;
+    }
+
+    /// <summary>The window's own events, the runner list, the log pump and the checks at start.</summary>
+    private void StartWindow()
+    {
+        // DiscordRpc_Changed saves nothing for the value the config already has; it only tells
+        // DiscordRpcService, so this restore goes after ConnectLayout.
+        DiscordRpcToggle.IsChecked = _config.DiscordRpcEnabled;
+        RunnerBox.SelectionChanged += RunnerProfileSelection_Changed;
+        StateChanged += MainWindow_StateChanged;
+        Closing += MainWindow_Closing;
+        Loaded += (_, _) =>
+        {
+            HomeNavButton.IsChecked = true;
+            _ = RefreshVersionAsync();
+            if (_config.AutoUpdate) _ = AutoCheckUpdateAsync();
+        };
+        Loaded += InitialSelectedTab_Loaded;
+        StartLogPump();
     }
 
     /// <summary>
@@ -298,7 +391,7 @@ public partial class MainWindow : Window
             Heading("Runners", 16), RunnerBox, RunnerColorLegendTitle, Txb(RunnerColorLegendText, "Please select a runner", 12.5)));
         runnersCard.Margin = new Thickness(0, 0, 16, 0);
         Btn(GpuButton, "GPU: AMD");
-        Btn(ConsoleButton, "Console: OFF");
+        Btn(ConsoleButton, "Console: Series X");
         Btn(UpdateSourceButton, "Update Source").Visibility = Visibility.Collapsed;
         Btn(InstallButton, "Install / Update");
         Btn(LeilaInstallLastButton, "Install last").Visibility = Visibility.Collapsed;

@@ -305,7 +305,9 @@ public static partial class Localizer
 		Maximize ||| Развернуть
 		Status colors ||| Цвета статуса
 		GPU: AMD ||| Видеокарта: AMD
-		Console: OFF ||| Консоль: ВЫКЛ
+		GPU: NVIDIA ||| Видеокарта: NVIDIA
+		Console: Series S ||| Консоль: Series S
+		Console: Series X ||| Консоль: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Папка игры и exe игры не выбраны. Выберите их в Настройках.
 		Set up a runner to play it from here. ||| Настройте раннер, чтобы запускать его отсюда.
 		One-Click Play ||| Игра в один клик
@@ -688,7 +690,9 @@ public static partial class Localizer
 		Maximize ||| Maximizar
 		Status colors ||| Colores de estado
 		GPU: AMD ||| GPU: AMD
-		Console: OFF ||| Consola: NO
+		GPU: NVIDIA ||| GPU: NVIDIA
+		Console: Series S ||| Consola: Series S
+		Console: Series X ||| Consola: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| No se han seleccionado la carpeta del juego ni el exe del juego. Selecciónalos en Ajustes.
 		Set up a runner to play it from here. ||| Configura un runner para jugar con él desde aquí.
 		One-Click Play ||| Jugar con un clic
@@ -1071,7 +1075,9 @@ public static partial class Localizer
 		Maximize ||| ขยายเต็มจอ
 		Status colors ||| สีสถานะ
 		GPU: AMD ||| การ์ดจอ: AMD
-		Console: OFF ||| คอนโซล: ปิด
+		GPU: NVIDIA ||| การ์ดจอ: NVIDIA
+		Console: Series S ||| คอนโซล: Series S
+		Console: Series X ||| คอนโซล: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| ยังไม่ได้เลือกโฟลเดอร์เกมและไฟล์ exe ของเกม โปรดเลือกในการตั้งค่า
 		Set up a runner to play it from here. ||| ตั้งค่ารันเนอร์เพื่อเล่นจากที่นี่
 		One-Click Play ||| เล่นในคลิกเดียว
@@ -1454,7 +1460,9 @@ public static partial class Localizer
 		Maximize ||| Ingrandisci
 		Status colors ||| Colori di stato
 		GPU: AMD ||| GPU: AMD
-		Console: OFF ||| Console: OFF
+		GPU: NVIDIA ||| GPU: NVIDIA
+		Console: Series S ||| Console: Series S
+		Console: Series X ||| Console: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| La cartella del gioco e l'exe del gioco non sono selezionati. Selezionali in Impostazioni.
 		Set up a runner to play it from here. ||| Configura un runner per giocarci da qui.
 		One-Click Play ||| Gioca con un clic
@@ -1837,7 +1845,9 @@ public static partial class Localizer
 		Maximize ||| Agrandir
 		Status colors ||| Couleurs d'état
 		GPU: AMD ||| GPU : AMD
-		Console: OFF ||| Console : OFF
+		GPU: NVIDIA ||| GPU : NVIDIA
+		Console: Series S ||| Console : Series S
+		Console: Series X ||| Console : Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Le dossier du jeu et l'exe du jeu ne sont pas sélectionnés. Sélectionnez-les dans Paramètres.
 		Set up a runner to play it from here. ||| Configurez un runner pour jouer depuis ici.
 		One-Click Play ||| Jouer en un clic
@@ -2220,7 +2230,9 @@ public static partial class Localizer
 		Maximize ||| Ekranı kapla
 		Status colors ||| Durum renkleri
 		GPU: AMD ||| GPU: AMD
-		Console: OFF ||| Konsol: KAPALI
+		GPU: NVIDIA ||| GPU: NVIDIA
+		Console: Series S ||| Konsol: Series S
+		Console: Series X ||| Konsol: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Oyun Klasörü ve Oyun Exe'si seçilmedi. Lütfen bunları Ayarlar'dan seçin.
 		Set up a runner to play it from here. ||| Buradan oynamak için bir runner ayarlayın.
 		One-Click Play ||| Tek Tıkla Oyna
@@ -2603,7 +2615,9 @@ public static partial class Localizer
 		Maximize ||| Maksymalizuj
 		Status colors ||| Kolory stanu
 		GPU: AMD ||| GPU: AMD
-		Console: OFF ||| Konsola: WYŁ.
+		GPU: NVIDIA ||| GPU: NVIDIA
+		Console: Series S ||| Konsola: Series S
+		Console: Series X ||| Konsola: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| Nie wybrano folderu gry ani pliku exe gry. Wybierz je w Ustawieniach.
 		Set up a runner to play it from here. ||| Skonfiguruj runnera, aby grać stąd.
 		One-Click Play ||| Graj jednym kliknięciem
@@ -2986,7 +3000,9 @@ public static partial class Localizer
 		Maximize ||| Maximizar
 		Status colors ||| Cores de status
 		GPU: AMD ||| GPU: AMD
-		Console: OFF ||| Console: DESLIGADO
+		GPU: NVIDIA ||| GPU: NVIDIA
+		Console: Series S ||| Console: Series S
+		Console: Series X ||| Console: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| A pasta do jogo e o exe do jogo não foram selecionados. Selecione-os em Configurações.
 		Set up a runner to play it from here. ||| Configure um runner para jogar por aqui.
 		One-Click Play ||| Jogar com um clique
@@ -3369,7 +3385,9 @@ public static partial class Localizer
 		Maximize ||| بزرگ کردن
 		Status colors ||| رنگ‌های وضعیت
 		GPU: AMD ||| کارت گرافیک: AMD
-		Console: OFF ||| کنسول: خاموش
+		GPU: NVIDIA ||| کارت گرافیک: NVIDIA
+		Console: Series S ||| کنسول: Series S
+		Console: Series X ||| کنسول: Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| پوشهٔ بازی و فایل exe بازی انتخاب نشده‌اند. لطفاً آن‌ها را در تنظیمات انتخاب کنید.
 		Set up a runner to play it from here. ||| یک رانر را تنظیم کنید تا از همین‌جا بازی کنید.
 		One-Click Play ||| بازی با یک کلیک
@@ -3752,7 +3770,9 @@ public static partial class Localizer
 		Maximize ||| 最大化
 		Status colors ||| 状态颜色
 		GPU: AMD ||| 显卡：AMD
-		Console: OFF ||| 主机：关
+		GPU: NVIDIA ||| 显卡：NVIDIA
+		Console: Series S ||| 主机：Series S
+		Console: Series X ||| 主机：Series X
 		Game Folder and Game Exe are not selected. Please select them in Settings. ||| 尚未选择游戏文件夹和游戏 exe。请在设置中选择。
 		Set up a runner to play it from here. ||| 设置一个运行器，即可从这里开始游戏。
 		One-Click Play ||| 一键游戏
