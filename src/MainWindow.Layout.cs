@@ -121,12 +121,11 @@ public partial class MainWindow : Window
     /// </summary>
     private void BuildLayout()
     {
-        SolidColorBrush Col(string hex) => (SolidColorBrush)new BrushConverter().ConvertFromString(hex)!;
-        var white = Col("#F8FAFC");
-        var soft = Col("#CBD5E1");
-        var muted = Col("#94A3B8");
-        var warn = Col("#FBBF24");
-        var line = Col("#2A3446");
+        var white = Hex("#F8FAFC");
+        var soft = Hex("#CBD5E1");
+        var muted = Hex("#94A3B8");
+        var warn = Hex("#FBBF24");
+        var line = Hex("#2A3446");
         Style St(string key) => (Style)FindResource(key);
 
         Button Btn(Button b, string caption, string style = "SecondaryButton")
@@ -229,7 +228,7 @@ public partial class MainWindow : Window
         }
         Border Card(Border b, params UIElement[] children)
         {
-            b.Background = Col("#E0212838");
+            b.Background = Hex("#E0212838");
             b.BorderBrush = line;
             b.BorderThickness = new Thickness(1);
             b.CornerRadius = new CornerRadius(10);
@@ -262,7 +261,7 @@ public partial class MainWindow : Window
             menu.AllowsTransparency = true;
             menu.Child = new Border
             {
-                Background = Col("#0B1120"), BorderBrush = line, BorderThickness = new Thickness(1),
+                Background = Hex("#0B1120"), BorderBrush = line, BorderThickness = new Thickness(1),
                 CornerRadius = new CornerRadius(8), Padding = new Thickness(6, 6, 6, 0), MinWidth = 200,
                 Child = Stack(new(), items),
             };
@@ -279,7 +278,7 @@ public partial class MainWindow : Window
         AnsiLogBox LogLook(AnsiLogBox box, double height = double.NaN)
         {
             box.IsReadOnly = true;
-            box.Background = Col("#070B14");
+            box.Background = Hex("#070B14");
             box.Foreground = soft;
             box.BorderBrush = line;
             box.FontFamily = new FontFamily("Consolas");
@@ -307,7 +306,7 @@ public partial class MainWindow : Window
         {
             link.NavigateUri = new Uri(url);
             link.Inlines.Add(caption);
-            link.Foreground = Col("#93C5FD");
+            link.Foreground = Hex("#93C5FD");
             var t = new TextBlock { VerticalAlignment = VerticalAlignment.Center };
             t.Inlines.Add(link);
             return t;
@@ -347,7 +346,7 @@ public partial class MainWindow : Window
         MaximizeButton.Content = MaxRestoreIcon;
         MaximizeButton.ToolTip = "Maximize";
         Btn(CloseButton, "✕", "CloseCaptionButton").ToolTip = "Close";
-        var titleBar = Lay(new Grid { Background = Col("#0B1120") }, true, "*,Auto,Auto,Auto",
+        var titleBar = Lay(new Grid { Background = Hex("#0B1120") }, true, "*,Auto,Auto,Auto",
             titleLeft, MinimizeButton, MaximizeButton, CloseButton);
 
         // ---------------------------------------------------------------- Sidebar
@@ -379,7 +378,7 @@ public partial class MainWindow : Window
         DockPanel.SetDock(sidebarBottom, Dock.Bottom);
         var sidebar = new Border
         {
-            Background = Col("#0F172A"), BorderBrush = line, BorderThickness = new Thickness(0, 0, 1, 0),
+            Background = Hex("#0F172A"), BorderBrush = line, BorderThickness = new Thickness(0, 0, 1, 0),
             Padding = new Thickness(12, 14, 12, 14), Child = new DockPanel { Children = { sidebarBottom, nav } },
         };
 
@@ -398,7 +397,7 @@ public partial class MainWindow : Window
         Btn(LeilaInstallOldButton, "Install old").Visibility = Visibility.Collapsed;
         Btn(LaunchButton, "▶  Launch Game", "PatriotBlueButton");
         Card(MissingPathsBanner, Txb(new(), "Game Folder and Game Exe are not selected. Please select them in Settings.", 13, warn));
-        MissingPathsBanner.BorderBrush = Col("#B45309");
+        MissingPathsBanner.BorderBrush = Hex("#B45309");
         MissingPathsBanner.Visibility = Visibility.Collapsed;
         Progress.Height = 4;
         Progress.Margin = new Thickness(0, 0, 0, 10);
@@ -696,7 +695,7 @@ public partial class MainWindow : Window
         // ---------------------------------------------------------------- The window
         // Shown over every view while an update downloads at start.
         Card(AutoUpdateBanner, Txb(AutoUpdateBannerText, null, 13.5, white));
-        AutoUpdateBanner.Background = Col("#1D4ED8");
+        AutoUpdateBanner.Background = Hex("#1D4ED8");
         AutoUpdateBanner.Margin = new Thickness(24, 14, 24, 0);
         AutoUpdateBanner.Visibility = Visibility.Collapsed;
         var views = new Grid();
