@@ -52,7 +52,8 @@ public partial class MainWindow : Window
                 // The runner is selected before the page switch and handler so they act on this
                 // profile.
                 LaunchNavButton.IsChecked = true;
-                if (_config.ReviewBeforeBuild) UpdateSource_Click(this, new RoutedEventArgs());
+                // Leila is downloaded, never built, so its Update is always the install.
+                if (_config.ReviewBeforeBuild && !IsLeila(p)) UpdateSource_Click(this, new RoutedEventArgs());
                 else Install_Click(this, new RoutedEventArgs());
             }
             return;
@@ -64,20 +65,21 @@ public partial class MainWindow : Window
         OneClickStatusText.Text = "Checking...";
         try
         {
-            if (IsNvidiaProfile(p))
+            if (IsNvidiaProfile(p) || IsLeila(p))
             {
-                // DarnerDLSS: the release tag is the version check.
-                if (!NvidiaInstalled)
+                // DarnerDLSS and Leila: the release tag is the version check.
+                bool leila = IsLeila(p);
+                if (!(leila ? LeilaInstalled : NvidiaInstalled))
                 {
                     _oneClickUpdateReady = true;
-                    OneClickStatusText.Text = "darner.exe is not downloaded yet. Press Update.";
+                    OneClickStatusText.Text = (leila ? LeilaExeName : "darner.exe") + " is not downloaded yet. Press Update.";
                     return;
                 }
-                var (tag, _) = await GetLatestNvidiaAsync();
+                var tag = leila ? (await FetchLeilaReleasesAsync()).FirstOrDefault().Tag ?? "" : (await GetLatestNvidiaAsync()).Tag;
                 // An empty tag means the release could not be read. The tag comparison ignores
                 // case.
                 if (tag.Length == 0) { OneClickStatusText.Text = "Could not read the latest release."; return; }
-                if (!string.Equals(tag, _config.NvidiaTag, StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(tag, leila ? _config.LeilaTag : _config.NvidiaTag, StringComparison.OrdinalIgnoreCase))
                 {
                     _oneClickUpdateReady = true;
                     OneClickStatusText.Text = "A new release is available (" + tag + "). Press Update.";
@@ -123,8 +125,8 @@ public partial class MainWindow : Window
 
     private void OneClickBuild_Click(object sender, RoutedEventArgs e)
     {
-        // DarnerDLSS has no build step — its Build slot is inert.
-        if (OneClickProfile is not { } p || IsNvidiaProfile(p)) return;
+        // DarnerDLSS and Leila have no build step — their Build slot is inert.
+        if (OneClickProfile is not { } p || IsNvidiaProfile(p) || IsLeila(p)) return;
         RunnerBox.SelectedItem = _launchProfiles.FirstOrDefault(x => x.Id == p.Id);
         LaunchNavButton.IsChecked = true;
         Install_Click(this, new RoutedEventArgs());

@@ -328,6 +328,8 @@ public partial class MainWindow
                     }
                 }
             }
+            // The list loaded, so an empty one gets the "none found" box below.
+            _cnfNote = null;
         }
         catch (Exception ex) { _cnfNote = CnfReadError("Could not load the CNF releases", ex); }
         finally { _cnfBusy = false; if (releases.Count > 0) _cnfNote = null; UpdateCnfState(); }
@@ -426,7 +428,6 @@ public partial class MainWindow
                 // previous tag.
                 CnfActiveTag = tag;
                 _configService.Save(_config);
-                _cnfLatestTag = tag;
                 _cnfNote = null;
             CnfLog($"Installed CNF {tag} into {dir}.");
             // No second window, the log below the buttons shows what configure.cmd does and where its questions are answered.

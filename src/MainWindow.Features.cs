@@ -595,8 +595,9 @@ namespace AmericasLauncher
                                 && !missingUrl;
             UpdateSourceButton.IsEnabled = downloadable;
             InstallButton.IsEnabled = downloadable;
-            // Only a busy runner or a custom runner without a URL stops a launch.
-            LaunchButton.IsEnabled = !Progress.IsIndeterminate && !missingUrl;
+            // Only a busy runner or a custom runner without a URL stops a launch. While a game
+            // runs this is the Stop button, so it stays enabled, as SetLaunchUi sets it.
+            LaunchButton.IsEnabled = _launchCts != null || (!Progress.IsIndeterminate && !missingUrl);
         }
 
         // ----- Folder / EXE pickers -----

@@ -371,8 +371,9 @@ public static partial class Localizer
 	private static void Handle(DependencyObject d)
 	{
 		// A TextBlock without a local Text is left to its binding, unless it is already tracked
-		// or Thai is showing.
-		if (d is TextBlock tb && (tb.ReadLocalValue(TextBlock.TextProperty) != DependencyProperty.UnsetValue || Language == Thai || Entries.TryGetValue(tb, out _)))
+		// or Thai is showing. One that holds a Hyperlink keeps it; the link's Run is translated
+		// on its own.
+		if (d is TextBlock tb && !tb.Inlines.OfType<Hyperlink>().Any() && (tb.ReadLocalValue(TextBlock.TextProperty) != DependencyProperty.UnsetValue || Language == Thai || Entries.TryGetValue(tb, out _)))
 		{
 			// A tracked TextBlock stays handled even when its Text is bound, so leaving the
 			// language can restore it.
