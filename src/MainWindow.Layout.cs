@@ -52,13 +52,13 @@ public partial class MainWindow : Window
         FillFoxCombo(NvXInputBox, dlss);
         FillFoxCombo(NvSResBox, NvSeriesSModes.Select(m => (m.Mode, m.Size + "p (" + DlssLabel(m.Mode) + ")")).ToArray());
         FillFoxCombo(NvXResBox, ("1080to1440", "1080p shown at 1440p"), ("1440", "1440p"), ("4k", "4K"));
-        FillFoxCombo(NvAspectBox, ("", "Default"));
+        FillFoxCombo(NvAspectBox, ("", "Default"), ("16:9", "16:9"), ("21:9", "21:9"), ("32:9", "32:9"));
         FillFoxCombo(NvSOutBox, ("", "1080p"), ("1440", "1440p"), ("4k", "4K"));
         FillFoxCombo(NvDlssBox, dlss);
-        FillFoxCombo(NvModelBox, ("", "Default"));
-        FillFoxCombo(NvTexQualityBox, ("full", "Full"));
-        FillFoxCombo(NvFpsBox, ("1000", "1000"));
-        FillFoxCombo(NvReflexBox, ("", "Default"));
+        FillFoxCombo(NvModelBox, ("", "Default"), ("E", "Preset E"), ("J", "Preset J"), ("K", "Preset K"));
+        FillFoxCombo(NvTexQualityBox, ("full", "Full"), ("half", "Half"));
+        FillFoxCombo(NvFpsBox, ("30", "30"), ("60", "60"), ("120", "120"), ("1000", "No cap"));
+        FillFoxCombo(NvReflexBox, ("", "Default"), ("off", "Off"), ("on", "On"), ("boost", "On + Boost"));
 
         GameFolderBox.Text = _config.GameFolder;
         GameExeBox.Text = _config.GameExe;
@@ -623,7 +623,7 @@ public partial class MainWindow : Window
 
         // ---------------------------------------------------------------- Settings view
         var customRunners = Stack(new());
-        // The three save buttons share one handler; the Tag names the slot (CustomIds).
+        // The three save buttons share one handler, which tells the slot by the button.
         foreach (var (n, box, save, status) in new[]
         {
             (1, CustomRunnerUrlBox, CustomRunnerUrlSaveButton, CustomRunnerUrlStatusText),
@@ -631,7 +631,6 @@ public partial class MainWindow : Window
             (3, CustomRunner3UrlBox, CustomRunner3UrlSaveButton, CustomRunner3UrlStatusText),
         })
         {
-            save.Tag = CustomIds[n - 1];
             Stack(customRunners, Caption($"Custom Runner {n}: GitHub URL"), PathRow(box, Btn(save, "Save")), Txb(status, null, 12, muted));
         }
         RunnersDirectoryList.ItemTemplate = (DataTemplate)FindResource("RunnerLinkTemplate");
@@ -669,8 +668,8 @@ public partial class MainWindow : Window
                 Txb(LaunchOptionsStatusText, null, 12.5, muted)))),
             Card(new(), Expand(StorageExpander, "Storage", Stack(new(),
                 Row(Btn(CoolStartButton, "Cool Start"), Btn(RefreshStorageButton, "Refresh")),
-                Caption("Runners folder"), PathRow(CustomRunnersDirBox, Btn(BrowseCustomRunnersDirButton, "Browse..."), Btn(ResetCustomRunnersDirButton, "Reset")),
-                Caption("Cache folder"), PathRow(CustomCacheDirBox, Btn(BrowseCustomCacheDirButton, "Browse..."), Btn(ResetCustomCacheDirButton, "Reset")),
+                Caption("Runners folder"), PathRow(ReadOnly(CustomRunnersDirBox), Btn(BrowseCustomRunnersDirButton, "Browse..."), Btn(ResetCustomRunnersDirButton, "Reset")),
+                Caption("Cache folder"), PathRow(ReadOnly(CustomCacheDirBox), Btn(BrowseCustomCacheDirButton, "Browse..."), Btn(ResetCustomCacheDirButton, "Reset")),
                 Caption("Caches"),
                 CacheRow("Pipeline cache", PipelineCachePathText, PipelineCacheLoadingText, PipelineCacheSizeText, DeletePipelineCacheButton),
                 CacheRow("Darner cache", DarnerCachePathText, DarnerCacheLoadingText, DarnerCacheSizeText, DeleteDarnerCacheButton),

@@ -106,6 +106,12 @@ public static partial class Localizer
 		Off ||| Выкл.
 		On ||| Вкл.
 		Auto ||| Авто
+		Default ||| По умолчанию
+		Full ||| Полное
+		Half ||| Половинное
+		No cap ||| Без ограничения
+		On + Boost ||| Вкл. + Boost
+		Preset {0} ||| Пресет {0}
 		Quality ||| Качество
 		Balanced ||| Баланс
 		Performance ||| Производительность
@@ -210,7 +216,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| Доступно обновление ({0} -> {1}). Нажмите «Установить», чтобы обновить.
 		A new release is available ({0}). Press Update. ||| Доступен новый выпуск ({0}). Нажмите «Обновить».
 		A new release is available. Press Update. ||| Доступен новый выпуск. Нажмите «Обновить».
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe ещё не загружен. Нажмите «Обновить».
+		{0} is not downloaded yet. Press Update. ||| {0} ещё не загружен. Нажмите «Обновить».
 		Not installed yet. Press Update to download it, then Build. ||| Ещё не установлено. Нажмите «Обновить», чтобы загрузить, затем «Собрать».
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| У этого своего раннера ещё нет URL GitHub. Откройте шестерёнку > Изменить настройки.
 		Could not read the latest release. ||| Не удалось прочитать последний выпуск.
@@ -491,6 +497,12 @@ public static partial class Localizer
 		Off ||| Desactivado
 		On ||| Activado
 		Auto ||| Automático
+		Default ||| Predeterminado
+		Full ||| Completa
+		Half ||| Media
+		No cap ||| Sin límite
+		On + Boost ||| Activado + Boost
+		Preset {0} ||| Preajuste {0}
 		Quality ||| Calidad
 		Balanced ||| Equilibrado
 		Performance ||| Rendimiento
@@ -595,7 +607,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| Hay una actualización ({0} -> {1}). Pulsa Instalar para actualizar.
 		A new release is available ({0}). Press Update. ||| Hay una nueva versión ({0}). Pulsa Actualizar.
 		A new release is available. Press Update. ||| Hay una nueva versión. Pulsa Actualizar.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe aún no está descargado. Pulsa Actualizar.
+		{0} is not downloaded yet. Press Update. ||| {0} aún no está descargado. Pulsa Actualizar.
 		Not installed yet. Press Update to download it, then Build. ||| Aún no instalado. Pulsa Actualizar para descargarlo y luego Compilar.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| Este runner personalizado aún no tiene URL de GitHub. Usa el engranaje > Cambiar ajustes.
 		Could not read the latest release. ||| No se pudo leer la última versión.
@@ -876,6 +888,12 @@ public static partial class Localizer
 		Off ||| ปิด
 		On ||| เปิด
 		Auto ||| อัตโนมัติ
+		Default ||| ค่าเริ่มต้น
+		Full ||| เต็ม
+		Half ||| ครึ่ง
+		No cap ||| ไม่จำกัด
+		On + Boost ||| เปิด + Boost
+		Preset {0} ||| พรีเซ็ต {0}
 		Quality ||| คุณภาพ
 		Balanced ||| สมดุล
 		Performance ||| ประสิทธิภาพ
@@ -980,7 +998,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| มีอัปเดต ({0} -> {1}) คลิกติดตั้งเพื่ออัปเดต
 		A new release is available ({0}). Press Update. ||| มีรุ่นใหม่ ({0}) กดอัปเดต
 		A new release is available. Press Update. ||| มีรุ่นใหม่ กดอัปเดต
-		darner.exe is not downloaded yet. Press Update. ||| ยังไม่ได้ดาวน์โหลด darner.exe กดอัปเดต
+		{0} is not downloaded yet. Press Update. ||| ยังไม่ได้ดาวน์โหลด {0} กดอัปเดต
 		Not installed yet. Press Update to download it, then Build. ||| ยังไม่ได้ติดตั้ง กดอัปเดตเพื่อดาวน์โหลด แล้วกดบิลด์
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| รันเนอร์กำหนดเองนี้ยังไม่มี URL ของ GitHub ใช้ฟันเฟือง > เปลี่ยนการตั้งค่า
 		Could not read the latest release. ||| อ่านรุ่นล่าสุดไม่ได้
@@ -1261,6 +1279,12 @@ public static partial class Localizer
 		Off ||| Disattivato
 		On ||| Attivato
 		Auto ||| Automatico
+		Default ||| Predefinito
+		Full ||| Piena
+		Half ||| Metà
+		No cap ||| Nessun limite
+		On + Boost ||| Attivato + Boost
+		Preset {0} ||| Preset {0}
 		Quality ||| Qualità
 		Balanced ||| Bilanciato
 		Performance ||| Prestazioni
@@ -1365,7 +1389,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| È disponibile un aggiornamento ({0} -> {1}). Clicca Installa per aggiornare.
 		A new release is available ({0}). Press Update. ||| È disponibile una nuova release ({0}). Premi Aggiorna.
 		A new release is available. Press Update. ||| È disponibile una nuova release. Premi Aggiorna.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe non è ancora scaricato. Premi Aggiorna.
+		{0} is not downloaded yet. Press Update. ||| {0} non è ancora scaricato. Premi Aggiorna.
 		Not installed yet. Press Update to download it, then Build. ||| Non ancora installato. Premi Aggiorna per scaricarlo, poi Compila.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| Questo runner personalizzato non ha ancora un URL GitHub. Usa l'ingranaggio > Cambia impostazioni.
 		Could not read the latest release. ||| Impossibile leggere l'ultima release.
@@ -1646,6 +1670,12 @@ public static partial class Localizer
 		Off ||| Désactivé
 		On ||| Activé
 		Auto ||| Automatique
+		Default ||| Par défaut
+		Full ||| Complète
+		Half ||| Moitié
+		No cap ||| Sans limite
+		On + Boost ||| Activé + Boost
+		Preset {0} ||| Préréglage {0}
 		Quality ||| Qualité
 		Balanced ||| Équilibré
 		Performance ||| Performance
@@ -1750,7 +1780,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| Une mise à jour est disponible ({0} -> {1}). Cliquez sur Installer pour mettre à jour.
 		A new release is available ({0}). Press Update. ||| Une nouvelle version est disponible ({0}). Appuyez sur Mettre à jour.
 		A new release is available. Press Update. ||| Une nouvelle version est disponible. Appuyez sur Mettre à jour.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe n'est pas encore téléchargé. Appuyez sur Mettre à jour.
+		{0} is not downloaded yet. Press Update. ||| {0} n'est pas encore téléchargé. Appuyez sur Mettre à jour.
 		Not installed yet. Press Update to download it, then Build. ||| Pas encore installé. Appuyez sur Mettre à jour pour le télécharger, puis sur Compiler.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| Ce runner personnalisé n'a pas encore d'URL GitHub. Utilisez l'engrenage > Modifier les paramètres.
 		Could not read the latest release. ||| Impossible de lire la dernière version.
@@ -2031,6 +2061,12 @@ public static partial class Localizer
 		Off ||| Kapalı
 		On ||| Açık
 		Auto ||| Otomatik
+		Default ||| Varsayılan
+		Full ||| Tam
+		Half ||| Yarım
+		No cap ||| Sınırsız
+		On + Boost ||| Açık + Boost
+		Preset {0} ||| Ön ayar {0}
 		Quality ||| Kalite
 		Balanced ||| Dengeli
 		Performance ||| Performans
@@ -2135,7 +2171,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| Bir güncelleme var ({0} -> {1}). Güncellemek için Kur'a tıklayın.
 		A new release is available ({0}). Press Update. ||| Yeni bir sürüm var ({0}). Güncelle'ye basın.
 		A new release is available. Press Update. ||| Yeni bir sürüm var. Güncelle'ye basın.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe henüz indirilmedi. Güncelle'ye basın.
+		{0} is not downloaded yet. Press Update. ||| {0} henüz indirilmedi. Güncelle'ye basın.
 		Not installed yet. Press Update to download it, then Build. ||| Henüz kurulu değil. İndirmek için Güncelle'ye, ardından Derle'ye basın.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| Bu Özel Runner'ın henüz GitHub URL'si yok. Dişli > Ayarları Değiştir'i kullanın.
 		Could not read the latest release. ||| Son sürüm okunamadı.
@@ -2416,6 +2452,12 @@ public static partial class Localizer
 		Off ||| Wył.
 		On ||| Wł.
 		Auto ||| Automatycznie
+		Default ||| Domyślne
+		Full ||| Pełna
+		Half ||| Połowa
+		No cap ||| Bez limitu
+		On + Boost ||| Wł. + Boost
+		Preset {0} ||| Preset {0}
 		Quality ||| Jakość
 		Balanced ||| Zrównoważony
 		Performance ||| Wydajność
@@ -2520,7 +2562,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| Dostępna aktualizacja ({0} -> {1}). Kliknij Zainstaluj, aby zaktualizować.
 		A new release is available ({0}). Press Update. ||| Dostępne nowe wydanie ({0}). Naciśnij Aktualizuj.
 		A new release is available. Press Update. ||| Dostępne nowe wydanie. Naciśnij Aktualizuj.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe nie został jeszcze pobrany. Naciśnij Aktualizuj.
+		{0} is not downloaded yet. Press Update. ||| {0} nie został jeszcze pobrany. Naciśnij Aktualizuj.
 		Not installed yet. Press Update to download it, then Build. ||| Jeszcze nie zainstalowano. Naciśnij Aktualizuj, aby pobrać, a potem Zbuduj.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| Ten własny runner nie ma jeszcze adresu URL GitHub. Użyj koła zębatego > Zmień ustawienia.
 		Could not read the latest release. ||| Nie udało się odczytać najnowszego wydania.
@@ -2801,6 +2843,12 @@ public static partial class Localizer
 		Off ||| Desligado
 		On ||| Ligado
 		Auto ||| Automático
+		Default ||| Padrão
+		Full ||| Completa
+		Half ||| Metade
+		No cap ||| Sem limite
+		On + Boost ||| Ligado + Boost
+		Preset {0} ||| Predefinição {0}
 		Quality ||| Qualidade
 		Balanced ||| Equilibrado
 		Performance ||| Desempenho
@@ -2905,7 +2953,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| Há uma atualização ({0} -> {1}). Clique em Instalar para atualizar.
 		A new release is available ({0}). Press Update. ||| Há uma nova versão ({0}). Pressione Atualizar.
 		A new release is available. Press Update. ||| Há uma nova versão. Pressione Atualizar.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe ainda não foi baixado. Pressione Atualizar.
+		{0} is not downloaded yet. Press Update. ||| {0} ainda não foi baixado. Pressione Atualizar.
 		Not installed yet. Press Update to download it, then Build. ||| Ainda não instalado. Pressione Atualizar para baixar e depois Compilar.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| Este runner personalizado ainda não tem URL do GitHub. Use a engrenagem > Alterar configurações.
 		Could not read the latest release. ||| Não foi possível ler a versão mais recente.
@@ -3186,6 +3234,12 @@ public static partial class Localizer
 		Off ||| خاموش
 		On ||| روشن
 		Auto ||| خودکار
+		Default ||| پیش‌فرض
+		Full ||| کامل
+		Half ||| نصف
+		No cap ||| بدون محدودیت
+		On + Boost ||| روشن + Boost
+		Preset {0} ||| پیش‌تنظیم {0}
 		Quality ||| کیفیت
 		Balanced ||| متعادل
 		Performance ||| کارایی
@@ -3290,7 +3344,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| به‌روزرسانی موجود است ({0} -> {1}). برای به‌روزرسانی روی نصب کلیک کنید.
 		A new release is available ({0}). Press Update. ||| انتشار جدیدی موجود است ({0}). به‌روزرسانی را بزنید.
 		A new release is available. Press Update. ||| انتشار جدیدی موجود است. به‌روزرسانی را بزنید.
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe هنوز دانلود نشده. به‌روزرسانی را بزنید.
+		{0} is not downloaded yet. Press Update. ||| {0} هنوز دانلود نشده. به‌روزرسانی را بزنید.
 		Not installed yet. Press Update to download it, then Build. ||| هنوز نصب نشده. برای دانلود به‌روزرسانی و سپس ساخت را بزنید.
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| این رانر سفارشی هنوز نشانی GitHub ندارد. از چرخ‌دنده > تغییر تنظیمات استفاده کنید.
 		Could not read the latest release. ||| خواندن آخرین انتشار ممکن نشد.
@@ -3571,6 +3625,12 @@ public static partial class Localizer
 		Off ||| 关
 		On ||| 开
 		Auto ||| 自动
+		Default ||| 默认
+		Full ||| 完整
+		Half ||| 一半
+		No cap ||| 不限制
+		On + Boost ||| 开 + Boost
+		Preset {0} ||| 预设 {0}
 		Quality ||| 质量
 		Balanced ||| 平衡
 		Performance ||| 性能
@@ -3675,7 +3735,7 @@ public static partial class Localizer
 		An update is available ({0} -> {1}). Click Install to update. ||| 有可用更新（{0} -> {1}）。点击“安装”进行更新。
 		A new release is available ({0}). Press Update. ||| 有新的发布版本（{0}）。请按“更新”。
 		A new release is available. Press Update. ||| 有新的发布版本。请按“更新”。
-		darner.exe is not downloaded yet. Press Update. ||| darner.exe 尚未下载。请按“更新”。
+		{0} is not downloaded yet. Press Update. ||| {0} 尚未下载。请按“更新”。
 		Not installed yet. Press Update to download it, then Build. ||| 尚未安装。请按“更新”下载，然后按“构建”。
 		This Custom Runner has no GitHub URL yet. Use the gear > Change Settings. ||| 此自定义运行器还没有 GitHub 地址。请使用齿轮 > 更改设置。
 		Could not read the latest release. ||| 无法读取最新发布版本。
