@@ -21,7 +21,9 @@ public partial class MainWindow
     private void OpenCnfSection(CnfRunner runner)
     {
         // Opening always expands, unlike CnfSelectRunner, which toggles. The cached latest release
-        // is cleared because it belongs to the previous build.
+        // is cleared because it belongs to the previous build. Another build stays shut while CNF
+        // is busy, since switching would change the paths that run uses.
+        if ((_cnfBusy || _cnfRunning) && runner != CnfActive) { LocBox.Show("Wait until CNF has finished.", AutoSaveCnf, MessageBoxButton.OK, MessageBoxImage.Information); return; }
         CnfActive = runner;
         _cnfExpanded = true;
         _cnfNote = null;

@@ -423,7 +423,7 @@ public partial class MainWindow
     }
 
     /// <summary>The recognised DARNER_* assignments of darner-settings.txt.</summary>
-    private static Dictionary<string, string> NvReadSettings()
+    private static Dictionary<string, string>? NvReadSettings()
     {
         var s = new Dictionary<string, string>(StringComparer.Ordinal);
         try
@@ -439,7 +439,8 @@ public partial class MainWindow
                     s[key] = raw[(t + 1)..].Trim();
             }
         }
-        catch { }
+        // An unreadable file (darner writing it) gives null, not an empty set of defaults.
+        catch { return null; }
         return s;
     }
 
@@ -479,6 +480,8 @@ public partial class MainWindow
         // Never reload over edits the user made but has not saved yet.
         if (_nvDirty) return;
         var set = NvReadSettings();
+        // The cleared stamp makes the watch timer read the file again on its next tick.
+        if (set == null) { _nvFileStamp = null; NvSettingsStatus.Text = "Could not open the file: " + NvSettingsPath(); return; }
         string Get(string key, string def) => set.TryGetValue(key, out var v) ? v : def;
         _nvLoading = true;
         try

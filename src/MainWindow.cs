@@ -172,6 +172,8 @@ public partial class MainWindow
             FoxSet(lines, "log", FoxLogBox.Text.Trim());
             if (FoxWaterBox.Text.Trim().Length > 0)
                 FoxSet(lines, "water", FoxWaterBox.Text.Trim());
+            // An empty box takes the water line out of the file.
+            else lines.RemoveAll(l => l.IndexOf('=') > 0 && l[..l.IndexOf('=')].Trim() == "water");
             File.WriteAllText(FoxIniPath, string.Join("\r\n", lines) + "\r\n",
                               new UTF8Encoding(false));
             FoxSettingsStatus.Text = "Saved. FoxHound uses them the next time it starts.";

@@ -328,7 +328,7 @@ public static partial class Localizer
 
 			// A right-to-left window is set to the Persian language; leaving it clears that again.
 			if (RightToLeft) window.SetCurrentValue(FrameworkElement.LanguageProperty, XmlLanguage.GetLanguage("fa-IR"));
-			else if (window.Language.IetfLanguageTag == "fa-IR") window.ClearValue(FrameworkElement.LanguageProperty);
+			else if (string.Equals(window.Language.IetfLanguageTag, "fa-IR", StringComparison.OrdinalIgnoreCase)) window.ClearValue(FrameworkElement.LanguageProperty);
 		}
 
 		// A failure ends this pass quietly; while translating, the next tick walks the window
@@ -371,9 +371,9 @@ public static partial class Localizer
 	private static void Handle(DependencyObject d)
 	{
 		// A TextBlock without a local Text is left to its binding, unless it is already tracked
-		// or Thai is showing. One that holds a Hyperlink keeps it; the link's Run is translated
-		// on its own.
-		if (d is TextBlock tb && !tb.Inlines.OfType<Hyperlink>().Any() && (tb.ReadLocalValue(TextBlock.TextProperty) != DependencyProperty.UnsetValue || Language == Thai || Entries.TryGetValue(tb, out _)))
+		// or Thai is showing. One composed of several inlines, or of a Hyperlink or other span,
+		// keeps them; each Run in it is translated on its own.
+		if (d is TextBlock tb && tb.Inlines.Count <= 1 && tb.Inlines.FirstInline is null or Run && (tb.ReadLocalValue(TextBlock.TextProperty) != DependencyProperty.UnsetValue || Language == Thai || Entries.TryGetValue(tb, out _)))
 		{
 			// A tracked TextBlock stays handled even when its Text is bound, so leaving the
 			// language can restore it.

@@ -104,7 +104,7 @@ public sealed class PortStatusService
                 // rather than ranked at zero.
                 if (!string.Equals(Str(build, "status", ""), "testing", StringComparison.OrdinalIgnoreCase) ||
                     !build.TryGetProperty("lab", out var lab) || lab.ValueKind != JsonValueKind.Object ||
-                    !lab.TryGetProperty("score", out var s) || !s.TryGetDouble(out var score))
+                    !lab.TryGetProperty("score", out var s) || s.ValueKind != JsonValueKind.Number || !s.TryGetDouble(out var score))
                     continue;
                 var repo = Str(build, "repo", "");
                 if (repo.Length > 0 && RetiredRepos.Contains(repo)) continue;

@@ -104,6 +104,8 @@ public static class ProcessRunner
             var sb = new System.Text.StringBuilder();
             process.OutputDataReceived += (_, e) => { if (e.Data is not null) sb.AppendLine(e.Data); };
             process.Start();
+            // Cancellation kills the whole process tree before the empty string comes back.
+            using var kill = ct.Register(() => { try { process.Kill(entireProcessTree: true); } catch { } });
             process.BeginOutputReadLine();
             // stderr is read but discarded, so a child writing a lot to it can't stall on a full
             // pipe.

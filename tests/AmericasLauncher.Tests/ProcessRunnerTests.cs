@@ -62,6 +62,18 @@ public class ProcessRunnerTests
     public async Task RunAndCaptureAsyncReturnsStdout()
         => Assert.Equal("a\nb\n", await ProcessRunner.RunAndCaptureAsync("/bin/sh", "-c \"echo a; echo b >&2; echo b\"", null));
 
+    [Fact]
+    public async Task RunAndCaptureAsyncKillsTheProcessOnCancellation()
+    {
+        var pidFile = Path.GetTempFileName();
+        using var cts = new CancellationTokenSource(500);
+
+        Assert.Equal("", await ProcessRunner.RunAndCaptureAsync("/bin/sh", $"-c \"echo $$ > {pidFile}; sleep 30\"", null, cts.Token));
+
+        var shell = "/proc/" + File.ReadAllText(pidFile).Trim();
+        Assert.True(SpinWait.SpinUntil(() => !Directory.Exists(shell), 5000));
+    }
+
     [Theory]
     [InlineData("/bin/sh", "-c \"echo a; exit 1\"")]
     [InlineData("/no/such/program", "")]
