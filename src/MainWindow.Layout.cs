@@ -114,7 +114,7 @@ public partial class MainWindow : Window
     }
 
     /// <summary>
-    /// Puts the controls of MainWindow.6.xaml.cs into one tree (Content = RootGrid) with their
+    /// Puts the controls of MainWindow.Controls.cs into one tree (Content = RootGrid) with their
     /// English captions, styles and item templates. Every view starts collapsed: Nav_Checked shows
     /// the one whose button is checked. Texts that a handler rewrites start as that handler's first
     /// text (the OFF toggles, "Install / Update", "Emulator version: -").
