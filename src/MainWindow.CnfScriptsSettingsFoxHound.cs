@@ -285,10 +285,10 @@ public partial class MainWindow : Window
             return;
         }
         var title = CnfTitleFolder();
-        var navigable = title != null;
-        CnfPicturePanel.IsEnabled = navigable;
-        CnfOtherExpander.IsEnabled = navigable;
-        if (!navigable)
+        var hasTitleFolder = title != null;
+        CnfPicturePanel.IsEnabled = hasTitleFolder;
+        CnfOtherExpander.IsEnabled = hasTitleFolder;
+        if (!hasTitleFolder)
         {
             CnfSettingsStatusText.Text =
                 "Not found yet. Start CNF once, so its data\\TITLE_ID folder is made, then open this page again.";

@@ -74,8 +74,7 @@ public partial class MainWindow
 
             // Any water-light value other than "0" is shown as empty. An empty shadow-lift value
             // is shown as "0".
-            var overlayClearedDefault = def.Key is "DARNER_WATER_LIGHT" && value != "0";
-            if (overlayClearedDefault)
+            if (def.Key is "DARNER_WATER_LIGHT" && value != "0")
                 value = "";
             if (def.Key is "DARNER_SHADOW_LIFT" && value == "")
                 value = "0";
@@ -98,7 +97,7 @@ public partial class MainWindow
     }
 
     // The controls' current values as (key, value, default).
-    private IEnumerable<(string Key, string Value, string Desired)> NvOtherWanted()
+    private IEnumerable<(string Key, string Value, string Default)> NvOtherWanted()
     {
         foreach (var def in NvOtherSettings.All)
         {
@@ -208,7 +207,7 @@ public partial class MainWindow
         {
             var dlss = NvSelectedTag(NvDlssBox);
             var console = NvSelectedTag(NvConsoleBox);
-            var wanted = new List<(string Key, string Value, string Desired)>
+            var wanted = new List<(string Key, string Value, string Default)>
             {
                 ("DARNER_MENU_DLSS", dlss, "quality"),
                 ("DARNER_MENU_FRAMEGEN", NvSelectedTag(NvFramegenBox), "0"),
@@ -231,7 +230,7 @@ public partial class MainWindow
             // line, if any, is left untouched.
             if (console == "series-s")
             {
-                // Desired equals the value here, so DARNER_MENU_S_RES is never appended. It is
+                // The default equals the value here, so DARNER_MENU_S_RES is never appended. It is
                 // only rewritten when the file already has it. The size comes from the DLSS mode,
                 // not from NvSResBox.
                 // The default here follows the DLSS mode, so "leave it out of the file" depends on
@@ -247,7 +246,7 @@ public partial class MainWindow
             var path = NvSettingsPath();
             Directory.CreateDirectory(Path.GetDirectoryName(path)!);
             var lines = File.Exists(path) ? File.ReadAllLines(path).ToList() : new List<string>();
-            foreach (var (key, value, desired) in wanted)
+            foreach (var (key, value, defaultValue) in wanted)
             {
                 var replaced = false;
                 // Every line with this key is replaced, so duplicate keys all end up with the same
@@ -267,12 +266,12 @@ public partial class MainWindow
                     }
                 }
                 // A key already in the file is always rewritten, even to its default value. A
-                // missing key is appended only when its value differs from Desired, so a fresh
+                // missing key is appended only when its value differs from its default, so a fresh
                 // file holds only non-default choices.
                 // A key not yet in the file is added only when it differs from its default, which
                 // keeps untouched settings out. A key already present is always rewritten, even
                 // with its default value.
-                if (!replaced && value != desired)
+                if (!replaced && value != defaultValue)
                     lines.Add(key + "=" + value);
             }
             // The header is added only when the result has no non-blank line, for example when
@@ -337,7 +336,7 @@ public partial class MainWindow
                 // Drop the install/disclaimer preamble, flatten '- ' bullets.
                 // Markdown-ish into readable lines: Installation/Disclaimer/What's new
                 // lines out, "**" and "`" out, "- " bullets become "•".
-                var sb = new List<string>();
+                var lines = new List<string>();
                 foreach (var raw in reader.ReadToEnd().Split('\n'))
                 {
                     var line = raw.TrimEnd('\r');
@@ -356,10 +355,10 @@ public partial class MainWindow
                     if (trimmed.StartsWith("- "))
                         // Keeps the indent, swaps "- " for a bullet.
                         line = new string(' ', line.Length - trimmed.Length) + "•  " + trimmed[2..];
-                    sb.Add(line);
+                    lines.Add(line);
                 }
                 // Trim drops blank lines at the start and end left by the removed header lines.
-                var body = string.Join(Environment.NewLine, sb).Trim();
+                var body = string.Join(Environment.NewLine, lines).Trim();
                 ReleaseNotesPanel.Children.Add(new TextBlock
                 {
                     Text = version,

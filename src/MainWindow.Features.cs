@@ -384,9 +384,9 @@ namespace AmericasLauncher
                 {
                     // An empty string means no source has been downloaded.
                     // An empty source version is treated as no downloaded source.
-                    var srcNone = await _runners.GetSourceVersionAsync(profile);
+                    var src = await _runners.GetSourceVersionAsync(profile);
                     if (ticket != _refreshCounter) return;
-                    if (srcNone != "") { VersionText.Text = $"Source: {srcNone} · not built yet"; SetStatus("Downloaded, not built", Brushes.Orange); }
+                    if (src != "") { VersionText.Text = $"Source: {src} · not built yet"; SetStatus("Downloaded, not built", Brushes.Orange); }
                     else { VersionText.Text = "Emulator version: not installed"; SetStatus("Not installed", Brushes.LightSlateGray); }
                     SyncCardInstallState(profile, installed: false);
                     return;

@@ -22,10 +22,10 @@ public partial class MainWindow : Window
     private async void OneClickCheck_Click(object sender, RoutedEventArgs e)
     {
         // Larpcity/AMD: run that section's own check.
-        if (OneClickCnf is { } cnf2)
+        if (OneClickCnf is { } cnf)
         {
             // The section is opened first so its own check runs on that page.
-            OpenCnfSection(cnf2);
+            OpenCnfSection(cnf);
             CnfCheck_Click(this, new RoutedEventArgs());
             return;
         }

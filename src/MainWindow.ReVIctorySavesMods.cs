@@ -61,7 +61,7 @@ public partial class MainWindow : Window
         {
             var alreadyIn = string.Equals(tag, _config.ReVIctoryTag, StringComparison.OrdinalIgnoreCase);
             var label = tag + (experimental ? "  (experimental)" : "") + (alreadyIn ? "  (installed)" : "");
-            var invite = new Button
+            var releaseButton = new Button
             {
                 Content = label,
                 Style = (Style)FindResource("SecondaryButton"),
@@ -70,12 +70,12 @@ public partial class MainWindow : Window
                 Margin = new Thickness(0, 0, 0, 6),
                 ToolTip = tag
             };
-            invite.Click += async (_, _) =>
+            releaseButton.Click += async (_, _) =>
             {
                 win.Close();
                 await ReVIctoryInstallAsync(tag, url);
             };
-            list.Children.Add(invite);
+            list.Children.Add(releaseButton);
         }
         var scroll = new ScrollViewer { Content = list, Height = 410, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
         var close = new Button { Content = "Close", Style = (Style)FindResource("SecondaryButton"), Padding = new Thickness(18, 8, 18, 8), IsCancel = true };
@@ -105,17 +105,17 @@ public partial class MainWindow : Window
         try
         {
             string tag;
-            string downloadUrl2;
+            string url;
             if (releaseTag is null || downloadUrl is null)
             {
-                (tag, downloadUrl2) = await GetLatestReVIctoryAsync();
+                (tag, url) = await GetLatestReVIctoryAsync();
             }
             else
             {
                 tag = releaseTag;
-                downloadUrl2 = downloadUrl;
+                url = downloadUrl;
             }
-            using var resp = await NvidiaHttp.GetAsync(downloadUrl2, HttpCompletionOption.ResponseHeadersRead);
+            using var resp = await NvidiaHttp.GetAsync(url, HttpCompletionOption.ResponseHeadersRead);
             resp.EnsureSuccessStatusCode();
             await using (var input = await resp.Content.ReadAsStreamAsync())
             await using (var output = new FileStream(part, FileMode.Create, FileAccess.Write, FileShare.None))

@@ -46,10 +46,10 @@ public partial class MainWindow
 {
     // ===================== FoxHound settings =====================
     // ---- FoxHound settings ----------------------------------------------------
-    // FoxHound.ini: FoxHound reads it when it starts.
+    // launcher.ini: FoxHound reads it when it starts.
     // The page edits FoxHound's ini; keys the page does not show are kept.
 
-    /// <summary>Sets key=value in the FoxHound.ini lines: replaces an existing key anywhere in the
+    /// <summary>Sets key=value in the launcher.ini lines: replaces an existing key anywhere in the
     /// file (exact key, keeping its place), appends it otherwise.</summary>
     private static void FoxSet(List<string> lines, string key, string value)
     {
@@ -77,7 +77,7 @@ public partial class MainWindow
             box.Items.Add(new System.Windows.Controls.ComboBoxItem { Tag = it.Tag, Content = it.Text });
     }
 
-    /// <summary>Install page: fills the combos, writes the current FoxHound.ini values into them.</summary>
+    /// <summary>Install page: fills the combos, writes the current launcher.ini values into them.</summary>
     private void LoadFoxSettings()
     {
         if (FoxResBox == null)
@@ -146,7 +146,7 @@ public partial class MainWindow
         NvSelectTag(box, value ?? fallback, fallback);
     }
 
-    /// <summary>Writes the combo/text values into FoxHound.ini; every other key of the file is kept.</summary>
+    /// <summary>Writes the combo/text values into launcher.ini; every other key of the file is kept.</summary>
     private void FoxSave_Click(object sender, RoutedEventArgs e)
     {
         if (!File.Exists(FoxIniPath))
@@ -275,23 +275,20 @@ public partial class MainWindow
         var list = new StackPanel();
         foreach (var (tag, label, url) in releases)
         {
-            string tagL = tag;
-            string labelL = label;
-            string? urlL = url;
             bool installed = string.Equals(tag, _config.LeilaTag, StringComparison.OrdinalIgnoreCase);
             var b = new Button
             {
-                Content = installed ? labelL + "  (installed)" : labelL,
+                Content = installed ? label + "  (installed)" : label,
                 Style = (Style)FindResource("SecondaryButton"),
                 HorizontalContentAlignment = System.Windows.HorizontalAlignment.Left,
                 Padding = new Thickness(14, 8, 14, 8),
                 Margin = new Thickness(0, 0, 0, 6),
-                ToolTip = tagL
+                ToolTip = tag
             };
             b.Click += async (_, _) =>
             {
                 win.Close();
-                await LeilaInstallAsync(tagL, urlL);
+                await LeilaInstallAsync(tag, url);
             };
             list.Children.Add(b);
         }
@@ -355,9 +352,9 @@ public partial class MainWindow
             }
             // Integrity check: compare against the SHA-256 the release notes list.
             string hash;
-            using (var dlOut = File.OpenRead(part))
+            using (var downloaded = File.OpenRead(part))
             {
-                byte[] sha = await System.Security.Cryptography.SHA256.HashDataAsync(dlOut);
+                byte[] sha = await System.Security.Cryptography.SHA256.HashDataAsync(downloaded);
                 hash = Convert.ToHexString(sha).ToLowerInvariant();
             }
             if (LeilaSha256.TryGetValue(tag, out var expected))
@@ -403,8 +400,7 @@ public partial class MainWindow
 
         try
         {
-            string exe = LeilaExe;
-            var psi = new ProcessStartInfo(exe)
+            var psi = new ProcessStartInfo(LeilaExe)
             {
                 WorkingDirectory = _config.LeilaFolder,
                 UseShellExecute = false
@@ -474,8 +470,6 @@ public partial class MainWindow
         var list = new StackPanel();
         foreach (var (tag, url) in links)
         {
-            string tagL = tag;
-            string urlL = url;
             bool installed = string.Equals(tag, _config.NvidiaTag, StringComparison.OrdinalIgnoreCase);
             string label = tag.Contains("test", StringComparison.OrdinalIgnoreCase) ? tag + "  (experimental)" : tag;
             var b = new Button
@@ -485,12 +479,12 @@ public partial class MainWindow
                 HorizontalContentAlignment = System.Windows.HorizontalAlignment.Left,
                 Padding = new Thickness(14, 8, 14, 8),
                 Margin = new Thickness(0, 0, 0, 6),
-                ToolTip = tagL
+                ToolTip = tag
             };
             b.Click += async (_, _) =>
             {
                 win.Close();
-                await NvidiaInstallAsync(tagL, urlL);
+                await NvidiaInstallAsync(tag, url);
             };
             list.Children.Add(b);
         }
@@ -580,11 +574,11 @@ public partial class MainWindow
     /// <summary>All ReVIctory releases with a victory.exe download (tag, url, prerelease).</summary>
     private static async Task<List<(string Tag, string Url, bool Prerelease)>> ReVIctoryReleasesAsync()
     {
-        var rel = await GetReVIctoryApiAsync("releases?per_page=30");
+        var rels = await GetReVIctoryApiAsync("releases?per_page=30");
         var list = new List<(string, string, bool)>();
-        if (rel.ValueKind != JsonValueKind.Array)
+        if (rels.ValueKind != JsonValueKind.Array)
             return list;
-        foreach (var r in rel.EnumerateArray())
+        foreach (var r in rels.EnumerateArray())
         {
             string tag = JsonText(r, "tag_name");
             string url = ReVIctoryAssetUrl(r);

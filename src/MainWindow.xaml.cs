@@ -37,7 +37,7 @@ namespace AmericasLauncher
             void AddButton(string text, List<string> target)
             {
                 var button = new Button { Content = text, Style = (Style)FindResource("DarkButton") };
-                button.Click += (_, _2) => { result = target; win.DialogResult = true; win.Close(); };
+                button.Click += (_, _) => { result = target; win.DialogResult = true; win.Close(); };
                 stack.Children.Add(button);
             }
             foreach (var label in labels) AddButton(label, new List<string> { label });
@@ -422,11 +422,10 @@ namespace AmericasLauncher
         /// </summary>
         private static string CnfReadError(string what, Exception ex)
         {
-            var cause = (ex is HttpRequestException or TaskCanceledException or SocketException
-                         || ex.InnerException is SocketException)
-                        ? CnfUnreachableText
-                        : what + ": " + ex.Message;
-            return cause;
+            return (ex is HttpRequestException or TaskCanceledException or SocketException
+                    || ex.InnerException is SocketException)
+                   ? CnfUnreachableText
+                   : what + ": " + ex.Message;
         }
 
         private static string CnfDefaultFolder =>
