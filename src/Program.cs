@@ -1,25 +1,23 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Windows;
-using System.Windows.Threading;
 namespace AmericasLauncher
 {
   public partial class App : System.Windows.Application
   {
     public App()
     {
-      this.DispatcherUnhandledException += (DispatcherUnhandledExceptionEventHandler) ((_, e) =>
+      this.DispatcherUnhandledException += (_, e) =>
       {
         App.ReportCrash(e.Exception);
         // Marking the exception handled stops WPF's default termination, so the exit goes through
         // Shutdown with exit code 1 instead.
         e.Handled = true;
         this.Shutdown(1);
-      });
+      };
       // Covers exceptions from non-dispatcher threads. ExceptionObject may not be an Exception,
       // and then ReportCrash receives null.
-      AppDomain.CurrentDomain.UnhandledException += (UnhandledExceptionEventHandler) ((_, e) => App.ReportCrash(e.ExceptionObject as Exception));
+      AppDomain.CurrentDomain.UnhandledException += (_, e) => App.ReportCrash(e.ExceptionObject as Exception);
     }
 
     protected override void OnStartup(StartupEventArgs e)
@@ -56,10 +54,10 @@ namespace AmericasLauncher
     {
       this.InitializeComponent();
       // Localizer runs on Loaded, after InitializeComponent has built the elements.
-      this.Loaded += (RoutedEventHandler) ((_, _) => Services.Localizer.Apply((DependencyObject) this));
+      this.Loaded += (_, _) => Services.Localizer.Apply(this);
       // Rows appear in array order. A row with two keys shows two chips side by side. Sensitivity
       // holds a number, not a key.
-      this.KeyRows.ItemsSource = (IEnumerable) new KeybindsWindow.KeybindRow[21]
+      this.KeyRows.ItemsSource = new KeybindsWindow.KeybindRow[21]
       {
         new KeybindsWindow.KeybindRow("Sensitivity", new string[1]
         {

@@ -229,7 +229,7 @@ public sealed class DependencyService
     {
         try
         {
-            string vsRoot = null;
+            string toolSet = null;
             foreach (string programFiles in new string[] {
                 System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles),
                 System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFilesX86) })
@@ -252,9 +252,9 @@ public sealed class DependencyService
                         { return System.IO.File.Exists(System.IO.Path.Combine(tool, "lib", "x64", "msvcrt.lib")); })
                     .OrderBy(delegate(string tool) { return System.IO.Path.GetFileName(tool); }, System.StringComparer.OrdinalIgnoreCase)
                     .LastOrDefault();
-                if (latest != null) { vsRoot = latest; break; }
+                if (latest != null) { toolSet = latest; break; }
             }
-            if (vsRoot == null) return null;
+            if (toolSet == null) return null;
 
             string kitRoot = System.IO.Path.Combine(
                 System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFilesX86),
@@ -270,11 +270,11 @@ public sealed class DependencyService
             string sdkVersion = System.IO.Path.GetFileName(sdk);
 
             string lib = string.Join(';',
-                System.IO.Path.Combine(vsRoot, "lib", "x64"),
+                System.IO.Path.Combine(toolSet, "lib", "x64"),
                 System.IO.Path.Combine(sdk, "ucrt", "x64"),
                 System.IO.Path.Combine(sdk, "um", "x64"));
             string include = string.Join(';',
-                System.IO.Path.Combine(vsRoot, "include"),
+                System.IO.Path.Combine(toolSet, "include"),
                 System.IO.Path.Combine(kitRoot, "Include", sdkVersion, "ucrt"),
                 System.IO.Path.Combine(kitRoot, "Include", sdkVersion, "um"),
                 System.IO.Path.Combine(kitRoot, "Include", sdkVersion, "shared"),

@@ -16,10 +16,10 @@ public sealed class GameLauncher
 
     /// <summary>
     /// Input and output are redirected: output lines go to log, and the returned process takes
-    /// input. onProcessEnsured runs once the process has exited; cancelling kills its tree.
+    /// input. onExited runs once the process has exited; cancelling kills its tree.
     /// </summary>
     public Task<Process> Launch(RunnerProfile profile, string gameFolder, string gameExe, Action<string> log,
-        Action onProcessEnsured, CancellationToken cancellationToken, RunnerLaunchOptions? options,
+        Action onExited, CancellationToken cancellationToken, RunnerLaunchOptions? options,
         string consoleMode, string gpu, bool useRecommended)
     {
         cancellationToken.ThrowIfCancellationRequested();
@@ -62,7 +62,7 @@ public sealed class GameLauncher
         var process = new Process { StartInfo = start, EnableRaisingEvents = true };
         process.OutputDataReceived += (_, e) => { if (e.Data is not null) log(e.Data); };
         process.ErrorDataReceived += (_, e) => { if (e.Data is not null) log(e.Data); };
-        process.Exited += (_, _) => onProcessEnsured();
+        process.Exited += (_, _) => onExited();
         process.Start();
         process.BeginOutputReadLine();
         process.BeginErrorReadLine();

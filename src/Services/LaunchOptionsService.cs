@@ -103,10 +103,8 @@ public static partial class LaunchOptionsService
         if (options is null)
             return resolved;
 
-        foreach (var (rawName, rawValue) in options.Env)
+        foreach (var (name, value) in options.Env)
         {
-            var name = rawName;
-            var value = rawValue;
             if (!IsValidName(name))
             {
                 warn($"[!] Launch option \"{Shorten(name)}\" skipped: not a valid variable name.");

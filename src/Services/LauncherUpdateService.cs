@@ -185,8 +185,8 @@ public sealed class LauncherUpdateService
 
         // Only the win-x64 zip name is probed. For v1.4.0 that is
         // .../download/v1.4.0/AmericasLauncher-v1.4.0-win-x64.zip.
-        var asset = Uri.EscapeDataString(tag);
-        var zipUrl = $"https://github.com/{Repo}/releases/download/{asset}/AmericasLauncher-{asset}-win-x64.zip";
+        var escapedTag = Uri.EscapeDataString(tag);
+        var zipUrl = $"https://github.com/{Repo}/releases/download/{escapedTag}/AmericasLauncher-{escapedTag}-win-x64.zip";
         string? downloadUrl = null;
         long size = 0;
         using (var req = HeadRequest(zipUrl, "*/*"))

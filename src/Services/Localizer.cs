@@ -234,14 +234,14 @@ public static partial class Localizer
 			{
 				// A CRLF line keeps its '\r' out of the lookup and gets it back afterwards.
 				// A trailing \r is kept per line so CRLF text keeps its line endings.
-				var computer = lines[i].EndsWith('\r');
-				var plain = computer ? lines[i][..^1] : lines[i];
+				var endsWithCr = lines[i].EndsWith('\r');
+				var plain = endsWithCr ? lines[i][..^1] : lines[i];
 				if (plain.Length == 0) continue;
 
 				var translated = Translate(plain);
 				if (translated == plain) continue;
 
-				lines[i] = computer ? translated + '\r' : translated;
+				lines[i] = endsWithCr ? translated + '\r' : translated;
 				found = true;
 			}
 			// When no line translated, s comes back unchanged, which Next reads as nothing to do.
@@ -401,11 +401,11 @@ public static partial class Localizer
 			// selection change, so it is refreshed here.
 			if (changed) RefreshSelectionBox(combo);
 		}
-		else if (d is ContentControl cc && cc.Content is string ct)
+		else if (d is ContentControl cc && cc.Content is string text)
 		{
 			// ComboBoxItems also reach here when walked, sharing slot 1 with the loop above, so
 			// both read the same record.
-			if (Next(cc, 1, ct) is { } s) cc.SetCurrentValue(ContentControl.ContentProperty, s);
+			if (Next(cc, 1, text) is { } s) cc.SetCurrentValue(ContentControl.ContentProperty, s);
 		}
 
 		// These are separate checks because one element can carry text, a header, a title and a

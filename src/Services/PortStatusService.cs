@@ -140,13 +140,13 @@ public sealed class PortStatusService
         // ranked.
         // Average of up to the three best scores, rounded to one decimal: 82.0, 75.5 and 70.0 give
         // 75.8. With no builds it is 0, since Average throws on an empty sequence.
-        var testAverage = ranked.Count == 0
+        var top3Average = ranked.Count == 0
             ? 0
             : Math.Round(ranked.Take(3).Average(r => r.Score), 1);
         // Null when no build qualified.
         var top = rows.FirstOrDefault();
 
-        return new PortStatusReport(updated, top, testAverage, rows);
+        return new PortStatusReport(updated, top, top3Average, rows);
     }
 
     private static RaceEntry ToEntry(Ranked r, int rank)
@@ -192,12 +192,11 @@ public sealed class PortStatusService
         // Any slash counts as a GitHub owner/name path; a repo without one gets no link.
         // Any repo containing a slash is taken as a GitHub owner/name path.
         var isGitHub = repo.Contains('/');
-        var tester = Int(build, "testers");
         return new RaceEntry(
             rank, r.Name, isGitHub, isGitHub ? "https://github.com/" + repo : "",
             $"{r.Score:0.0}%", r.Score,
             ReachedLabel(r.Reached), fpsText, renderText, specsText, rtText,
-            $"{tester} testers · {r.Evidence} with evidence", backendText, "",
+            $"{r.Testers} testers · {r.Evidence} with evidence", backendText, "",
             ReportUrlPrefix + Uri.EscapeDataString(r.Key));
     }
 

@@ -376,7 +376,7 @@ public sealed class RunnerService
             if (!await DependencyService.EnsureWindowsSdkAsync(log, ct)) return false;
 
         string dir = SourceDir(p);
-        string after = await GetHeadAsync(dir, ct);
+        string head = await GetHeadAsync(dir, ct);
 
         // This forces a rebuild when the stored version matches but the exe lacks the Agility
         // exports that this system needs.
@@ -384,16 +384,16 @@ public sealed class RunnerService
         // InstalledVersions holds the short hash from GetHeadAsync without full. A full hash
         // stored here would never match.
         if (IsInstalled(p) && !force && config.InstalledVersions.TryGetValue(p.Id, out string? built) &&
-            string.Equals(built, after, StringComparison.OrdinalIgnoreCase))
+            string.Equals(built, head, StringComparison.OrdinalIgnoreCase))
         {
-            log($"Already built from this source ({after}).");
+            log($"Already built from this source ({head}).");
             // The runtime is ensured even when the build is skipped.
             await AgilityService.EnsureRuntimeAsync(ExePath(p), log, ct);
             return true;
         }
         if (force) log("Windows 10: this runner was built without the D3D12 Agility SDK; building it again.");
 
-        log($"=== Building {after} from the local source (this can take several minutes) ===");
+        log($"=== Building {head} from the local source (this can take several minutes) ===");
 
         // Agility SDK build environment for the commands in p.BuildCommands.
         IReadOnlyDictionary<string, string>? buildEnv =
@@ -499,8 +499,8 @@ public sealed class RunnerService
 
         // The version is recorded only after the exe exists, so a failed build leaves the old
         // entry in place.
-        config.InstalledVersions[p.Id] = after;
-        log($"[ok] {p.Name} is ready ({after}).");
+        config.InstalledVersions[p.Id] = head;
+        log($"[ok] {p.Name} is ready ({head}).");
         return true;
     }
 
