@@ -39,26 +39,26 @@ public partial class MainWindow : Window
         RunnerBox.SelectedItem = _launchProfiles.FirstOrDefault(IsSelected);
 
         // Each language in its own name.
-        FillFoxCombo(LanguageBox, (Localizer.English, "English"), (Localizer.Russian, "Русский"), (Localizer.Spanish, "Español"),
+        FillCombo(LanguageBox, (Localizer.English, "English"), (Localizer.Russian, "Русский"), (Localizer.Spanish, "Español"),
             (Localizer.Thai, "ไทย"), (Localizer.Italian, "Italiano"), (Localizer.French, "Français"), (Localizer.Turkish, "Türkçe"),
             (Localizer.Polish, "Polski"), (Localizer.Portuguese, "Português"), (Localizer.Persian, "فارسی"),
             (Localizer.SimplifiedChinese, "简体中文"));
         // The NVIDIA boxes hold the tags that LoadNvidiaSettings, NvSaveSettings_Click and the
         // upscale preview read and write; the DLSS modes are those of NvSeriesSModes.
         (string Tag, string Text)[] dlss = [("off", "Off"), .. NvSeriesSModes.Select(m => (m.Mode, DlssLabel(m.Mode)))];
-        FillFoxCombo(NvFgTypeBox, ("auto", "Auto"), ("fsr4", "FSR 4"));
-        FillFoxCombo(NvFramegenBox, ("0", "Off"), ("2", "2x"));
-        FillFoxCombo(NvConsoleBox, ("series-x", "Series X"), ("series-s", "Series S"));
-        FillFoxCombo(NvXInputBox, dlss);
-        FillFoxCombo(NvSResBox, NvSeriesSModes.Select(m => (m.Mode, m.Size + "p (" + DlssLabel(m.Mode) + ")")).ToArray());
-        FillFoxCombo(NvXResBox, ("1080to1440", "1080p shown at 1440p"), ("1440", "1440p"), ("4k", "4K"));
-        FillFoxCombo(NvAspectBox, ("", "Default"), ("16:9", "16:9"), ("21:9", "21:9"), ("32:9", "32:9"));
-        FillFoxCombo(NvSOutBox, ("", "1080p"), ("1440", "1440p"), ("4k", "4K"));
-        FillFoxCombo(NvDlssBox, dlss);
-        FillFoxCombo(NvModelBox, ("", "Default"), ("E", "Preset E"), ("J", "Preset J"), ("K", "Preset K"));
-        FillFoxCombo(NvTexQualityBox, ("full", "Full"), ("half", "Half"));
-        FillFoxCombo(NvFpsBox, ("30", "30"), ("60", "60"), ("120", "120"), ("1000", "No cap"));
-        FillFoxCombo(NvReflexBox, ("", "Default"), ("off", "Off"), ("on", "On"), ("boost", "On + Boost"));
+        FillCombo(NvFgTypeBox, ("auto", "Auto"), ("fsr4", "FSR 4"));
+        FillCombo(NvFramegenBox, ("0", "Off"), ("2", "2x"));
+        FillCombo(NvConsoleBox, ("series-x", "Series X"), ("series-s", "Series S"));
+        FillCombo(NvXInputBox, dlss);
+        FillCombo(NvSResBox, NvSeriesSModes.Select(m => (m.Mode, m.Size + "p (" + DlssLabel(m.Mode) + ")")).ToArray());
+        FillCombo(NvXResBox, ("1080to1440", "1080p shown at 1440p"), ("1440", "1440p"), ("4k", "4K"));
+        FillCombo(NvAspectBox, ("", "Default"), ("16:9", "16:9"), ("21:9", "21:9"), ("32:9", "32:9"));
+        FillCombo(NvSOutBox, ("", "1080p"), ("1440", "1440p"), ("4k", "4K"));
+        FillCombo(NvDlssBox, dlss);
+        FillCombo(NvModelBox, ("", "Default"), ("E", "Preset E"), ("J", "Preset J"), ("K", "Preset K"));
+        FillCombo(NvTexQualityBox, ("full", "Full"), ("half", "Half"));
+        FillCombo(NvFpsBox, ("30", "30"), ("60", "60"), ("120", "120"), ("1000", "No cap"));
+        FillCombo(NvReflexBox, ("", "Default"), ("off", "Off"), ("on", "On"), ("boost", "On + Boost"));
 
         GameFolderBox.Text = _config.GameFolder;
         GameExeBox.Text = _config.GameExe;

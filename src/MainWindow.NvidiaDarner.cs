@@ -489,7 +489,6 @@ public partial class MainWindow
             var quality = Get("DARNER_MENU_DLSS", "quality");
             NvSelectTag(NvDlssBox, quality, "quality");
             NvSelectTag(NvXInputBox, quality, "quality");
-            NvSelectTag(NvXInputBox, quality, "quality");
             var gen = Get("DARNER_MENU_FRAMEGEN", "0");
             // 1 in the file = on
             NvSelectTag(NvFramegenBox, gen == "1" ? "2" : gen, "0");

@@ -69,7 +69,7 @@ public partial class MainWindow
     }
 
     /// <summary>Adds the combo items once.</summary>
-    private static void FillFoxCombo(System.Windows.Controls.ComboBox box, params (string Tag, string Text)[] items)
+    private static void FillCombo(System.Windows.Controls.ComboBox box, params (string Tag, string Text)[] items)
     {
         if (box.Items.Count > 0)
             return;
@@ -82,36 +82,36 @@ public partial class MainWindow
     {
         if (FoxResBox == null)
             return;
-        FillFoxCombo(FoxResBox,
+        FillCombo(FoxResBox,
             ("1080", "1080p class: Series S (lightest)"),
             ("1440", "1440p: Series X (tested)"),
             ("4k", "4K: Series X profile"));
-        FillFoxCombo(FoxDlssBox,
+        FillCombo(FoxDlssBox,
             ("off", "Off"),
             ("dlaa", "DLAA"),
             ("quality", "Quality"),
             ("balanced", "Balanced"),
             ("performance", "Performance"));
-        FillFoxCombo(FoxFramegenBox,
+        FillCombo(FoxFramegenBox,
             ("off", "Off"),
             ("dlss", "DLSS"),
             ("fsr", "FSR"));
-        FillFoxCombo(FoxDisplayBox,
+        FillCombo(FoxDisplayBox,
             ("fullscreen", "Fullscreen (borderless)"),
             ("borderless", "Borderless window"),
             ("window", "Window with a title bar"));
-        FillFoxCombo(FoxFpsBox,
+        FillCombo(FoxFpsBox,
             ("title", "30 fps (the title's own)"),
             ("60", "60 fps (experimental)"));
-        FillFoxCombo(FoxTexBox,
+        FillCombo(FoxTexBox,
             ("auto", "Auto"),
             ("ondemand", "Detail on demand"),
             ("all", "All detail loaded"));
-        FillFoxCombo(FoxPriorityBox,
+        FillCombo(FoxPriorityBox,
             ("normal", "Normal"),
             ("above", "Above normal"),
             ("high", "High"));
-        FillFoxCombo(FoxProfileBox,
+        FillCombo(FoxProfileBox,
             ("1", "Profile 1"),
             ("2", "Profile 2"),
             ("3", "Profile 3"),
